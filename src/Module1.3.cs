@@ -1,0 +1,893 @@
+using System;
+
+internal partial class Module1
+{
+    internal static unsafe int ComboBoxSetCurSel(CComboBox* b, int nSelect)
+    {
+        // Message 334 is CB_SETCURSEL. An index of -1 clears the selection, and the result is
+        // CB_ERR when the index is out of range.
+        int result = SendMessage(*(int*)((byte*)b + 32), 334u, (uint)nSelect, 0);
+        return result;
+    }
+
+    internal static unsafe HINSTANCE__* AfxGetInstanceHandle()
+    {
+        HINSTANCE__* result = (HINSTANCE__*)*(int*)((byte*)AfxGetModuleState() + 8);
+        return result;
+    }
+
+    internal static unsafe int BitmapButtonLoadBitmaps(CBitmapButton* b, uint nIDBitmapResource, uint nIDBitmapResourceSel, uint nIDBitmapResourceFocus, uint nIDBitmapResourceDisabled)
+    {
+        int result = euo(b, (ushort)nIDBitmapResource, (ushort)nIDBitmapResourceSel, (ushort)nIDBitmapResourceFocus, (ushort)nIDBitmapResourceDisabled);
+        return result;
+    }
+
+    internal static unsafe void DtmfPropsDoDataExchange(CDlgDTMFProps* b, CDataExchange* pDX)
+    {
+        eej((CWnd*)b, pDX);
+        DDX_Text(pDX, 1103, (ATL.ck*)((byte*)b + 116));
+        DDX_Text(pDX, 1021, (ATL.ck*)((byte*)b + 120));
+        DDX_Text(pDX, 1107, (ATL.ck*)((byte*)b + 124));
+        DDX_Text(pDX, 1108, (ATL.ck*)((byte*)b + 128));
+    }
+
+    internal static unsafe AFX_MSGMAP* DtmfPropsGetMessageMap(CDlgDTMFProps* b)
+    {
+        return euz();
+    }
+
+    internal static unsafe sbyte* _tcschr(sbyte* _s1, uint _c)
+    {
+        // Uses the multibyte-aware search, so a byte that is part of a double-byte character does
+        // not match.
+        return (sbyte*)_mbschr((byte*)_s1, _c);
+    }
+
+    internal static unsafe CRuntimeClass* FieldChooserGetBaseClass()
+    {
+        return gcy();
+    }
+
+    internal static unsafe void FieldChooserDoDataExchange(CDlgFieldChooser* b, CDataExchange* pDX)
+    {
+        eej((CWnd*)b, pDX);
+    }
+
+    internal static unsafe AFX_MSGMAP* FieldChooserGetMessageMap(CDlgFieldChooser* b)
+    {
+        return evm();
+    }
+
+    internal static unsafe void WndGetWindowRect(CWnd* b, tagRECT* lpRect)
+    {
+        // The window handle is read from offset 32 of the CWnd object.
+        GetWindowRect(*(int*)((byte*)b + 32), lpRect);
+    }
+
+    internal static unsafe CRect* RectToPointer(CRect* b)
+    {
+        return b;
+    }
+
+    internal static unsafe CRuntimeClass* GroupMembershipGetBaseClass()
+    {
+        return gcy();
+    }
+
+    internal static unsafe void GroupMembershipDoDataExchange(CDlgGroupMembership* b, CDataExchange* pDX)
+    {
+        eej((CWnd*)b, pDX);
+        DDX_Control(pDX, 1008, (CWnd*)((byte*)b + 120));
+    }
+
+    internal static unsafe AFX_MSGMAP* GroupMembershipGetMessageMap(CDlgGroupMembership* b)
+    {
+        return evy();
+    }
+
+    internal static unsafe CRuntimeClass* GroupPropertiesGetBaseClass()
+    {
+        return gcy();
+    }
+
+    internal static unsafe void GroupPropertiesDoDataExchange(CDlgGroupProperties* b, CDataExchange* pDX)
+    {
+        eej((CWnd*)b, pDX);
+        DDX_Text(pDX, 1001, (ATL.ck*)((byte*)b + 124));
+        DDX_Control(pDX, 1011, (CWnd*)((byte*)b + 136));
+        DDX_Control(pDX, 1012, (CWnd*)((byte*)b + 1248));
+        DDX_Control(pDX, 1001, (CWnd*)((byte*)b + 2360));
+    }
+
+    internal static unsafe AFX_MSGMAP* GroupPropertiesGetMessageMap(CDlgGroupProperties* b)
+    {
+        return ewk();
+    }
+
+    internal static unsafe CRuntimeClass* PasswordGetBaseClass()
+    {
+        return gcy();
+    }
+
+    internal static unsafe void PasswordDoDataExchange(CDlgPassword* b, CDataExchange* pDX)
+    {
+        eej((CWnd*)b, pDX);
+        DDX_Text(pDX, 1028, (ATL.ck*)((byte*)b + 116));
+        DDX_Text(pDX, 1029, (ATL.ck*)((byte*)b + 120));
+        DDX_Text(pDX, 1031, (ATL.ck*)((byte*)b + 124));
+        DDX_Control(pDX, 1028, (CWnd*)((byte*)b + 128));
+        DDX_Control(pDX, 1, (CWnd*)((byte*)b + 212));
+    }
+
+    internal static unsafe AFX_MSGMAP* PasswordGetMessageMap(CDlgPassword* b)
+    {
+        return ewx();
+    }
+
+    internal static unsafe void PasswordUpdateOkButton(CDlgPassword* b)
+    {
+        gda((CWnd*)b, 1);
+        // The OK button (control 1, held at +212) is enabled only when gai returns 0 for the
+        // strings at +296 and +116. Any difference, including one side being empty, disables it.
+        if (gai((ATL.ck*)((byte*)b + 296), fvi((ATL.cj*)((byte*)b + 116))) == 0)
+        {
+            gjh((CWnd*)((byte*)b + 212), 1);
+        }
+        else
+        {
+            gjh((CWnd*)((byte*)b + 212), 0);
+        }
+    }
+
+    internal static unsafe CRuntimeClass* DevicePropertiesGetBaseClass()
+    {
+        return gcy();
+    }
+
+    internal static unsafe void DevicePropertiesDoDataExchange(CDlgPMSVV2DeviceProperties* b, CDataExchange* pDX)
+    {
+        eej((CWnd*)b, pDX);
+        DDX_Text(pDX, 1001, (ATL.ck*)((byte*)b + 116));
+        DDX_CBIndex(pDX, 1140, (int*)((byte*)b + 120));
+        DDX_Text(pDX, 1002, (ATL.ck*)((byte*)b + 124));
+        DDX_Text(pDX, 1003, (ATL.ck*)((byte*)b + 128));
+        DDX_Text(pDX, 1004, (ATL.ck*)((byte*)b + 132));
+        DDX_Text(pDX, 1020, (ATL.ck*)((byte*)b + 140));
+        DDX_Text(pDX, 1021, (ATL.ck*)((byte*)b + 144));
+        DDX_Text(pDX, 1022, (ATL.ck*)((byte*)b + 148));
+        DDX_Text(pDX, 1031, (ATL.ck*)((byte*)b + 152));
+        DDX_Text(pDX, 1033, (ATL.ck*)((byte*)b + 156));
+        DDX_Check(pDX, 1000, (int*)((byte*)b + 160));
+        DDX_Control(pDX, 1020, (CWnd*)((byte*)b + 164));
+        DDX_Control(pDX, 1021, (CWnd*)((byte*)b + 248));
+        DDX_Control(pDX, 1022, (CWnd*)((byte*)b + 332));
+        DDX_Control(pDX, 1031, (CWnd*)((byte*)b + 416));
+        DDX_Control(pDX, 1033, (CWnd*)((byte*)b + 500));
+        DDX_Control(pDX, 1008, (CWnd*)((byte*)b + 584));
+        DDX_Control(pDX, 1009, (CWnd*)((byte*)b + 668));
+        DDX_Control(pDX, 1012, (CWnd*)((byte*)b + 836));
+        DDX_Control(pDX, 1011, (CWnd*)((byte*)b + 752));
+        DDX_Control(pDX, 1007, (CWnd*)((byte*)b + 920));
+        DDX_Control(pDX, 1153, (CWnd*)((byte*)b + 1004));
+        DDX_Control(pDX, 1055, (CWnd*)((byte*)b + 1096));
+        DDX_Control(pDX, 1056, (CWnd*)((byte*)b + 1180));
+        DDX_Text(pDX, 1019, (ATL.ck*)((byte*)b + 1264));
+        DDX_Text(pDX, 1104, (int*)((byte*)b + 1268));
+        DDX_Check(pDX, 1044, (int*)((byte*)b + 1272));
+        // The radio group starts at control 1016, and its zero-based index is stored at +1276.
+        DDX_Radio(pDX, 1016, (int*)((byte*)b + 1276));
+        DDX_Control(pDX, 1019, (CWnd*)((byte*)b + 1280));
+        DDX_Text(pDX, 1006, (ATL.ck*)((byte*)b + 1364));
+        DDX_Control(pDX, 1030, (CWnd*)((byte*)b + 1372));
+        DDX_Control(pDX, 1139, (CWnd*)((byte*)b + 1456));
+        DDX_Text(pDX, 1046, (ATL.ck*)((byte*)b + 1552));
+        DDX_Text(pDX, 1047, (ATL.ck*)((byte*)b + 1556));
+        DDX_Text(pDX, 1005, (ATL.ck*)((byte*)b + 1560));
+        DDX_Text(pDX, 1013, (ATL.ck*)((byte*)b + 1564));
+    }
+
+    internal static unsafe AFX_MSGMAP* DevicePropertiesGetMessageMap(CDlgPMSVV2DeviceProperties* b)
+    {
+        return exj();
+    }
+
+    internal static unsafe void DevicePropertiesSyncAddresses(CDlgPMSVV2DeviceProperties* b)
+    {
+        gda((CWnd*)b, 1);
+        // Only when the check bound at +160 is clear are the four fields at +144..+156 overwritten
+        // with the value at +140. gda is called with 1 before the copy so +140 is current, and
+        // with 0 after so the copies reach their controls. When the check is set, the fields keep
+        // their own values.
+        if (*(int*)((byte*)b + 160) == 0)
+        {
+            fzy((ATL.ck*)((byte*)b + 144), (ATL.ck*)((byte*)b + 140));
+            fzy((ATL.ck*)((byte*)b + 148), (ATL.ck*)((byte*)b + 140));
+            fzy((ATL.ck*)((byte*)b + 152), (ATL.ck*)((byte*)b + 140));
+            fzy((ATL.ck*)((byte*)b + 156), (ATL.ck*)((byte*)b + 140));
+            gda((CWnd*)b, 0);
+        }
+    }
+
+    internal static unsafe void DevicePropertiesOnDestroy(CDlgPMSVV2DeviceProperties* b)
+    {
+        // The two icon handles at +1088 and +1092 are released here after the base call, so they
+        // must not be used once the window is gone.
+        gjl((CWnd*)b);
+        DestroyIcon(*(int*)((byte*)b + 1088));
+        DestroyIcon(*(int*)((byte*)b + 1092));
+    }
+
+    internal static unsafe void DevicePropertiesOnRadio1(CDlgPMSVV2DeviceProperties* b)
+    {
+        // Radios 1 and 2 disable control 1019 at +1280, and only radio 3 enables it.
+        gjh((CWnd*)((byte*)b + 1280), 0);
+    }
+
+    internal static unsafe void DevicePropertiesOnRadio2(CDlgPMSVV2DeviceProperties* b)
+    {
+        gjh((CWnd*)((byte*)b + 1280), 0);
+    }
+
+    internal static unsafe void DevicePropertiesOnRadio3(CDlgPMSVV2DeviceProperties* b)
+    {
+        gjh((CWnd*)((byte*)b + 1280), 1);
+    }
+
+    internal static unsafe void DevicePropertiesUpdateProviderButton(CDlgPMSVV2DeviceProperties* b)
+    {
+        // A -1 result from euf is treated as no selection, so the button at +1372 is disabled
+        // until an item is chosen.
+        if (euf((CListBox*)((byte*)b + 1004)) == -1)
+        {
+            gjh((CWnd*)((byte*)b + 1372), 0);
+        }
+        else
+        {
+            gjh((CWnd*)((byte*)b + 1372), 1);
+        }
+    }
+
+    internal static unsafe CRuntimeClass* PreferencesGetBaseClass()
+    {
+        return gib();
+    }
+
+    internal static unsafe AFX_MSGMAP* PreferencesGetMessageMap(CDlgPreferences* b)
+    {
+        return eym();
+    }
+
+    internal static unsafe CRuntimeClass* PreferencesDatabaseGetBaseClass()
+    {
+        return gjc();
+    }
+
+    internal static unsafe void PreferencesDatabaseDoDataExchange(CDlgPreferencesDatabase* b, CDataExchange* pDX)
+    {
+        eej((CWnd*)b, pDX);
+        DDX_Control(pDX, 1025, (CWnd*)((byte*)b + 136));
+        DDX_Text(pDX, 1025, (ATL.ck*)((byte*)b + 268));
+        DDX_Text(pDX, 1027, (ATL.ck*)((byte*)b + 276));
+        DDX_Control(pDX, 1027, (CWnd*)((byte*)b + 280));
+        DDX_Text(pDX, 1028, (ATL.ck*)((byte*)b + 364));
+        DDX_Control(pDX, 1028, (CWnd*)((byte*)b + 368));
+        DDX_Control(pDX, 1029, (CWnd*)((byte*)b + 468));
+        DDX_CBString(pDX, 1029, (ATL.ck*)((byte*)b + 552));
+        DDX_Control(pDX, 1037, (CWnd*)((byte*)b + 556));
+        DDX_Text(pDX, 1037, (ATL.ck*)((byte*)b + 640));
+        DDX_Control(pDX, 1033, (CWnd*)((byte*)b + 644));
+        DDX_Check(pDX, 1033, (int*)((byte*)b + 728));
+        DDX_Check(pDX, 1034, (int*)((byte*)b + 732));
+        DDX_Text(pDX, 1038, (ATL.ck*)((byte*)b + 736));
+        DDX_Control(pDX, 1038, (CWnd*)((byte*)b + 740));
+        DDX_CBString(pDX, 1030, (ATL.ck*)((byte*)b + 824));
+        DDX_Control(pDX, 1030, (CWnd*)((byte*)b + 828));
+        DDX_Text(pDX, 1078, (ATL.ck*)((byte*)b + 912));
+        DDX_Control(pDX, 1078, (CWnd*)((byte*)b + 916));
+        DDX_Control(pDX, 1079, (CWnd*)((byte*)b + 1000));
+        DDX_Radio(pDX, 1031, (int*)((byte*)b + 1084));
+        DDX_Control(pDX, 1034, (CWnd*)((byte*)b + 1088));
+        DDX_Text(pDX, 1032, (ATL.ck*)((byte*)b + 1172));
+        DDX_Control(pDX, 1032, (CWnd*)((byte*)b + 1176));
+    }
+
+    internal static unsafe AFX_MSGMAP* PreferencesDatabaseGetMessageMap(CDlgPreferencesDatabase* b)
+    {
+        return eyv();
+    }
+
+    internal static unsafe int PreferencesDatabaseOnApply(CDlgPreferencesDatabase* b)
+    {
+        // gda is called with 1 and then 0 before the base apply runs, so the members and controls
+        // agree when the page is applied.
+        gda((CWnd*)b, 1);
+        gda((CWnd*)b, 0);
+        int result = gii((CPropertyPage*)b);
+        return result;
+    }
+
+    internal static unsafe void PreferencesDatabaseOnEditChange(CDlgPreferencesDatabase* b)
+    {
+        // Any edit change marks the property page modified, which enables its Apply button.
+        gin((CPropertyPage*)b, 1);
+    }
+
+    internal static unsafe void PreferencesDatabaseOnSelChange(CDlgPreferencesDatabase* b)
+    {
+        gin((CPropertyPage*)b, 1);
+    }
+
+    internal static unsafe void PreferencesDatabaseOnPrimaryCheck(CDlgPreferencesDatabase* b)
+    {
+        gda((CWnd*)b, 1);
+        // The edit at +556 and the combo at +468 follow the primary check at +728: 1 enables them
+        // and 0 disables them.
+        gjh((CWnd*)((byte*)b + 556), *(int*)((byte*)b + 728));
+        gjh((CWnd*)((byte*)b + 468), *(int*)((byte*)b + 728));
+        gin((CPropertyPage*)b, 1);
+    }
+
+    internal static unsafe void PreferencesDatabaseOnSecondaryCheck(CDlgPreferencesDatabase* b)
+    {
+        gda((CWnd*)b, 1);
+        // The controls at +740 and +828 follow the secondary check at +732 in the same way.
+        gjh((CWnd*)((byte*)b + 740), *(int*)((byte*)b + 732));
+        gjh((CWnd*)((byte*)b + 828), *(int*)((byte*)b + 732));
+        gin((CPropertyPage*)b, 1);
+    }
+
+    internal static unsafe void PreferencesDatabaseOnSourceRadio(CDlgPreferencesDatabase* b)
+    {
+        gda((CWnd*)b, 1);
+        // Source 0 enables the nine controls of one set and disables those at +1000 and +916.
+        // Source 1 reverses both sets. Any other value leaves every control as it was, but the
+        // page is still marked modified.
+        switch (*(int*)((byte*)b + 1084))
+        {
+            case 0:
+                gjh((CWnd*)((byte*)b + 280), 1);
+                gjh((CWnd*)((byte*)b + 368), 1);
+                gjh((CWnd*)((byte*)b + 1176), 1);
+                gjh((CWnd*)((byte*)b + 468), 1);
+                gjh((CWnd*)((byte*)b + 556), 1);
+                gjh((CWnd*)((byte*)b + 644), 1);
+                gjh((CWnd*)((byte*)b + 1088), 1);
+                gjh((CWnd*)((byte*)b + 740), 1);
+                gjh((CWnd*)((byte*)b + 828), 1);
+                gjh((CWnd*)((byte*)b + 1000), 0);
+                gjh((CWnd*)((byte*)b + 916), 0);
+                break;
+            case 1:
+                gjh((CWnd*)((byte*)b + 280), 0);
+                gjh((CWnd*)((byte*)b + 368), 0);
+                gjh((CWnd*)((byte*)b + 1176), 0);
+                gjh((CWnd*)((byte*)b + 468), 0);
+                gjh((CWnd*)((byte*)b + 556), 0);
+                gjh((CWnd*)((byte*)b + 644), 0);
+                gjh((CWnd*)((byte*)b + 1088), 0);
+                gjh((CWnd*)((byte*)b + 740), 0);
+                gjh((CWnd*)((byte*)b + 828), 0);
+                gjh((CWnd*)((byte*)b + 1000), 1);
+                gjh((CWnd*)((byte*)b + 916), 1);
+                break;
+        }
+        gda((CWnd*)b, 0);
+        gin((CPropertyPage*)b, 1);
+    }
+
+    internal static unsafe int ComboBoxInsertString(CComboBox* b, int nIndex, sbyte* lpszString)
+    {
+        // Message 330 is CB_INSERTSTRING. An index of -1 appends the string at the end.
+        int result = SendMessage(*(int*)((byte*)b + 32), 330u, (uint)nIndex, lpszString);
+        return result;
+    }
+
+    internal static unsafe CRuntimeClass* PreferencesOptionsGetBaseClass()
+    {
+        return gjc();
+    }
+
+    internal static unsafe void PreferencesOptionsDoDataExchange(CDlgPreferencesOptions* b, CDataExchange* pDX)
+    {
+        eej((CWnd*)b, pDX);
+        DDX_Text(pDX, 1028, (ATL.ck*)((byte*)b + 136));
+        DDX_Control(pDX, 1026, (CWnd*)((byte*)b + 140));
+        DDX_CBString(pDX, 1026, (ATL.ck*)((byte*)b + 252));
+        DDX_Control(pDX, 1027, (CWnd*)((byte*)b + 256));
+        DDX_CBString(pDX, 1027, (ATL.ck*)((byte*)b + 340));
+        DDX_Text(pDX, 1077, (ATL.ck*)((byte*)b + 344));
+        DDX_Text(pDX, 1029, (ATL.ck*)((byte*)b + 348));
+        DDX_Control(pDX, 1030, (CWnd*)((byte*)b + 352));
+        DDX_CBString(pDX, 1030, (ATL.ck*)((byte*)b + 436));
+        DDX_Text(pDX, 1078, (ATL.ck*)((byte*)b + 440));
+    }
+
+    internal static unsafe AFX_MSGMAP* PreferencesOptionsGetMessageMap(CDlgPreferencesOptions* b)
+    {
+        return ezp();
+    }
+
+    internal static unsafe int PreferencesOptionsOnInitDialog(CDlgPreferencesOptions* b)
+    {
+        return gih((CPropertyPage*)b);
+    }
+
+    internal static unsafe int ComboBoxGetCount(CComboBox* b)
+    {
+        // Message 326 is CB_GETCOUNT.
+        int result = SendMessage(*(int*)((byte*)b + 32), 326u, 0u, 0);
+        return result;
+    }
+
+    internal static unsafe void SelectProtocolDoDataExchange(CDlgSelectProtocol* b, CDataExchange* pDX)
+    {
+        eej((CWnd*)b, pDX);
+        DDX_Control(pDX, 1154, (CWnd*)((byte*)b + 116));
+        DDX_Control(pDX, 1155, (CWnd*)((byte*)b + 200));
+        DDX_Control(pDX, 1156, (CWnd*)((byte*)b + 368));
+        DDX_Control(pDX, 1157, (CWnd*)((byte*)b + 284));
+        DDX_Control(pDX, 1158, (CWnd*)((byte*)b + 452));
+        DDX_Control(pDX, 1159, (CWnd*)((byte*)b + 536));
+        // The radio group starts at 1154, so index 3 corresponds to control 1157.
+        DDX_Radio(pDX, 1154, (int*)((byte*)b + 620));
+    }
+
+    internal static unsafe AFX_MSGMAP* SelectProtocolGetMessageMap(CDlgSelectProtocol* b)
+    {
+        return fae();
+    }
+
+    internal static unsafe int SelectProtocolOnInitDialog(CDlgSelectProtocol* b)
+    {
+        gcp((CDialog*)b);
+        gda((CWnd*)b, 1);
+        // The mode at +624 picks the starting radio. Mode 0 preselects index 3. Mode 1 disables
+        // control 1157, which is index 3 in the 1154 group, and selects index 0 so the disabled
+        // choice is never preselected. Any other mode keeps the index already held.
+        switch (*(int*)((byte*)b + 624))
+        {
+            case 0:
+                *(int*)((byte*)b + 620) = 3;
+                break;
+            case 1:
+                gjh((CWnd*)((byte*)b + 284), 0);
+                *(int*)((byte*)b + 620) = 0;
+                break;
+        }
+        gda((CWnd*)b, 0);
+        // Returning 1 leaves the initial focus to the system.
+        return 1;
+    }
+
+    internal static unsafe void SelectProtocolOnSelect(CDlgSelectProtocol* b)
+    {
+    }
+
+    internal static unsafe CRuntimeClass* ServiceProviderPropertiesGetBaseClass()
+    {
+        return gcy();
+    }
+
+    internal static unsafe void ServiceProviderPropertiesDoDataExchange(CDlgServiceProviderProperties* b, CDataExchange* pDX)
+    {
+        eej((CWnd*)b, pDX);
+        DDX_Text(pDX, 1001, (ATL.ck*)((byte*)b + 116));
+        DDX_CBIndex(pDX, 1140, (int*)((byte*)b + 120));
+        DDX_Control(pDX, 1153, (CWnd*)((byte*)b + 124));
+        DDX_Control(pDX, 1055, (CWnd*)((byte*)b + 208));
+        DDX_Control(pDX, 1056, (CWnd*)((byte*)b + 300));
+        DDX_Control(pDX, 1030, (CWnd*)((byte*)b + 388));
+        DDX_Text(pDX, 1070, (ATL.ck*)((byte*)b + 472));
+    }
+
+    internal static unsafe AFX_MSGMAP* ServiceProviderPropertiesGetMessageMap(CDlgServiceProviderProperties* b)
+    {
+        return fap();
+    }
+
+    internal static unsafe void ServiceProviderPropertiesUpdateEditButton(CDlgServiceProviderProperties* b)
+    {
+        // Same rule as for the device dialog: the edit button at +388 is enabled only while the
+        // list at +124 reports a value other than -1.
+        if (euf((CListBox*)((byte*)b + 124)) == -1)
+        {
+            gjh((CWnd*)((byte*)b + 388), 0);
+        }
+        else
+        {
+            gjh((CWnd*)((byte*)b + 388), 1);
+        }
+    }
+
+    internal static unsafe void ServiceProviderPropertiesOnDestroy(CDlgServiceProviderProperties* b)
+    {
+        // The icon handles at +292 and +296 belong to this dialog and are released when it is
+        // destroyed.
+        gjl((CWnd*)b);
+        DestroyIcon(*(int*)((byte*)b + 292));
+        DestroyIcon(*(int*)((byte*)b + 296));
+    }
+
+    internal static unsafe uint ListBoxGetItemData(CListBox* b, int nIndex)
+    {
+        // Message 409 is LB_GETITEMDATA. The value returned is the 32-bit item data, cast to
+        // unsigned.
+        uint result = (uint)SendMessage(*(int*)((byte*)b + 32), 409u, (uint)nIndex, 0);
+        return result;
+    }
+
+    internal static unsafe int ListBoxSetItemData(CListBox* b, int nIndex, uint dwItemData)
+    {
+        // Message 410 is LB_SETITEMDATA.
+        int result = SendMessage(*(int*)((byte*)b + 32), 410u, (uint)nIndex, (int)dwItemData);
+        return result;
+    }
+
+    internal static unsafe CRuntimeClass* SmppPropsGetBaseClass()
+    {
+        return gcy();
+    }
+
+    internal static unsafe void SmppPropsDoDataExchange(CDlgSMPPProps* b, CDataExchange* pDX)
+    {
+        eej((CWnd*)b, pDX);
+        DDX_Text(pDX, 1006, (ATL.ck*)((byte*)b + 116));
+        DDX_Text(pDX, 1007, (ATL.ck*)((byte*)b + 120));
+        DDX_Text(pDX, 1004, (ATL.ck*)((byte*)b + 124));
+        DDX_Text(pDX, 1009, (ATL.ck*)((byte*)b + 128));
+        DDX_Text(pDX, 1010, (ATL.ck*)((byte*)b + 132));
+        DDX_Text(pDX, 1012, (ATL.ck*)((byte*)b + 136));
+        DDX_Text(pDX, 1037, (int*)((byte*)b + 140));
+    }
+
+    internal static unsafe AFX_MSGMAP* SmppPropsGetMessageMap(CDlgSMPPProps* b)
+    {
+        return fbk();
+    }
+
+    internal static unsafe CRuntimeClass* SmtpPropsGetBaseClass()
+    {
+        return gcy();
+    }
+
+    internal static unsafe void SmtpPropsDoDataExchange(CDlgSMTPProps* b, CDataExchange* pDX)
+    {
+        eej((CWnd*)b, pDX);
+        DDX_Text(pDX, 1005, (ATL.ck*)((byte*)b + 116));
+        DDX_Text(pDX, 1029, (int*)((byte*)b + 120));
+        DDX_Check(pDX, 1033, (int*)((byte*)b + 124));
+    }
+
+    internal static unsafe AFX_MSGMAP* SmtpPropsGetMessageMap(CDlgSMTPProps* b)
+    {
+        return fbt();
+    }
+
+    internal static unsafe CRuntimeClass* SnppPropsGetBaseClass()
+    {
+        return gcy();
+    }
+
+    internal static unsafe void SnppPropsDoDataExchange(CDlgSNPPProps* b, CDataExchange* pDX)
+    {
+        eej((CWnd*)b, pDX);
+        DDX_Text(pDX, 1152, (ATL.ck*)((byte*)b + 116));
+        DDX_Text(pDX, 1153, (int*)((byte*)b + 120));
+        DDX_Check(pDX, 1019, (int*)((byte*)b + 124));
+        DDX_Check(pDX, 1006, (int*)((byte*)b + 128));
+        DDX_Text(pDX, 1015, (int*)((byte*)b + 132));
+        DDX_Text(pDX, 1016, (ATL.ck*)((byte*)b + 136));
+        DDX_Text(pDX, 1017, (ATL.ck*)((byte*)b + 140));
+        DDX_Text(pDX, 1018, (int*)((byte*)b + 144));
+        DDX_Control(pDX, 1015, (CWnd*)((byte*)b + 148));
+    }
+
+    internal static unsafe AFX_MSGMAP* SnppPropsGetMessageMap(CDlgSNPPProps* b)
+    {
+        return fcc();
+    }
+
+    internal static unsafe int SnppPropsOnInitDialog(CDlgSNPPProps* b)
+    {
+        gcp((CDialog*)b);
+        SnppPropsUpdateControls(b);
+        return 1;
+    }
+
+    internal static unsafe void SnppPropsUpdateControls(CDlgSNPPProps* b)
+    {
+        gda((CWnd*)b, 1);
+        // Control 1015 (+148) is usable only while check 1006 (+128) is set. This runs from init
+        // as well, so the first display already matches the stored check.
+        if (*(int*)((byte*)b + 128) != 0)
+        {
+            gjh((CWnd*)((byte*)b + 148), 1);
+        }
+        else
+        {
+            gjh((CWnd*)((byte*)b + 148), 0);
+        }
+    }
+
+    internal static unsafe void TapPropsDoDataExchange(CDlgTAPProps* b, CDataExchange* pDX)
+    {
+        eej((CWnd*)b, pDX);
+        DDX_CBString(pDX, 1140, (ATL.ck*)((byte*)b + 116));
+        DDX_Text(pDX, 1074, (ATL.ck*)((byte*)b + 120));
+        DDX_Text(pDX, 1021, (ATL.ck*)((byte*)b + 124));
+        DDX_Text(pDX, 1022, (int*)((byte*)b + 128));
+        DDX_Check(pDX, 1023, (int*)((byte*)b + 132));
+        DDX_Text(pDX, 1024, (int*)((byte*)b + 136));
+        DDX_Control(pDX, 1024, (CWnd*)((byte*)b + 140));
+    }
+
+    internal static unsafe AFX_MSGMAP* TapPropsGetMessageMap(CDlgTAPProps* b)
+    {
+        return fck();
+    }
+
+    internal static unsafe int TapPropsOnInitDialog(CDlgTAPProps* b)
+    {
+        gcp((CDialog*)b);
+        TapPropsUpdateControls(b);
+        return 1;
+    }
+
+    internal static unsafe void TapPropsUpdateControls(CDlgTAPProps* b)
+    {
+        gda((CWnd*)b, 1);
+        // Control 1024 (+140) is usable only while check 1023 (+132) is set. This is also called
+        // from init.
+        if (*(int*)((byte*)b + 132) != 0)
+        {
+            gjh((CWnd*)((byte*)b + 140), 1);
+        }
+        else
+        {
+            gjh((CWnd*)((byte*)b + 140), 0);
+        }
+    }
+
+    internal static unsafe CRuntimeClass* ValidatePasswordGetBaseClass()
+    {
+        return gcy();
+    }
+
+    internal static unsafe void ValidatePasswordDoDataExchange(CDlgValidatePassword* b, CDataExchange* pDX)
+    {
+        eej((CWnd*)b, pDX);
+        DDX_Text(pDX, 1028, (ATL.ck*)((byte*)b + 116));
+        DDX_Control(pDX, 1028, (CWnd*)((byte*)b + 120));
+    }
+
+    internal static unsafe AFX_MSGMAP* ValidatePasswordGetMessageMap(CDlgValidatePassword* b)
+    {
+        return fcv();
+    }
+
+    internal static unsafe CRuntimeClass* ViewDevicesGetBaseClass()
+    {
+        return gcy();
+    }
+
+    internal static unsafe void ViewDevicesDoDataExchange(CDlgViewDevices* b, CDataExchange* pDX)
+    {
+        eej((CWnd*)b, pDX);
+        DDX_Control(pDX, 1011, (CWnd*)((byte*)b + 120));
+    }
+
+    internal static unsafe AFX_MSGMAP* ViewDevicesGetMessageMap(CDlgViewDevices* b)
+    {
+        return fdg();
+    }
+
+    internal static unsafe int ViewDevicesGetResult(CDlgViewDevices* b)
+    {
+        // Result value stored at +1420 once the dialog has run.
+        return *(int*)((byte*)b + 1420);
+    }
+
+    /// <summary>
+    /// Bit 0 of flags decides whether the memory is also freed; with flags 0 only fnj runs and the
+    /// object stays allocated. The pointer is returned either way.
+    /// </summary>
+    internal static unsafe void* ServiceProviderDestroy(CServiceProvider* b, uint flags)
+    {
+        fnj(b);
+        if ((flags & 1u) != 0u)
+        {
+            delete((void*)b);
+        }
+        return (void*)b;
+    }
+
+    internal static unsafe void ViewDevicesOnMenuCommand(CDlgViewDevices* b)
+    {
+    }
+
+    internal static unsafe void ViewDevicesOnMenuUpdate(CDlgViewDevices* b)
+    {
+    }
+
+    internal static unsafe bool StringIsGreater(ATL.ck* str1, ATL.ck* str2)
+    {
+        // True only when gai reports str1 ordering after str2; equal strings give false.
+        return gai(str1, fvi((ATL.cj*)str2)) > 0;
+    }
+
+    internal static unsafe CMenu* MenuGetSubMenu(CMenu* b, int nPos)
+    {
+        // GetSubMenu yields a null handle when nPos has no popup.
+        return gld(GetSubMenu(*(int*)((byte*)b + 4), nPos));
+    }
+
+    internal static unsafe uint MenuEnableMenuItem(CMenu* b, uint nIDEnableItem, uint nEnable)
+    {
+        return (uint)EnableMenuItem(*(int*)((byte*)b + 4), nIDEnableItem, nEnable);
+    }
+
+    internal static unsafe int MenuLoadMenu(CMenu* b, uint nIDResource)
+    {
+        // Resource type 4 is RT_MENU. The module holding the menu is looked up first, so the menu
+        // can come from a resource module other than the executable.
+        return gle(b, LoadMenuA(AfxFindResourceHandle((ushort)nIDResource, 4), (ushort)nIDResource));
+    }
+
+    internal static unsafe HWND__* WndGetSafeHwnd(CWnd* b)
+    {
+        int handle;
+        // A null CWnd gives a null handle instead of a dereference.
+        if (b == null)
+        {
+            handle = 0;
+        }
+        else
+        {
+            handle = *(int*)((byte*)b + 32);
+        }
+        return (HWND__*)handle;
+    }
+
+    /// <summary>
+    /// The low word becomes the width and the high word the height. Both are sign-extended through
+    /// short, so 0x0010FFFE gives cx = -2 and cy = 16.
+    /// </summary>
+    internal static unsafe CSize* SizeFromDword(CSize* b, uint dwSize)
+    {
+        *(int*)b = (short)(dwSize & 65535u);
+        *(int*)((byte*)b + 4) = (short)(dwSize >> 16 & 65535u);
+        return b;
+    }
+
+    internal static unsafe HWND__* WndGetSafeHandle(CWnd* b)
+    {
+        int handle;
+        // Same null handling as WndGetSafeHwnd.
+        if (b == null)
+        {
+            handle = 0;
+        }
+        else
+        {
+            handle = *(int*)((byte*)b + 32);
+        }
+        return (HWND__*)handle;
+    }
+
+    internal static unsafe CRuntimeClass* WctpPropsGetBaseClass()
+    {
+        return gcy();
+    }
+
+    internal static unsafe void WctpPropsDoDataExchange(CDlgWCTPProps* b, CDataExchange* pDX)
+    {
+        eej((CWnd*)b, pDX);
+        DDX_Text(pDX, 1013, (ATL.ck*)((byte*)b + 116));
+        DDX_Text(pDX, 1012, (int*)((byte*)b + 120));
+        DDX_Check(pDX, 1011, (int*)((byte*)b + 124));
+        DDX_Text(pDX, 1008, (ATL.ck*)((byte*)b + 128));
+        DDX_Text(pDX, 1009, (ATL.ck*)((byte*)b + 132));
+        DDX_Text(pDX, 1010, (ATL.ck*)((byte*)b + 136));
+        DDX_Text(pDX, 1014, (int*)((byte*)b + 140));
+    }
+
+    internal static unsafe AFX_MSGMAP* WctpPropsGetMessageMap(CDlgWCTPProps* b)
+    {
+        return fer();
+    }
+
+    internal static unsafe Guid GroupToGuid(CGroup* b, _GUID* guid)
+    {
+        byte* raw = (byte*)guid;
+        // Rebuilds the GUID field by field from the 16 raw bytes: a 4-byte Data1, two 2-byte
+        // words, then eight single bytes. For example, bytes 01 00 00 00 02 00 03 00 ... give
+        // Data1 = 1, Data2 = 2 and Data3 = 3 on a little-endian machine.
+        return new Guid((uint)*(int*)raw, *(ushort*)(raw + 4), *(ushort*)(raw + 6),
+            raw[8], raw[9], raw[10], raw[11], raw[12], raw[13], raw[14], raw[15]);
+    }
+
+    internal static unsafe int GroupContainsDevice(CGroup* b, CDevice* pDevice)
+    {
+        // Membership is a direct search of this group's own device list at +48; nested groups are
+        // not searched.
+        return gac(*(int*)((byte*)b + 48), (void*)pDevice, 0) != null ? 1 : 0;
+    }
+
+    internal static unsafe int GroupContainsGroup(CGroup* b, CGroup* pGroup)
+    {
+        // Searches only the direct child-group list at +52.
+        return gac(*(int*)((byte*)b + 52), (void*)pGroup, 0) != null ? 1 : 0;
+    }
+
+    internal static unsafe void GroupRemoveDevice(CGroup* b, CDevice* pDevice)
+    {
+        // Removes only the first matching entry. A device that is not in the list is ignored.
+        __POSITION* position = gac(*(int*)((byte*)b + 48), (void*)pDevice, 0);
+        if (position != null)
+        {
+            gaa(*(int*)((byte*)b + 48), position);
+        }
+    }
+
+    internal static unsafe void GroupRemoveGroup(CGroup* b, CGroup* pGroup)
+    {
+        // Removes only the first matching entry. An absent group is ignored.
+        __POSITION* position = gac(*(int*)((byte*)b + 52), (void*)pGroup, 0);
+        if (position != null)
+        {
+            gaa(*(int*)((byte*)b + 52), position);
+        }
+    }
+
+    internal static unsafe void GroupAddDevice(CGroup* b, CDevice* pDevice)
+    {
+        // Adds the device only if it is not already in the list at +48, so repeated adds leave one
+        // entry.
+        if (gac(*(int*)((byte*)b + 48), (void*)pDevice, 0) == null)
+        {
+            gab(*(int*)((byte*)b + 48), (void*)pDevice);
+        }
+    }
+
+    internal static unsafe void GroupAddDeviceGuid(CGroup* b, ATL.ck* csGUID)
+    {
+        // The GUID string is added to the list at +40 only when it is not already there; a
+        // duplicate is ignored.
+        if (gbj(*(int*)((byte*)b + 40), fvi((ATL.cj*)csGUID), 0) == null)
+        {
+            gaq(*(int*)((byte*)b + 40), csGUID);
+        }
+    }
+
+    internal static unsafe void GroupAddGroupGuid(CGroup* b, ATL.ck* csGUID)
+    {
+        // Same duplicate rule for group GUID strings in the list at +44.
+        if (gbj(*(int*)((byte*)b + 44), fvi((ATL.cj*)csGUID), 0) == null)
+        {
+            gaq(*(int*)((byte*)b + 44), csGUID);
+        }
+    }
+
+    internal static unsafe char* BstrGetValue(ATL.CComBSTR* b)
+    {
+        // The object holds only the BSTR pointer, read from its first field.
+        return (char*)*(int*)b;
+    }
+
+    internal static unsafe char** BstrGetAddress(ATL.CComBSTR* b)
+    {
+        // Gives the address of the pointer field so a callee can store a new BSTR into it.
+        return (char**)b;
+    }
+
+    internal static unsafe void BstrFree(ATL.CComBSTR* b)
+    {
+        SysFreeString(*(int*)b);
+    }
+
+    internal static unsafe ATL.CComBSTR* BstrInit(ATL.CComBSTR* b)
+    {
+        *(int*)b = 0;
+        return b;
+    }
+}

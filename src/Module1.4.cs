@@ -1,0 +1,752 @@
+using System.Runtime.InteropServices;
+
+internal static unsafe partial class Module1
+{
+    /// <summary>
+    /// Forwards to the ANSI FormatMessageA. The result is the number of characters written, or 0 on
+    /// failure.
+    /// </summary>
+    internal static unsafe uint FormatMessage(uint dwFlags, void* lpSource, uint dwMessageId, uint dwLanguageId, sbyte* lpBuffer, uint nSize, sbyte** Arguments)
+    {
+        uint result = FormatMessageA(dwFlags, lpSource, dwMessageId, dwLanguageId, lpBuffer, nSize, Arguments);
+        return result;
+    }
+
+    /// <summary>
+    /// The loop ends only when ekd returns null, so each fgd call must take that element out of the
+    /// list, or this never returns.
+    /// </summary>
+    internal static unsafe void ClearGroupList(CGroupList* groupList)
+    {
+        while (ekd((CPtrList*)groupList) != null)
+        {
+            fgd(groupList, *(int*)enh((CPtrList*)groupList));
+        }
+    }
+
+    internal static unsafe CRuntimeClass* GetMainRuntimeClass()
+    {
+        CRuntimeClass* runtimeClass = gpm();
+        return runtimeClass;
+    }
+
+    internal static unsafe AFX_MSGMAP* GetMainFrameMessageMap(CMainFrame* frame)
+    {
+        AFX_MSGMAP* messageMap = fgw();
+        return messageMap;
+    }
+
+    internal static unsafe int PreCreateMainFrame(CMainFrame* frame, tagCREATESTRUCTA* cs)
+    {
+        int result;
+        // Window creation goes ahead only if gom succeeds. Returning 0 makes MFC cancel creation.
+        // On success, the extended style at offset 44 of CREATESTRUCTA loses WS_EX_CLIENTEDGE
+        // (0x200). The class name at offset 40 becomes a freshly registered class with no cursor,
+        // brush or icon.
+        if (gom((CFrameWnd*)frame, cs) == 0)
+        {
+            result = 0;
+        }
+        else
+        {
+            *(int*)((nint)cs + 44) = *(int*)((nint)cs + 44) & -513;
+            *(int*)((nint)cs + 40) = (int)AfxRegisterWndClass(0u, 0, 0, 0);
+            result = 1;
+        }
+        return result;
+    }
+
+    internal static unsafe void ClearMainFrameState(CMainFrame* frame, CWnd* pOldWnd)
+    {
+        gcz(*(int*)((nint)frame + 236));
+    }
+
+    internal static unsafe void OnDeviceCommand(CMainFrame* frame, uint nID, int lParam)
+    {
+        // The device list at offset 1256 is updated before the command reaches the frame's own
+        // handling.
+        eln((CDeviceList*)((nint)frame + 1256));
+        gof((CFrameWnd*)frame, nID, lParam);
+    }
+
+    internal static unsafe void PostCustomMessage(CMainFrame* frame)
+    {
+        // 1027 is WM_USER + 3. It is posted, so it is handled after the current message returns.
+        PostWindowMessage((CWnd*)frame, 1027u, 0u, 0);
+    }
+
+    internal static unsafe int PostWindowMessage(CWnd* window, uint message, uint wParam, int lParam)
+    {
+        // The int at offset 32 of a CWnd is its window handle. The same offset is read wherever a
+        // window handle is needed below.
+        int result = PostMessageA(*(int*)((nint)window + 32), message, wParam, lParam);
+        return result;
+    }
+
+    internal static unsafe int EndDocument(CDC* dc)
+    {
+        // Output calls use the DC handle at offset 4. Attribute queries below use the one at
+        // offset 8.
+        int result = EndDoc(*(int*)((nint)dc + 4));
+        return result;
+    }
+
+    internal static unsafe int EndPrinterPage(CDC* dc)
+    {
+        int result = EndPage(*(int*)((nint)dc + 4));
+        return result;
+    }
+
+    internal static unsafe tagRECT* ToRectStruct(CRect* rect)
+    {
+        tagRECT* result = (tagRECT*)rect;
+        return result;
+    }
+
+    internal static unsafe void SetRect2(CRect* rect, int x1, int y1, int x2, int y2)
+    {
+        SetRect((tagRECT*)rect, x1, y1, x2, y2);
+    }
+
+    internal static unsafe int EscapeDevice(CDC* dc, int nEscape, int nCount, sbyte* lpszInData, void* lpOutData)
+    {
+        int result = Escape(*(int*)((nint)dc + 4), nEscape, nCount, lpszInData, lpOutData);
+        return result;
+    }
+
+    internal static unsafe int StartPrinterPage(CDC* dc)
+    {
+        int result = StartPage(*(int*)((nint)dc + 4));
+        return result;
+    }
+
+    internal static unsafe int StartDocument(CDC* dc, _DOCINFOA* lpDocInfo)
+    {
+        int result = StartDocA(*(int*)((nint)dc + 4), lpDocInfo);
+        return result;
+    }
+
+    internal static unsafe int GetTextMetrics(HDC__* hdc, tagTEXTMETRICA* lptm)
+    {
+        int result = GetTextMetricsA(hdc, lptm);
+        return result;
+    }
+
+    internal static unsafe int GetDCTextMetrics(CDC* dc, tagTEXTMETRICA* lpMetrics)
+    {
+        // Text metrics come from the attribute DC at offset 8, not the output DC at offset 4.
+        int result = GetTextMetrics((HDC__*)*(int*)((nint)dc + 8), lpMetrics);
+        return result;
+    }
+
+    internal static unsafe int GetDCTextMetricsCopy(CDC* dc, tagTEXTMETRICA* lpMetrics)
+    {
+        int result = GetDCTextMetrics(dc, lpMetrics);
+        return result;
+    }
+
+    internal static unsafe int GetDCDeviceCaps(CDC* dc, int nIndex)
+    {
+        int result = GetDeviceCaps(*(int*)((nint)dc + 8), nIndex);
+        return result;
+    }
+
+    internal static unsafe int CreateFont(CFont* font, int nHeight, int nWidth, int nEscapement, int nOrientation, int nWeight, byte bItalic, byte bUnderline, byte cStrikeOut, byte nCharSet, byte nOutPrecision, byte nClipPrecision, byte nQuality, byte nPitchAndFamily, sbyte* lpszFacename)
+    {
+        int result = fva((CGdiObject*)font, (void*)CreateFontA(nHeight, nWidth, nEscapement, nOrientation, nWeight, bItalic, bUnderline, cStrikeOut, nCharSet, nOutPrecision, nClipPrecision, nQuality, nPitchAndFamily, lpszFacename));
+        return result;
+    }
+
+    internal static unsafe CWinApp* AfxGetApp()
+    {
+        // The application object pointer is read from offset 4 of the module state.
+        CWinApp* app = (CWinApp*)*(int*)((nint)AfxGetModuleState() + 4);
+        return app;
+    }
+
+    internal static unsafe ATL.CTime* SetTimeValue(ATL.CTime* target, long time)
+    {
+        *(long*)target = time;
+        return target;
+    }
+
+    internal static unsafe ATL.CTime* SetToCurrentTime(ATL.CTime* target)
+    {
+        // _time64(0) gives the current time as seconds since 1970-01-01 UTC.
+        SetTimeValue(target, _time64(0));
+        ATL.CTime* result = target;
+        return result;
+    }
+
+    internal static unsafe CRect* AssignRect(CRect* rect, int left, int top, int right, int bottom)
+    {
+        *(int*)rect = left;
+        *(int*)((nint)rect + 4) = top;
+        *(int*)((nint)rect + 8) = right;
+        *(int*)((nint)rect + 12) = bottom;
+        return rect;
+    }
+
+    internal static unsafe AFX_MSGMAP* GetAppMessageMap(CPageMasterApp* app)
+    {
+        AFX_MSGMAP* messageMap = fjy();
+        return messageMap;
+    }
+
+    internal static unsafe void PostCloseCommand(CPageMasterApp* app)
+    {
+        // WM_SYSCOMMAND (274) with SC_CLOSE (61536) is posted to g_hMainWindow. The close runs
+        // later through the normal close path, not inside this call.
+        PostMessageA(g_hMainWindow, 274u, 61536u, 0);
+    }
+
+    internal static unsafe int InitializeApp(CPageMasterApp* app)
+    {
+        int result = gqw((CWinAppEx*)app);
+        return result;
+    }
+
+    internal static unsafe void NoOpAppHookA(CWinAppEx* app)
+    {
+    }
+
+    internal static unsafe void NoOpAppHookB(CWinAppEx* app)
+    {
+    }
+
+    internal static unsafe void NoOpAppHookC(CWinAppEx* app)
+    {
+    }
+
+    internal static unsafe void NoOpAppHookD(CWinAppEx* app)
+    {
+    }
+
+    internal static unsafe int ReturnZeroForWindow(CWinAppEx* app, CWnd* window)
+    {
+        int result = 0;
+        return result;
+    }
+
+    internal static unsafe void RefreshWindow(CWnd* window)
+    {
+        UpdateWindow(*(int*)((nint)window + 32));
+    }
+
+    internal static unsafe HICON__* SetWindowIcon(CWnd* window, HICON__* hIcon, int bBigIcon)
+    {
+        // 128 is WM_SETICON. A nonzero bBigIcon sets the large icon and 0 sets the small one. The
+        // return value is the icon it replaces.
+        HICON__* previousIcon = (HICON__*)SendMessage(*(int*)((nint)window + 32), 128u, (uint)bBigIcon, (int)hIcon);
+        return previousIcon;
+    }
+
+    internal static unsafe int SetProgressPosition(CProgressCtrl* progress, int nPos)
+    {
+        // 1026 is PBM_SETPOS. The return value is the previous position.
+        int result = SendMessage(*(int*)((nint)progress + 32), 1026u, (uint)nPos, 0);
+        return result;
+    }
+
+    internal static unsafe void SetProgressRange(CProgressCtrl* progress, short nLower, short nUpper)
+    {
+        // 1025 is PBM_SETRANGE. It packs both limits into 16 bits each, lower in the low word. For
+        // example, 0..100 gives lParam 0x00640000.
+        SendMessage(*(int*)((nint)progress + 32), 1025u, 0u, (ushort)(nLower & 65535) | (ushort)(nUpper & 65535) << 16);
+    }
+
+    internal static unsafe void RemoveServiceEntry(CPMEXServiceList* serviceList, ServicelistStru* entry)
+    {
+        // If the entry is not in the list, it is still released below.
+        __POSITION* position = gac((CPtrList*)serviceList, (void*)entry, 0);
+        if (position != null)
+        {
+            gaa((CPtrList*)serviceList, position);
+        }
+        // The short at the start of the entry is its number. The list's value at offset 32 drops
+        // to any removed number of 1 or more that is below it, and ClearServiceList puts it back
+        // to 1.
+        if (*(short*)entry >= 1 && *(short*)entry < *(int*)((nint)serviceList + 32))
+        {
+            *(int*)((nint)serviceList + 32) = *(short*)entry;
+        }
+        // Offsets 8 to 36 hold eight object pointers. This loop must match the one in
+        // ClearServiceList.
+        for (int offset = 8; offset <= 36; offset += 4)
+        {
+            ATL.ObjectHandle* field = (ATL.ObjectHandle*)*(int*)((nint)entry + offset);
+            if (field != null)
+            {
+                egu(field, 1u);
+            }
+        }
+        // The entry is released with free, so it must come from malloc or a related allocator.
+        free((void*)entry);
+    }
+
+    internal static unsafe void ClearServiceList(CPMEXServiceList* serviceList)
+    {
+        // The loop ends only because gca takes out the element it returns.
+        while (IsListEmpty((CPtrList*)serviceList) == 0)
+        {
+            ServicelistStru* entry = (ServicelistStru*)gca((CPtrList*)serviceList);
+            for (int offset = 8; offset <= 36; offset += 4)
+            {
+                ATL.ObjectHandle* field = (ATL.ObjectHandle*)*(int*)((nint)entry + offset);
+                if (field != null)
+                {
+                    egu(field, 1u);
+                }
+            }
+            free((void*)entry);
+        }
+        *(int*)((nint)serviceList + 32) = 1;
+    }
+
+    internal static unsafe int IsListEmpty(CPtrList* list)
+    {
+        int result;
+        // The element count lives at offset 12. A count of 0 means empty.
+        if (*(int*)((nint)list + 12) == 0)
+        {
+            result = 1;
+        }
+        else
+        {
+            result = 0;
+        }
+        return result;
+    }
+
+    internal static unsafe CServer* InitServer(CServer* server)
+    {
+        // Offsets 4 to 19 receive a new GUID. Kind 0 at offset 0 selects the first start and stop
+        // handlers.
+        CoCreateGuid((_GUID*)((nint)server + 4));
+        *(int*)server = 0;
+        ATL.ObjectHandle* handle = (ATL.ObjectHandle*)@new(4u);
+        *(int*)((nint)server + 20) = handle != null ? (int)fvf(handle) : 0;
+        handle = (ATL.ObjectHandle*)@new(4u);
+        *(int*)((nint)server + 28) = handle != null ? (int)fvf(handle) : 0;
+        handle = (ATL.ObjectHandle*)@new(4u);
+        *(int*)((nint)server + 24) = handle != null ? (int)fvf(handle) : 0;
+        *(sbyte*)((nint)server + 32) = 0;
+        return server;
+    }
+
+    internal static unsafe void ReleaseServerResources(CServer* server)
+    {
+        ATL.ObjectHandle* handle = (ATL.ObjectHandle*)*(int*)((nint)server + 20);
+        if (handle != null)
+        {
+            egu(handle, 1u);
+        }
+        handle = (ATL.ObjectHandle*)*(int*)((nint)server + 24);
+        if (handle != null)
+        {
+            egu(handle, 1u);
+        }
+        handle = (ATL.ObjectHandle*)*(int*)((nint)server + 28);
+        if (handle != null)
+        {
+            egu(handle, 1u);
+        }
+    }
+
+    internal static unsafe System.Guid ServerGuidToSystemGuid(CServer* server, _GUID* guid)
+    {
+        // Data1, Data2, Data3 and the eight Data4 bytes map one-to-one, so the System.Guid has the
+        // same value as the native GUID. The two other copies of this conversion must stay
+        // identical to this one.
+        System.Guid result = new System.Guid((uint)(*(int*)guid), *(ushort*)((nint)guid + 4), *(ushort*)((nint)guid + 6), *(byte*)((nint)guid + 8), *(byte*)((nint)guid + 9), *(byte*)((nint)guid + 10), *(byte*)((nint)guid + 11), *(byte*)((nint)guid + 12), *(byte*)((nint)guid + 13), *(byte*)((nint)guid + 14), *(byte*)((nint)guid + 15));
+        return result;
+    }
+
+    internal static unsafe void DispatchServerStart(CServer* server)
+    {
+        // The kind at offset 0 selects the handler. Values outside 0 to 5 do nothing.
+        switch (*(int*)server)
+        {
+            case 0:
+                fly(server);
+                break;
+            case 1:
+                flz(server);
+                break;
+            case 2:
+                fma(server);
+                break;
+            case 3:
+                fmb(server);
+                break;
+            case 4:
+                fmc(server);
+                break;
+            case 5:
+                fmd(server);
+                break;
+        }
+    }
+
+    internal static unsafe void DispatchServerStop(CServer* server)
+    {
+        // Case numbers must match DispatchServerStart, so each kind stops through its own
+        // counterpart.
+        switch (*(int*)server)
+        {
+            case 0:
+                fme(server);
+                break;
+            case 1:
+                fmf(server);
+                break;
+            case 2:
+                fmg(server);
+                break;
+            case 3:
+                fmh(server);
+                break;
+            case 4:
+                fmi(server);
+                break;
+            case 5:
+                fmj(server);
+                break;
+        }
+    }
+
+    internal static unsafe System.Guid ServerListGuidToSystemGuid(CServerList* serverList, _GUID* guid)
+    {
+        System.Guid result = new System.Guid((uint)(*(int*)guid), *(ushort*)((nint)guid + 4), *(ushort*)((nint)guid + 6), *(byte*)((nint)guid + 8), *(byte*)((nint)guid + 9), *(byte*)((nint)guid + 10), *(byte*)((nint)guid + 11), *(byte*)((nint)guid + 12), *(byte*)((nint)guid + 13), *(byte*)((nint)guid + 14), *(byte*)((nint)guid + 15));
+        return result;
+    }
+
+    internal static unsafe void RemoveServer(CServerList* serverList, CServer* pServer)
+    {
+        __POSITION* position = gac((CPtrList*)serverList, (void*)pServer, 0);
+        if (position != null)
+        {
+            gaa((CPtrList*)serverList, position);
+        }
+        // The server is released even when it was not found in the list.
+        if (pServer != null)
+        {
+            ReleaseServer(pServer, 1u);
+        }
+    }
+
+    internal static unsafe void* ReleaseServer(CServer* server, uint flags)
+    {
+        ReleaseServerResources(server);
+        // Bit 0 of flags also frees the object. After that, the returned pointer must not be used.
+        if ((flags & 1u) != 0u)
+        {
+            delete((void*)server);
+        }
+        void* result = (void*)server;
+        return result;
+    }
+
+    internal static unsafe void ClearServerList(CServerList* serverList)
+    {
+        // This terminates only because RemoveServer takes out the head element it is given.
+        while (ekd((CPtrList*)serverList) != null)
+        {
+            RemoveServer(serverList, (CServer*)*(int*)enh((CPtrList*)serverList));
+        }
+    }
+
+    internal static unsafe void ResetServerList(CServerList* serverList)
+    {
+        fna(serverList);
+        fnb(serverList);
+    }
+
+    internal static unsafe __POSITION* GetHeadPosition(CPtrList* list)
+    {
+        __POSITION* head = (__POSITION*)*(int*)((nint)list + 8);
+        return head;
+    }
+
+    internal static unsafe void** GetNextElement(CPtrList* list, __POSITION** rPosition)
+    {
+        CPtrList.CNode* node = (CPtrList.CNode*)*(int*)rPosition;
+        // A null position throws instead of returning. Callers must stop once the position becomes
+        // null.
+        if (node == null)
+        {
+            AfxThrowInvalidArgException();
+        }
+        *(int*)rPosition = *(int*)((nint)node + 4);
+        // The position advances to the link at node offset 4. The return value is the address of
+        // the stored pointer at offset 8, so callers can write through it.
+        void** element = (void**)((nint)node + 8);
+        return element;
+    }
+
+    internal static unsafe System.Guid ServiceProviderGuidToSystemGuid(CServiceProvider* provider, _GUID* guid)
+    {
+        System.Guid result = new System.Guid((uint)(*(int*)guid), *(ushort*)((nint)guid + 4), *(ushort*)((nint)guid + 6), *(byte*)((nint)guid + 8), *(byte*)((nint)guid + 9), *(byte*)((nint)guid + 10), *(byte*)((nint)guid + 11), *(byte*)((nint)guid + 12), *(byte*)((nint)guid + 13), *(byte*)((nint)guid + 14), *(byte*)((nint)guid + 15));
+        return result;
+    }
+
+    internal static unsafe void RemoveServiceProvider(CServiceProviderList* providerList, CServiceProvider* pServiceProvider)
+    {
+        __POSITION* position = gac((CPtrList*)providerList, (void*)pServiceProvider, 0);
+        if (position != null)
+        {
+            gaa((CPtrList*)providerList, position);
+        }
+        // fod runs only when offset 28 is 0 and offset 32 is 5, and always before the provider is
+        // freed.
+        if (*(int*)((nint)providerList + 28) == 0 && *(int*)((nint)providerList + 32) == 5)
+        {
+            fod(pServiceProvider);
+        }
+        if (pServiceProvider != null)
+        {
+            fds(pServiceProvider, 1u);
+        }
+    }
+
+    internal static unsafe void ReleaseServiceProvider(CServiceProviderList* providerList, CServiceProvider* pServiceProvider)
+    {
+        __POSITION* position = gac((CPtrList*)providerList, (void*)pServiceProvider, 0);
+        if (position != null)
+        {
+            gaa((CPtrList*)providerList, position);
+        }
+        if (pServiceProvider != null)
+        {
+            fds(pServiceProvider, 1u);
+        }
+    }
+
+    internal static unsafe void ClearServiceProviderList(CServiceProviderList* providerList)
+    {
+        while (ekd((CPtrList*)providerList) != null)
+        {
+            // Clearing goes through ReleaseServiceProvider, so the fod step in
+            // RemoveServiceProvider never runs here.
+            ReleaseServiceProvider(providerList, (CServiceProvider*)*(int*)enh((CPtrList*)providerList));
+        }
+    }
+
+    internal static unsafe CRuntimeClass* GetSplashRuntimeClass()
+    {
+        CRuntimeClass* runtimeClass = grq();
+        return runtimeClass;
+    }
+
+    internal static unsafe void SetSplashText(CSplashScreenEx* splash, sbyte* szText)
+    {
+        fzy((ATL.ObjectHandle*)((nint)splash + 120), szText);
+        // Text and colour changes repaint at once. A format change shows only on the next paint.
+        efe((CWnd*)splash, 0, 0, 261u);
+    }
+
+    internal static unsafe void SetSplashTextColor(CSplashScreenEx* splash, uint crTextColor)
+    {
+        *(int*)((nint)splash + 160) = (int)crTextColor;
+        efe((CWnd*)splash, 0, 0, 261u);
+    }
+
+    internal static unsafe void SetSplashTextFormat(CSplashScreenEx* splash, uint uTextFormat)
+    {
+        *(int*)((nint)splash + 156) = (int)uTextFormat;
+    }
+
+    internal static unsafe AFX_MSGMAP* GetSplashMessageMap(CSplashScreenEx* splash)
+    {
+        AFX_MSGMAP* messageMap = fqa();
+        return messageMap;
+    }
+
+    internal static unsafe int OnEraseBkgnd(CSplashScreenEx* splash, CDC* pDC)
+    {
+        // Returning nonzero tells Windows the background is already erased. This skips the erase
+        // and leaves the area to the splash painting.
+        int result = 1;
+        return result;
+    }
+
+    internal static unsafe int OnDrawSplash(CSplashScreenEx* splash, uint wParam, int lParam)
+    {
+        int result;
+        // wParam carries the DC handle to draw into.
+        CDC* dc = fvb(wParam);
+        fpy(splash, dc);
+        result = 1;
+        return result;
+    }
+
+    internal static unsafe int PreTranslateSplashMessage(CSplashScreenEx* splash, tagMSG* pMsg)
+    {
+        int result;
+        int message = *(int*)((nint)pMsg + 4);
+        // When bit 32 at offset 112 is set, any key press (WM_KEYDOWN, WM_SYSKEYDOWN) or mouse
+        // button press, in the client or non-client area, goes to fpw. Returning 1 keeps that
+        // message from being dispatched further.
+        if ((*(int*)((nint)splash + 112) & 32) != 0
+            && (message == 256 || message == 260 || message == 513 || message == 516 || message == 519 || message == 161 || message == 164 || message == 167))
+        {
+            fpw(splash);
+            result = 1;
+        }
+        else
+        {
+            result = fsh((CWnd*)splash, pMsg);
+        }
+        return result;
+    }
+
+    internal static unsafe void OnSplashTimer(CSplashScreenEx* splash, uint nIDEvent)
+    {
+        // Timer 0 is killed whatever nIDEvent is, so the splash timer fires only once and must use
+        // id 0.
+        KillWindowTimer((CWnd*)splash, 0u);
+        fpw(splash);
+    }
+
+    internal static unsafe int KillWindowTimer(CWnd* window, uint nIDEvent)
+    {
+        int result = KillTimer(*(int*)((nint)window + 32), nIDEvent);
+        return result;
+    }
+
+    internal static unsafe int GetRectWidth(CRect* rect)
+    {
+        // For left 10 and right 110 the width is 100. It is negative if the rect is not
+        // normalised.
+        int width = *(int*)((nint)rect + 8) - *(int*)rect;
+        return width;
+    }
+
+    internal static unsafe int GetRectHeight(CRect* rect)
+    {
+        int height = *(int*)((nint)rect + 12) - *(int*)((nint)rect + 4);
+        return height;
+    }
+
+    internal static unsafe int BlitBitmap(CDC* dc, int x, int y, int nWidth, int nHeight, CDC* pSrcDC, int xSrc, int ySrc, uint dwRop)
+    {
+        int result = BitBlt(*(int*)((nint)dc + 4), x, y, nWidth, nHeight, GetDCHandle(pSrcDC), xSrc, ySrc, dwRop);
+        return result;
+    }
+
+    internal static unsafe uint GetPixelColor(CDC* dc, int x, int y)
+    {
+        uint color = GetPixel(*(int*)((nint)dc + 4), x, y);
+        return color;
+    }
+
+    internal static unsafe CDC* GetWindowDC(CWnd* window)
+    {
+        CDC* dc = fvb(GetDC(*(int*)((nint)window + 32)));
+        return dc;
+    }
+
+    internal static unsafe HDC__* GetDCHandle(CDC* dc)
+    {
+        HDC__* handle;
+        // A null CDC gives a null handle. CreateCompatibleMemoryDC(dc, null) then makes a DC
+        // compatible with the screen.
+        if (dc == null)
+        {
+            handle = null;
+        }
+        else
+        {
+            handle = (HDC__*)*(int*)((nint)dc + 4);
+        }
+        return handle;
+    }
+
+    internal static unsafe int CreateCompatibleMemoryDC(CDC* dc, CDC* pDC)
+    {
+        int result = gnz(dc, CreateCompatibleDC(GetDCHandle(pDC)));
+        return result;
+    }
+
+    internal static unsafe CFont* FromFontHandle(HFONT__* hFont)
+    {
+        CFont* font = (CFont*)fuy((void*)hFont);
+        return font;
+    }
+
+    internal static unsafe int CreateFontIndirect(CFont* font, tagLOGFONTA* lpLogFont)
+    {
+        int result = fva((CGdiObject*)font, (void*)CreateFontIndirectA(lpLogFont));
+        return result;
+    }
+
+    internal static unsafe int GetFontObject(CFont* font, tagLOGFONTA* pLogFont)
+    {
+        // 60 is sizeof(LOGFONTA). The return value is the number of bytes written, or 0 on
+        // failure.
+        int result = GetObject(*(int*)((nint)font + 4), 60, (void*)pLogFont);
+        return result;
+    }
+
+    internal static unsafe int SetWindowRegion(CWnd* window, HRGN__* hRgn, int bRedraw)
+    {
+        int result = SetWindowRgn(*(int*)((nint)window + 32), hRgn, bRedraw);
+        return result;
+    }
+
+    internal static void ThrowOleError(int hr)
+    {
+        // E_OUTOFMEMORY (0x8007000E) becomes a memory exception. Every other HRESULT becomes an
+        // OLE exception.
+        if (hr == -2147024882)
+        {
+            AfxThrowMemoryException();
+        }
+        else
+        {
+            AfxThrowOleException(hr);
+        }
+    }
+
+    internal static unsafe int DestroyCriticalSection(ATL.CComCriticalSection* section)
+    {
+        DeleteCriticalSection((_RTL_CRITICAL_SECTION*)section);
+        // 0 is S_OK.
+        int result = 0;
+        return result;
+    }
+
+    internal static unsafe ATL.COleDateTime* SetDateTime(ATL.COleDateTime* dateTime, int nYear, int nMonth, int nDay, int nHour, int nMin, int nSec)
+    {
+        frb(dateTime, nYear, nMonth, nDay, nHour, nMin, nSec);
+        return dateTime;
+    }
+
+    internal static unsafe int SetFromSystemTime(ATL.COleDateTime* dateTime, _SYSTEMTIME* systimeSrc)
+    {
+        int result = fqy(systimeSrc, (double*)dateTime);
+        return result;
+    }
+
+    internal static unsafe ATL.CAtlReleaseManagedClassFactories* GetFactoryManager(ATL.CAtlReleaseManagedClassFactories* factories)
+    {
+        return factories;
+    }
+
+    internal static unsafe void RegisterCustomMessageA()
+    {
+        // The same string always yields the same message id across processes. A return of 0 means
+        // registration failed.
+        eas = RegisterWindowMessageA(ecb);
+    }
+
+    internal static unsafe void RegisterCustomMessageB()
+    {
+        eao = RegisterWindowMessageA(ebg);
+    }
+
+    internal static unsafe void RegisterCustomMessageC()
+    {
+        eau = RegisterWindowMessageA(ebe);
+    }
+}

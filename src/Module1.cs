@@ -1,0 +1,1199 @@
+#define TRACE
+
+using System;
+using System.Diagnostics;
+using System.DirectoryServices;
+using System.Runtime.CompilerServices;
+using System.Runtime.ConstrainedExecution;
+using System.Runtime.InteropServices;
+using System.Threading;
+
+
+internal unsafe partial class Module1
+{
+    internal static bool IsSafeForManagedCode()
+    {
+        int num;
+        // A reason of 4294967295 (uint -1) means no native DllMain reason is recorded, which
+        // counts as safe.
+        if (Module1.__native_dllmain_reason == 4294967295u)
+        {
+            num = 0;
+        }
+        else
+        {
+            num = 1;
+        }
+        bool result;
+        if ((byte)num == 0)
+        {
+            result = true;
+        }
+        else
+        {
+            int num2;
+            // Likewise, no recorded vcclrit reason counts as safe.
+            if (Module1.__native_vcclrit_reason == 4294967295u)
+            {
+                num2 = 0;
+            }
+            else
+            {
+                num2 = 1;
+            }
+            bool flag = (byte)num2 != 0;
+            if (flag)
+            {
+                result = true;
+            }
+            else
+            {
+                int num3;
+                // Otherwise managed code is allowed only while DllMain is in reason 0 or 1; any
+                // other reason returns true here, so the result reads as "not inside that DllMain
+                // call".
+                if (Module1.__native_dllmain_reason != 1u && Module1.__native_dllmain_reason != 0u)
+                {
+                    num3 = 1;
+                }
+                else
+                {
+                    num3 = 0;
+                }
+                result = ((byte)num3 != 0);
+            }
+        }
+        return result;
+    }
+
+    internal static int DoNothing(void* cookie)
+    {
+        GC.KeepAlive(int.MaxValue);
+        int result = 0;
+        return result;
+    }
+
+    internal static bool NeedsInitialization()
+    {
+        int num;
+        // Initialization is needed when ech holds and kk is still false, or when eci holds, km is
+        // false and native startup has not begun.
+        if ((Module1.ech() && !Module1.kk) || (Module1.eci() && !Module1.km && Module1.__native_startup_state == __enative_startup_state.__uninitialized))
+        {
+            num = 1;
+        }
+        else
+        {
+            num = 0;
+        }
+        return (byte)num != 0;
+    }
+
+    internal static void ResetDomainInitializedFlag()
+    {
+        Module1.kc = 0;
+    }
+
+    internal static void ResetUninitializedFlag()
+    {
+        Module1.js = 0;
+    }
+
+    internal static void ResetDefaultDomainFlag()
+    {
+        Module1.jx = false;
+    }
+
+    internal static void ResetFirstProgressState()
+    {
+        Module1.kf = Progress.State.NotStarted;
+    }
+
+    internal static void ResetSecondProgressState()
+    {
+        Module1.ka = Progress.State.NotStarted;
+    }
+
+    internal static void ResetThirdProgressState()
+    {
+        Module1.ki = Progress.State.NotStarted;
+    }
+
+    internal static void ResetFourthProgressState()
+    {
+        Module1.jv = Progress.State.NotStarted;
+    }
+
+    internal static void InitializeDefaultAppDomain(Module1.LanguageSupport* pmodule)
+    {
+        Module1.SetManagedPointer((Module1.ManagedPointer*)pmodule, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+        Module1.eck();
+    }
+
+    [DebuggerStepThrough]
+    internal static void InitializeUninitializer(Module1.LanguageSupport* pmodule)
+    {
+        Module1.SetManagedPointer((Module1.ManagedPointer*)pmodule, "The C++ module failed to load during registration for the unload events.\n");
+        Module1.frt(new EventHandler(Module1.DomainUnload));
+    }
+
+    internal static void UninitializeAppDomain()
+    {
+        Module1._app_exit_callback();
+    }
+
+    internal static int UninitializeDefaultDomain(void* cookie)
+    {
+        // Exit callbacks run first; the flags are reset afterwards so a later reload starts from a
+        // clean state.
+        Module1._exit_callback();
+        Module1.kk = false;
+        // _cexit and the native startup reset happen only when kq was set, and kq is cleared so
+        // they cannot run twice.
+        if (Module1.kq)
+        {
+            Module1._cexit();
+            Module1.__native_startup_state = __enative_startup_state.__uninitialized;
+            Module1.kq = false;
+        }
+        Module1.km = false;
+        int result = 0;
+        return result;
+    }
+
+    [PrePrepareMethod]
+    [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+    internal static void DomainUnload(object source, EventArgs arguments)
+    {
+        // The domain-initialized flag gates everything, so an unload event that arrives before
+        // initialization completed does nothing.
+        if (Module1.kc != 0)
+        {
+            // Interlocked.Exchange makes this body run at most once per domain, even if the unload
+            // event and Cleanup race or the event fires twice.
+            if (Interlocked.Exchange(ref Module1.js, 1) == 0)
+            {
+                // The decrement must happen before UninitializeAppDomain so the last domain is
+                // known, but edb runs only after the per-domain exit callbacks have finished.
+                bool flag = Interlocked.Decrement(ref Module1.kn) == 0;
+                Module1.UninitializeAppDomain();
+                if (flag)
+                {
+                    Module1.edb();
+                }
+            }
+        }
+    }
+
+    [DebuggerStepThrough]
+    [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+    internal static void Cleanup(Module1.LanguageSupport* pmodule, Exception innerException)
+    {
+        try
+        {
+            // kn counts initialized domains; only the domain that brings it to zero also runs edb
+            // after its own exit callbacks.
+            if (Interlocked.Decrement(ref Module1.kn) == 0)
+            {
+                Module1.UninitializeAppDomain();
+                Module1.edb();
+            }
+            else
+            {
+                Module1.UninitializeAppDomain();
+            }
+        }
+        catch (Exception cause)
+        {
+            // Any failure during cleanup is reported together with the exception that triggered
+            // the cleanup, so the original cause is kept.
+            Module1.frs(innerException, cause);
+        }
+        catch
+        {
+            Module1.frs(innerException, null);
+        }
+    }
+
+    [DebuggerStepThrough]
+    [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+    internal static void Initialize(Module1.LanguageSupport* pmodule)
+    {
+        bool flag = false;
+        RuntimeHelpers.PrepareConstrainedRegions();
+        try
+        {
+            Module1.SetManagedPointer((Module1.ManagedPointer*)pmodule, "The C++ module failed to load.\n");
+            // The increment sits in a finally block of a constrained region, so a thread abort
+            // cannot land between the increment and setting flag; Cleanup then decrements only
+            // what was counted.
+            RuntimeHelpers.PrepareConstrainedRegions();
+            try
+            {
+            }
+            finally
+            {
+                Interlocked.Increment(ref Module1.kn);
+                flag = true;
+            }
+            Module1.ecy(pmodule);
+        }
+        catch (Exception ex)
+        {
+            // Cleanup runs only when kn was incremented, so a failure before the increment does
+            // not unbalance the domain count.
+            if (flag)
+            {
+                Module1.Cleanup(pmodule, ex);
+            }
+            // The message stored by SetManagedPointer names the stage that failed and is passed on
+            // with the exception.
+            Module1.frq(Module1.GetManagedPointer((Module1.ManagedPointer*)pmodule), ex);
+        }
+        catch
+        {
+            if (flag)
+            {
+                Module1.Cleanup(pmodule, null);
+            }
+            Module1.frq(Module1.GetManagedPointer((Module1.ManagedPointer*)pmodule), null);
+        }
+    }
+
+    internal static Module1.LanguageSupport* ConstructLanguageSupport(Module1.LanguageSupport* pmodule)
+    {
+        Module1.ConstructManagedPointer((Module1.ManagedPointer*)pmodule);
+        return pmodule;
+    }
+
+    internal static void DestructLanguageSupport(Module1.LanguageSupport* pmodule)
+    {
+        Module1.DestructManagedPointer((Module1.ManagedPointer*)pmodule);
+    }
+
+    [DebuggerStepThrough]
+    internal static Module1.ManagedPointer* ConstructManagedPointer(Module1.ManagedPointer* pmodule)
+    {
+        // The handle starts with no target; SetManagedPointer later stores the stage message in
+        // it. Every ConstructManagedPointer needs a matching DestructManagedPointer or the handle
+        // leaks.
+        IntPtr value = (IntPtr)GCHandle.Alloc(null);
+        *(void**)pmodule = value.ToPointer();
+        return pmodule;
+    }
+
+    [DebuggerStepThrough]
+    internal static void DestructManagedPointer(Module1.ManagedPointer* pmodule)
+    {
+        IntPtr intPtr = new IntPtr(*(void**)pmodule);
+        GCHandle gchandle = (GCHandle)intPtr;
+        // The slot is nulled after Free so the same freed handle is not reused.
+        gchandle.Free();
+        *(void**)pmodule = null;
+    }
+
+    [DebuggerStepThrough]
+    internal static Module1.ManagedPointer* SetManagedPointer(Module1.ManagedPointer* pmodule, string error)
+    {
+        IntPtr intPtr = new IntPtr(*(void**)pmodule);
+        GCHandle gchandle = (GCHandle)intPtr;
+        gchandle.Target = error;
+        return pmodule;
+    }
+
+    internal static string GetManagedPointer(Module1.ManagedPointer* pmodule)
+    {
+        IntPtr intPtr = new IntPtr(*(void**)pmodule);
+        GCHandle gchandle = (GCHandle)intPtr;
+        return (string)gchandle.Target;
+    }
+
+    [DebuggerStepThrough]
+    internal static ValueType GetLockHandle()
+    {
+        // kx holds a GCHandle as a raw pointer; null means no lock object has been created yet.
+        if (Module1.kx != null)
+        {
+            IntPtr value = new IntPtr(Module1.kx);
+            return (ValueType)GCHandle.FromIntPtr(value);
+        }
+        return null;
+    }
+
+    [DebuggerStepThrough]
+    internal static bool IsLockInitialized()
+    {
+        int num;
+        if (Module1.edo() == null)
+        {
+            num = 0;
+        }
+        else
+        {
+            num = 1;
+        }
+        return (byte)num != 0;
+    }
+
+    [DebuggerStepThrough]
+    internal static void AddLockReference()
+    {
+        // The first reference creates the lock object and restarts the count at zero before it is
+        // incremented to one.
+        if (!Module1.IsLockInitialized())
+        {
+            object obj = new object();
+            Module1.kx = null;
+            Module1.edn(obj);
+            Module1.ky = 0;
+        }
+        Module1.ky++;
+    }
+
+    [DebuggerStepThrough]
+    internal static bool EnterLock()
+    {
+        // EnterLock and ExitLock return false without locking when no lock exists, so callers must
+        // pair them only on a true result.
+        bool result = false;
+        if (Module1.IsLockInitialized())
+        {
+            Monitor.Enter(Module1.edo());
+            result = true;
+        }
+        return result;
+    }
+
+    [DebuggerStepThrough]
+    internal static bool ExitLock()
+    {
+        bool result = false;
+        if (Module1.IsLockInitialized())
+        {
+            Monitor.Exit(Module1.edo());
+            result = true;
+        }
+        return result;
+    }
+
+    [DebuggerStepThrough]
+    internal static bool InitializeLock()
+    {
+        Module1.AddLockReference();
+        return Module1.IsLockInitialized();
+    }
+
+    [DebuggerStepThrough]
+    internal static void RemoveLockReference()
+    {
+        // The lock object is released by edp only when the last reference is removed; a call
+        // without a matching AddLockReference drives the count negative.
+        Module1.ky--;
+        if (Module1.ky == 0)
+        {
+            Module1.edp();
+        }
+    }
+
+    [DebuggerStepThrough]
+    internal static int _initatexit_m()
+    {
+        bool flag = true;
+        int result = 0;
+        if (Module1.InitializeLock() == flag)
+        {
+            // 128 bytes give room for 32 entries of 4 bytes each, which is why the size is set to
+            // 32; begin and end start equal, meaning an empty list.
+            IntPtr ptr = Marshal.AllocHGlobal(128);
+            // The stored pointer is encoded with _encode_pointer, so it must be decoded before
+            // use.
+            Module1.kv = (delegate*<void>*)Module1._encode_pointer(ptr.ToPointer());
+            Module1.kw = Module1.kv;
+            Module1.ku = 32u;
+            result = 1;
+        }
+        return result;
+    }
+
+    [DebuggerStepThrough]
+    internal static int _initatexit_app_domain()
+    {
+        bool flag = true;
+        // Unlike _initatexit_m, this always reports success, even when the lock could not be set
+        // up and no list was allocated.
+        if (Module1.InitializeLock() == flag)
+        {
+            IntPtr ptr = Marshal.AllocHGlobal(128);
+            Module1.__onexitbegin_app_domain = (delegate*<void>*)Module1._encode_pointer(ptr.ToPointer());
+            Module1.__onexitend_app_domain = Module1.__onexitbegin_app_domain;
+            Module1.__exit_list_size_app_domain = 32u;
+        }
+        return 1;
+    }
+
+    [DebuggerStepThrough]
+    internal static ModuleHandle GetThisModuleHandle()
+    {
+        return typeof(ThisModule).Module.ModuleHandle;
+    }
+
+    [DebuggerStepThrough]
+    internal static delegate*<void*> ResolveMethod(delegate*<void*> methodToken)
+    {
+        // The argument is a metadata token, not a real address; it is resolved against this module
+        // and the real entry point is returned.
+        RuntimeMethodHandle handle = Module1.GetThisModuleHandle().ResolveMethodHandle((int)(void*)methodToken);
+        return (delegate*<void*>)handle.GetFunctionPointer().ToPointer();
+    }
+
+    internal static AFX_MSGMAP* ChildView_GetMessageMap(CChildView* @this)
+    {
+        return Module1.eec();
+    }
+
+    internal static int ChildView_PreCreateWindow(CChildView* @this, tagCREATESTRUCTA* cs)
+    {
+        int result;
+        // If the base PreCreateWindow fails, creation is aborted before any style is changed.
+        if (Module1.fut((CWnd*)@this, cs) == 0)
+        {
+            result = 0;
+        }
+        else
+        {
+            cs->dwExStyle |= 512;
+            cs->style &= -8388609;
+            // The window class is registered with the standard arrow cursor.
+            cs->lpszClass = Module1.AfxRegisterWndClass(11u, Module1.LoadCursorA(0, (sbyte*)32512), 6, 0);
+            result = 1;
+        }
+        return result;
+    }
+
+    internal static int ChildView_OnCreate(CChildView* @this, tagCREATESTRUCTA* lpCreateStruct)
+    {
+        int result;
+        // Only -1 from the base handler means failure; any other result is returned as 0.
+        if (Module1.Wnd_OnCreate((CWnd*)@this, lpCreateStruct) == -1)
+        {
+            result = -1;
+        }
+        else
+        {
+            result = 0;
+        }
+        return result;
+    }
+
+    internal static void Wnd_Enable(CWnd* @this)
+    {
+        Module1.EnableWindow(@this->m_hWnd, 1);
+    }
+
+    internal static void Wnd_Disable(CWnd* @this)
+    {
+        Module1.EnableWindow(@this->m_hWnd, 0);
+    }
+
+    internal static void Wnd_DoDataExchange(CWnd* @this, CDataExchange* pDX)
+    {
+    }
+
+    internal static void Object_Dump(CObject* @this, CDumpContext* dc)
+    {
+    }
+
+    internal static void Object_AssertValid(CObject* @this)
+    {
+    }
+
+    internal static void Object_Serialize(CObject* @this, CArchive* ar)
+    {
+    }
+
+    internal static void Wnd_OnSize(CWnd* @this, uint nType, int cx, int cy)
+    {
+        Module1.fuo((CWnd*)@this);
+    }
+
+    internal static int Wnd_OnCreate(CWnd* @this, tagCREATESTRUCTA* lpCreateStruct)
+    {
+        return Module1.fuo((CWnd*)@this);
+    }
+
+    internal static void* OperatorNew(uint nSize)
+    {
+        return Module1.@new(nSize);
+    }
+
+    internal static void Wnd_GetClientRect(CWnd* @this, tagRECT* lpRect)
+    {
+        Module1.GetClientRect(@this->m_hWnd, lpRect);
+    }
+
+    internal static void OperatorDelete(void* p)
+    {
+        Module1.delete(p);
+    }
+
+    internal static AFX_MSGMAP* ColoredCheckBox_GetMessageMap(CColoredCheckBox* @this)
+    {
+        return Module1.eew();
+    }
+
+    internal static void ColoredCheckBox_OnMouseMove(CColoredCheckBox* @this, uint nFlags, CPoint point)
+    {
+        Module1.ReleaseCapture();
+        // Bit 1 of nFlags is the left button; while it is held, dragging over a box copies the
+        // state of the last clicked box, so one drag sets many boxes the same way.
+        if ((nFlags & 1u) != 0u && @this->m_nCheckState != Module1.m_ccbGlobalState)
+        {
+            @this->m_nCheckState = Module1.m_ccbGlobalState;
+            Module1.Wnd_RedrawWindow((CWnd*)@this, null, null, 261u);
+        }
+        Module1.Wnd_OnMouseMove((CWnd*)@this, nFlags, point);
+    }
+
+    internal static void ColoredCheckBox_OnLButtonDown(CColoredCheckBox* @this, uint nFlags, CPoint point)
+    {
+        Module1.ReleaseCapture();
+        if (@this->m_nCheckState != 0)
+        {
+            @this->m_nCheckState = 0;
+        }
+        else
+        {
+            @this->m_nCheckState = 1;
+        }
+        Module1.Wnd_RedrawWindow((CWnd*)@this, null, null, 261u);
+        // The new state is kept globally so OnMouseMove can spread it to boxes passed over while
+        // the button is down.
+        Module1.m_ccbGlobalState = @this->m_nCheckState;
+        Module1.Wnd_OnLButtonDown((CWnd*)@this, nFlags, point);
+    }
+
+    internal static void ColoredCheckBox_SetCheck(CColoredCheckBox* @this, int pbState)
+    {
+        // Redraws only on a real change to avoid flicker.
+        if (@this->m_nCheckState != pbState)
+        {
+            @this->m_nCheckState = pbState;
+            Module1.Wnd_RedrawWindow((CWnd*)@this, null, null, 261u);
+        }
+    }
+
+    internal static int ColoredCheckBox_GetCheck(CColoredCheckBox* @this)
+    {
+        int m_nCheckState = @this->m_nCheckState;
+        return m_nCheckState;
+    }
+
+    internal static void Wnd_OnLButtonDown(CWnd* @this, uint nFlags, CPoint point)
+    {
+        Module1.fuo((CWnd*)@this);
+    }
+
+    internal static void Wnd_OnMouseMove(CWnd* @this, uint nFlags, CPoint point)
+    {
+        Module1.fuo((CWnd*)@this);
+    }
+
+    internal static int Wnd_RedrawWindow(CWnd* @this, tagRECT* lpRectUpdate, CRgn* prgnUpdate, uint flags)
+    {
+        int result = Module1.RedrawWindow(@this->m_hWnd, lpRectUpdate, (HRGN__*)Module1.GdiObject_GetSafeHandle((CGdiObject*)prgnUpdate), flags);
+        return result;
+    }
+
+    internal static CBitmap* Bitmap_FromHandle(HBITMAP__* hBitmap)
+    {
+        return (CBitmap*)Module1.fuy((void*)hBitmap);
+    }
+
+    internal static void* GdiObject_GetSafeHandle(CGdiObject* @this)
+    {
+        void* m_hObject;
+        if (@this == null)
+        {
+            m_hObject = null;
+        }
+        else
+        {
+            m_hObject = @this->m_hObject;
+        }
+        return m_hObject;
+    }
+
+    internal static CBitmap* DC_SelectBitmap(CDC* @this, CBitmap* pBitmap)
+    {
+        return (CBitmap*)Module1.fuz(@this->m_hDC, Module1.GdiObject_GetSafeHandle((CGdiObject*)pBitmap));
+    }
+
+    internal static int GetObject(void* h, int c, void* pv)
+    {
+        return Module1.GetObjectA(h, c, pv);
+    }
+
+    internal static int GdiObject_GetObject(CGdiObject* @this, int nCount, void* lpObject)
+    {
+        return Module1.GetObject(@this->m_hObject, nCount, lpObject);
+    }
+
+    internal static int GdiObject_GetObjectInfo(CGdiObject* @this, int nCount, void* lpObject)
+    {
+        return Module1.GdiObject_GetObject(@this, nCount, lpObject);
+    }
+
+    internal static int Bitmap_LoadBitmap(CBitmap* @this, uint nIDResource)
+    {
+        return Module1.fva((CGdiObject*)@this, (void*)Module1.LoadBitmapA(Module1.AfxFindResourceHandle((ushort)nIDResource, 2), (ushort)nIDResource));
+    }
+
+    internal static CObject* Object_Construct(CObject* @this)
+    {
+        return @this;
+    }
+
+    internal static void Object_Destruct(CObject* @this)
+    {
+    }
+
+    internal static CPoint* Point_Construct(CPoint* @this)
+    {
+        return @this;
+    }
+
+    internal static CSize* Size_Construct(CSize* @this)
+    {
+        return @this;
+    }
+
+    internal static CRuntimeClass* GetBaseClass()
+    {
+        return Module1.fvr();
+    }
+
+    internal static AFX_MSGMAP* CtrlFind_GetMessageMap(CCtrlFind* @this)
+    {
+        return Module1.egf();
+    }
+
+    internal static void CtrlFind_OnKeyDown(CCtrlFind* @this, uint nChar, uint nRepCnt, uint nFlags)
+    {
+        Module1.Wnd_OnKeyDown((CWnd*)@this, nChar, nRepCnt, nFlags);
+    }
+
+    internal static void Wnd_OnKeyDown(CWnd* @this, uint nChar, uint nRepCnt, uint nFlags)
+    {
+        Module1.fuo((CWnd*)@this);
+    }
+
+    internal static void CtrlToolbarEdit_OnChange(CCtrlToolbarEdit* @this)
+    {
+        // WM_COMMAND (273) is posted, not sent, so the main window handles it after the edit
+        // notification has returned.
+        Module1.PostMessageA(Module1.g_hMainWindow, 273u, 50389284u, 0);
+    }
+
+    internal static void* String_DeletingDestructor(ATL.ck* @this, uint c)
+    {
+        Module1.fvg(@this);
+        // Bit 1 of c asks for the memory to be freed as well; without it only the destructor runs.
+        if ((c & 1u) != 0u)
+        {
+            Module1.delete(@this);
+        }
+        return @this;
+    }
+
+    internal static int Device_Exists(CDevice* @this)
+    {
+        int num = 0;
+        try
+        {
+            num = DirectoryEntry.Exists("LDAP://" + new string(Module1.fvi((ATL.cj*)((byte*)@this + 20)))) ? 1 : 0;
+        }
+        catch (DirectoryServicesCOMException ex)
+        {
+            Trace.WriteLine(ex.Message);
+        }
+        return num;
+    }
+
+    internal static void Device_FreePagerBlob(CDevice* @this, PagerBlob* pBlob)
+    {
+        if (pBlob != null)
+        {
+            // The blob is read as 14 string pointers; null entries are skipped, and the blob
+            // itself is freed even if every entry is null.
+            ATL.ck** strings = (ATL.ck**)pBlob;
+            for (int i = 0; i < 14; i++)
+            {
+                if (strings[i] != null)
+                {
+                    Module1.String_DeletingDestructor(strings[i], 1u);
+                }
+            }
+            Module1.delete(pBlob);
+        }
+    }
+
+    internal static void Device_AddGroup(CDevice* @this, CGroup* pGroup)
+    {
+        // A group is added only if it is not already in the list, so duplicates are ignored; the
+        // field at offset 320 is set only when the list really changed.
+        if (Module1.gac(*(int*)((byte*)@this + 276), (void*)pGroup, 0) == null)
+        {
+            Module1.gab(*(int*)((byte*)@this + 276), (void*)pGroup);
+            *(int*)((byte*)@this + 320) = 1;
+        }
+    }
+
+    internal static void Device_RemoveGroup(CDevice* @this, CGroup* pGroup)
+    {
+        // Removing a group that is not in the list does nothing and leaves the changed flag alone.
+        __POSITION* ptr = Module1.gac(*(int*)((byte*)@this + 276), (void*)pGroup, 0);
+        if (ptr != null)
+        {
+            Module1.gaa(*(int*)((byte*)@this + 276), ptr);
+            *(int*)((byte*)@this + 320) = 1;
+        }
+    }
+
+    internal static Guid Device_ToGuid(CDevice* @this, _GUID* guid)
+    {
+        // The GUID is rebuilt field by field from its 16-byte layout: 4-byte Data1, two 2-byte
+        // fields, then 8 single bytes.
+        Guid result = new Guid((uint)(*(int*)guid), *(ushort*)((byte*)guid + 4), *(ushort*)((byte*)guid + 6), *(byte*)((byte*)guid + 8), *(byte*)((byte*)guid + 9), *(byte*)((byte*)guid + 10), *(byte*)((byte*)guid + 11), *(byte*)((byte*)guid + 12), *(byte*)((byte*)guid + 13), *(byte*)((byte*)guid + 14), *(byte*)((byte*)guid + 15));
+        return result;
+    }
+
+    internal static bool StringNotEquals(ATL.ck* str1, sbyte* psz2)
+    {
+        int num;
+        if (Module1.gai(str1, psz2) != 0)
+        {
+            num = 1;
+        }
+        else
+        {
+            num = 0;
+        }
+        bool result = num != 0;
+        return result;
+    }
+
+    internal static be* FieldPtr_Construct(be* @this, Field* pInterface, bool fAddRef)
+    {
+        @this->m_pInterface = pInterface;
+        if (fAddRef)
+        {
+            Module1.ejq((be*)((byte*)@this));
+        }
+        return @this;
+    }
+
+    internal static void FieldPtr_Destruct(be* @this)
+    {
+        Module1.ejp((be*)((byte*)@this));
+    }
+
+    internal static Field* FieldPtr_Get(be* @this)
+    {
+        if (@this->m_pInterface == null)
+        {
+            // A null interface raises E_POINTER as a COM error instead of returning null.
+            Module1._com_issue_error(-2147467261);
+        }
+        Field* m_pInterface = @this->m_pInterface;
+        return m_pInterface;
+    }
+
+    internal static _Recordset* RecordsetPtr_Get(bg* @this)
+    {
+        if (@this->m_pInterface == null)
+        {
+            Module1._com_issue_error(-2147467261);
+        }
+        _Recordset* m_pInterface = @this->m_pInterface;
+        return m_pInterface;
+    }
+
+    internal static bh* FieldsPtr_Construct(bh* @this, Fields* pInterface, bool fAddRef)
+    {
+        @this->m_pInterface = pInterface;
+        if (fAddRef)
+        {
+            Module1.ejs((bh*)((byte*)@this));
+        }
+        return @this;
+    }
+
+    internal static void FieldsPtr_Destruct(bh* @this)
+    {
+        Module1.ejr((bh*)((byte*)@this));
+    }
+
+    internal static Fields* FieldsPtr_Get(bh* @this)
+    {
+        if (@this->m_pInterface == null)
+        {
+            Module1._com_issue_error(-2147467261);
+        }
+        Fields* m_pInterface = @this->m_pInterface;
+        return m_pInterface;
+    }
+
+    internal static int IsEqualGUID(_GUID* rguid1, _GUID* rguid2)
+    {
+        int num;
+        // GUIDs are compared by all 16 bytes.
+        if (Module1.memcmp(rguid1, rguid2, 16u) == 0)
+        {
+            num = 1;
+        }
+        else
+        {
+            num = 0;
+        }
+        int result = num;
+        return result;
+    }
+
+    internal static int GuidEquals(_GUID* guidOne, _GUID* guidOther)
+    {
+        return Module1.IsEqualGUID(guidOne, guidOther);
+    }
+
+    internal static int GuidNotEquals(_GUID* guidOne, _GUID* guidOther)
+    {
+        int num;
+        if (Module1.GuidEquals(guidOne, guidOther) == 0)
+        {
+            num = 1;
+        }
+        else
+        {
+            num = 0;
+        }
+        int result = num;
+        return result;
+    }
+
+    internal static ATL.ck* StringList_GetAt(CStringList* @this, __POSITION* position)
+    {
+        CStringList.CNode* ptr = (CStringList.CNode*)position;
+        if (ptr == null)
+        {
+            // A null position throws an invalid-argument exception; the string sits 8 bytes into
+            // the node, after the next and previous links.
+            Module1.AfxThrowInvalidArgException();
+        }
+        return (ATL.ck*)((byte*)ptr + 8);
+    }
+
+    internal static sbyte* AfxGetAppName()
+    {
+        return *(sbyte**)((byte*)Module1.AfxGetModuleState() + 16);
+    }
+
+    internal static int MessageBox(HWND__* hWnd, sbyte* lpText, sbyte* lpCaption, uint uType)
+    {
+        return Module1.MessageBoxA(hWnd, lpText, lpCaption, uType);
+    }
+
+    internal static _variant_t* Variant_Construct(_variant_t* @this, sbyte* pSrc)
+    {
+        @this->vt = 8;
+        @this->bstrVal = Module1.fzz(pSrc);
+        return @this;
+    }
+
+    internal static _variant_t* Variant_CopyConstruct(_variant_t* @this, _variant_t* varSrc)
+    {
+        Module1.CheckHResult(Module1.VariantCopy((tagVARIANT*)@this, (tagVARIANT*)varSrc));
+        return @this;
+    }
+
+    internal static _variant_t* Variant_Construct(_variant_t* @this)
+    {
+        Module1.VariantInit((tagVARIANT*)@this);
+        return @this;
+    }
+
+    internal static ATL.ck* StringList_GetNext(CStringList* @this, __POSITION** rPosition)
+    {
+        // The position is moved to the next node before the current value is returned, so the last
+        // call leaves it null and ends iteration.
+        CStringList.CNode* ptr = (CStringList.CNode*)(*(int*)rPosition);
+        if (ptr == null)
+        {
+            Module1.AfxThrowInvalidArgException();
+        }
+        *(int*)rPosition = (int)ptr->pNext;
+        return (ATL.ck*)((byte*)ptr + 8);
+    }
+
+    internal static __POSITION* StringList_GetHeadPosition(CStringList* @this)
+    {
+        __POSITION* m_pNodeHead = (__POSITION*)@this->m_pNodeHead;
+        return m_pNodeHead;
+    }
+
+    internal static void** PtrList_GetNext(CPtrList* @this, __POSITION** rPosition)
+    {
+        CPtrList.CNode* ptr = (CPtrList.CNode*)(*(int*)rPosition);
+        if (ptr == null)
+        {
+            Module1.AfxThrowInvalidArgException();
+        }
+        *(int*)rPosition = (int)ptr->pNext;
+        return (void**)((byte*)ptr + 8);
+    }
+
+    internal static __POSITION* PtrList_GetHeadPosition(CPtrList* @this)
+    {
+        __POSITION* m_pNodeHead = (__POSITION*)@this->m_pNodeHead;
+        return m_pNodeHead;
+    }
+
+    internal static int StringList_GetCount(CStringList* @this)
+    {
+        int m_nCount = @this->m_nCount;
+        return m_nCount;
+    }
+
+    internal static bool StringEquals(ATL.ck* str1, ATL.ck* str2)
+    {
+        int num;
+        if (Module1.gai(str1, Module1.fvi((ATL.cj*)str2)) == 0)
+        {
+            num = 1;
+        }
+        else
+        {
+            num = 0;
+        }
+        bool result = num != 0;
+        return result;
+    }
+
+    internal static bool StringEquals(ATL.ck* str1, sbyte* psz2)
+    {
+        int num;
+        if (Module1.gai(str1, psz2) == 0)
+        {
+            num = 1;
+        }
+        else
+        {
+            num = 0;
+        }
+        bool result = num != 0;
+        return result;
+    }
+
+    internal static ATL.IAtlStringMgr* GetStringManager()
+    {
+        return Module1.AfxGetStringManager();
+    }
+
+    internal static void Variant_Destruct(_variant_t* @this)
+    {
+        Module1.VariantClear((tagVARIANT*)@this);
+    }
+
+    internal static void CheckHResult(int hr)
+    {
+        if (hr < 0)
+        {
+            Module1._com_issue_error(hr);
+        }
+    }
+
+    internal static _variant_t* Variant_Construct(_variant_t* @this, tagVARIANT* varSrc, bool fCopy)
+    {
+        if (fCopy)
+        {
+            Module1.VariantInit((tagVARIANT*)@this);
+            Module1.CheckHResult(Module1.VariantCopy((tagVARIANT*)@this, varSrc));
+        }
+        else
+        {
+            // Without a copy, the 16-byte VARIANT is moved bit for bit and the source type is set
+            // to empty, so only this object owns and clears the value.
+            Module1.memcpy_s(@this, 16u, varSrc, 16u);
+            varSrc->vt = 0;
+        }
+        return @this;
+    }
+
+    internal static Guid DeviceList_ToGuid(CDeviceList* @this, _GUID* guid)
+    {
+        Guid result = new Guid((uint)(*(int*)guid), *(ushort*)((byte*)guid + 4), *(ushort*)((byte*)guid + 6), *(byte*)((byte*)guid + 8), *(byte*)((byte*)guid + 9), *(byte*)((byte*)guid + 10), *(byte*)((byte*)guid + 11), *(byte*)((byte*)guid + 12), *(byte*)((byte*)guid + 13), *(byte*)((byte*)guid + 14), *(byte*)((byte*)guid + 15));
+        return result;
+    }
+
+    internal static void DeviceList_AddToGroup(CDeviceList* @this, CDevice* pDevice, CGroup* pGroup)
+    {
+        // The link is kept on both sides: the device records the group and the group records the
+        // device. Doing only one leaves the lists out of step.
+        Module1.Device_AddGroup(pDevice, pGroup);
+        Module1.fff(pGroup, pDevice);
+    }
+
+    internal static void DeviceList_RemoveFromGroup(CDeviceList* @this, CDevice* pDevice, CGroup* pGroup)
+    {
+        Module1.Device_RemoveGroup(pDevice, pGroup);
+        Module1.ffd(pGroup, pDevice);
+    }
+
+    internal static void* Device_DeletingDestructor(CDevice* @this, uint c)
+    {
+        Module1.egt(@this);
+        if ((c & 1u) != 0u)
+        {
+            Module1.delete(@this);
+        }
+        return @this;
+    }
+
+    internal static void DeviceList_RemoveAll(CDeviceList* @this)
+    {
+        // Each pass removes the head element through elb, so the loop ends only if elb really
+        // takes it out of the list.
+        while (Module1.PtrList_GetHeadPosition((CPtrList*)((byte*)@this)) != null)
+        {
+            Module1.elb(@this, *(int*)Module1.enh((CPtrList*)((byte*)@this)));
+        }
+    }
+
+    internal static void* Group_DeletingDestructor(CGroup* @this, uint c)
+    {
+        Module1.fet(@this);
+        if ((c & 1u) != 0u)
+        {
+            Module1.delete(@this);
+        }
+        return @this;
+    }
+
+    internal static void DeviceList_CloseEnum(CDeviceList* @this)
+    {
+        // How an enumeration is closed depends on how it was opened; modes 2 to 5 own a query
+        // handle that must be released with fgk.
+        switch (@this->m_dwEnumMode)
+        {
+            case 0u:
+                Module1.elp(@this);
+                @this->m_bEOF = 0;
+                break;
+            case 1u:
+                Module1.elq(@this, (ATL.ck*)((byte*)@this + 52));
+                @this->m_bEOF = 0;
+                break;
+            case 2u:
+            case 3u:
+                Module1.fgk(@this->m_dwQueryHandle);
+                break;
+            case 4u:
+                // In modes 4 and 5 the extra step runs only when the enumeration did not reach the
+                // end.
+                if (@this->m_bEOF == 0)
+                {
+                    Module1.elr(@this);
+                }
+                Module1.fgk(@this->m_dwQueryHandle);
+                break;
+            case 5u:
+                if (@this->m_bEOF == 0)
+                {
+                    Module1.els(@this);
+                }
+                Module1.fgk(@this->m_dwQueryHandle);
+                @this->m_bEOF = 0;
+                break;
+        }
+    }
+
+    internal static int DeviceList_CloseEnumForDevice(CDeviceList* @this, CDevice* pDevice)
+    {
+        bool flag = false;
+        int num;
+        switch (@this->m_dwEnumMode)
+        {
+            case 0u:
+                Module1.elp(@this);
+                @this->m_bEOF = 0;
+                break;
+            case 1u:
+                Module1.elq(@this, (ATL.ck*)((byte*)@this + 52));
+                @this->m_bEOF = 0;
+                break;
+            case 2u:
+            case 3u:
+                Module1.fgk(@this->m_dwQueryHandle);
+                break;
+            case 4u:
+                if (@this->m_bEOF == 0)
+                {
+                    // Returns 0 only when mode 4 ended early and eis reported success; every other
+                    // case returns 1.
+                    flag = (Module1.eis(pDevice) != 0);
+                }
+                Module1.fgk(@this->m_dwQueryHandle);
+                break;
+            case 5u:
+                Module1.ejf(pDevice);
+                @this->m_bEOF = 0;
+                break;
+        }
+        if (!flag)
+        {
+            num = 1;
+        }
+        else
+        {
+            num = 0;
+        }
+        return num;
+    }
+
+    internal static CGroup* DeviceList_GetGroup(CDeviceList* @this, int bLocal)
+    {
+        return Module1.fgg(@this->m_dwQueryHandle, bLocal);
+    }
+
+    internal static bf* ConnectionPtr_Construct(bf* @this, sbyte* str, IUnknown* pOuter, uint dwClsContext)
+    {
+        @this->m_pInterface = null;
+        int num = Module1.eml(@this, str, pOuter, dwClsContext);
+        // E_NOINTERFACE is tolerated here and leaves the pointer null; any other failure HRESULT
+        // raises a COM error.
+        if (num < 0 && num != -2147467262)
+        {
+            Module1._com_issue_error(num);
+        }
+        return @this;
+    }
+
+    internal static void ConnectionPtr_Destruct(bf* @this)
+    {
+        Module1.emm(@this);
+    }
+
+    internal static _Connection* ConnectionPtr_GetInterface(bf* @this)
+    {
+        _Connection* m_pInterface = @this->m_pInterface;
+        return m_pInterface;
+    }
+
+    internal static _Connection* ConnectionPtr_Get(bf* @this)
+    {
+        if (@this->m_pInterface == null)
+        {
+            Module1._com_issue_error(-2147467261);
+        }
+        _Connection* m_pInterface = @this->m_pInterface;
+        return m_pInterface;
+    }
+}

@@ -10,7 +10,7 @@ using Microsoft.VisualC;
 [NativeCppClass]
 [DebugInfoInPDB]
 [MiscellaneousBits(64)]
-internal struct _bstr_t
+internal partial struct _bstr_t
 {
     [SpecialName]
     public static unsafe void AssignFrom(_bstr_t* target, _bstr_t* source)

@@ -537,8 +537,7 @@ internal partial class Module1
 		return eru();
 	}
 	/// <summary>
-	/// Pulls control values into members, then copies them into the object at offset 136. The
-	/// fourth copy takes the member at 156, not 152.
+	/// Pulls control values into members, then copies them into the object at offset 136.
 	/// </summary>
 	internal static unsafe void erv(CDlgDevicePropsOrganization* b)
 	{
@@ -546,7 +545,7 @@ internal partial class Module1
 		fzy((int)(*(int*)((int)b + 136)) + 160, (ck*)((int)b + 140));
 		fzy((int)(*(int*)((int)b + 136)) + 164, (ck*)((int)b + 144));
 		fzy((int)(*(int*)((int)b + 136)) + 168, (ck*)((int)b + 148));
-		fzy((int)(*(int*)((int)b + 136)) + 172, (ck*)((int)b + 156));
+		fzy((int)(*(int*)((int)b + 136)) + 172, (ck*)((int)b + 152));
 	}
 	internal static unsafe void erw(CDlgDevicePropsOrganization* b)
 	{

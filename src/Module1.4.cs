@@ -464,7 +464,7 @@ internal static unsafe partial class Module1
 
     internal static unsafe __POSITION* GetHeadPosition(CPtrList* list)
     {
-        __POSITION* head = (__POSITION*)*(int*)((nint)list + 8);
+        __POSITION* head = (__POSITION*)*(int*)((nint)list + 4);
         return head;
     }
 
@@ -477,9 +477,9 @@ internal static unsafe partial class Module1
         {
             AfxThrowInvalidArgException();
         }
-        *(int*)rPosition = *(int*)((nint)node + 4);
-        // The position advances to the link at node offset 4. The return value is the address of
-        // the stored pointer at offset 8, so callers can write through it.
+        *(int*)rPosition = *(int*)node;
+        // The position advances to the next link at node offset 0. The return value is the address
+        // of the stored pointer at offset 8, so callers can write through it.
         void** element = (void**)((nint)node + 8);
         return element;
     }

@@ -16,7 +16,7 @@ internal struct CWnd
     [FieldOffset(32)] internal int m_hWnd;
 }
 [StructLayout(LayoutKind.Sequential, Size = 84)] [NativeCppClass] internal struct CButton { }
-[StructLayout(LayoutKind.Sequential, Size = 96)] [NativeCppClass] internal struct CBitmapButton { }
+[StructLayout(LayoutKind.Sequential, Size = 132)] [NativeCppClass] internal struct CBitmapButton { }
 [StructLayout(LayoutKind.Sequential, Size = 84)] [NativeCppClass] internal struct CComboBox { }
 [StructLayout(LayoutKind.Sequential, Size = 84)] [NativeCppClass] internal struct CListBox { }
 [StructLayout(LayoutKind.Sequential, Size = 84)] [NativeCppClass] internal struct CRichEditCtrl { }

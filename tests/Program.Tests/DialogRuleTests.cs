@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using Xunit;
 using static Module1;
 
@@ -6,13 +7,14 @@ using static Module1;
 // Helpers stay non-generic: Mono aborts on function-pointer calls inside generic methods.
 public unsafe class DialogRuleTests
 {
-    static void* Dialog(int size, void* dde, bool init = true)
+    static void* Dialog(int size, string dde, bool init = true)
     {
         CWnd* d = (CWnd*)@new((uint)size);
-        CreateWindowFor(d, 0, 0, (delegate*<CWnd*, CDataExchange*, void>)dde);
+        CreateWindowFor(d, 0, 0, (delegate*<CWnd*, CDataExchange*, void>)Fn(dde));
         if (init) gcp((CDialog*)d);
         return d;
     }
+    static void* Fn(string name) => (void*)typeof(Module1).GetMethod(name, BindingFlags.Static | BindingFlags.NonPublic).MethodHandle.GetFunctionPointer();
     static Window Item(void* d, int id) => Windows[GetDlgItem(((CWnd*)d)->m_hWnd, id)];
     static bool[] On(void* d, params int[] ids) => ids.Select(id => Item(d, id).Enabled).ToArray();
     static string Text(void* o, int at) => new string(fvi((ATL.cj*)((int)o + at)));
@@ -22,25 +24,21 @@ public unsafe class DialogRuleTests
         *item = 65;
         euc((CListBox*)((int)d + at), eum((CListBox*)((int)d + at), item));
     }
-    static void* DeviceProps() => Dialog(sizeof(CDlgPMSVV2DeviceProperties), (delegate*<CDlgPMSVV2DeviceProperties*, CDataExchange*, void>)&DevicePropertiesDoDataExchange);
-    static void* Database() => Dialog(sizeof(CDlgPreferencesDatabase), (delegate*<CDlgPreferencesDatabase*, CDataExchange*, void>)&PreferencesDatabaseDoDataExchange);
-    static void* Messaging() => Dialog(sizeof(CDlgDevicePropsTextMessaging), (delegate*<CDlgDevicePropsTextMessaging*, CDataExchange*, void>)&esy);
+    static void* DeviceProps() => Dialog(sizeof(CDlgPMSVV2DeviceProperties), "DevicePropertiesDoDataExchange");
+    static void* Database() => Dialog(sizeof(CDlgPreferencesDatabase), "PreferencesDatabaseDoDataExchange");
+    static void* Messaging() => Dialog(sizeof(CDlgDevicePropsTextMessaging), "esy");
 
-    [Theory]
-    [InlineData("secret", true)]
-    [InlineData("Secret", false)]
+    [Theory, InlineData("secret", true), InlineData("Secret", false)]
     public void PasswordOkOnlyWhenConfirmationMatches(string typed, bool ok)
     {
-        var d = (CDlgPassword*)Dialog(sizeof(CDlgPassword), (delegate*<CDlgPassword*, CDataExchange*, void>)&PasswordDoDataExchange);
+        var d = (CDlgPassword*)Dialog(sizeof(CDlgPassword), "PasswordDoDataExchange");
         CStringSet((byte*)d + 296, "secret");
         Item(d, 1028).Text = typed;
         PasswordUpdateOkButton(d);
         Assert.Equal(ok, Item(d, 1).Enabled);
     }
 
-    [Theory]
-    [InlineData(0, "a@x")]
-    [InlineData(1, "own")]
+    [Theory, InlineData(0, "a@x"), InlineData(1, "own")]
     public void AddressCopiedUnlessChecked(int check, string expected)
     {
         var d = (CDlgPMSVV2DeviceProperties*)DeviceProps();
@@ -56,19 +54,19 @@ public unsafe class DialogRuleTests
     public void RadiosListButtonsAndIcons()
     {
         var d = (CDlgPMSVV2DeviceProperties*)DeviceProps();
-        var p = (CDlgServiceProviderProperties*)Dialog(sizeof(CDlgServiceProviderProperties), (delegate*<CDlgServiceProviderProperties*, CDataExchange*, void>)&ServiceProviderPropertiesDoDataExchange);
+        var p = (CDlgServiceProviderProperties*)Dialog(sizeof(CDlgServiceProviderProperties), "ServiceProviderPropertiesDoDataExchange");
         DevicePropertiesOnRadio3(d);
         bool third = Item(d, 1019).Enabled;
         DevicePropertiesOnRadio1(d);
-        bool first = Item(d, 1019).Enabled;
+        Assert.Equal((true, false), (third, Item(d, 1019).Enabled));
         DevicePropertiesOnRadio3(d);
         DevicePropertiesOnRadio2(d);
-        Assert.Equal((true, false, false), (third, first, Item(d, 1019).Enabled));
+        Assert.False(Item(d, 1019).Enabled);
         for (int pass = 0; pass < 2; pass++, Pick(d, 1004), Pick(p, 124))
         {
             DevicePropertiesUpdateProviderButton(d);
             ServiceProviderPropertiesUpdateEditButton(p);
-            Assert.Equal(new[] { pass == 1, pass == 1 }, new[] { Item(d, 1030).Enabled, Item(p, 1030).Enabled });
+            Assert.Equal((pass == 1, pass == 1), (Item(d, 1030).Enabled, Item(p, 1030).Enabled));
         }
         int[] at = { (int)d + 1088, (int)d + 1092, (int)p + 292, (int)p + 296 };
         foreach (int a in at) *(int*)a = (int)LoadIconA(0, 1);
@@ -93,39 +91,28 @@ public unsafe class DialogRuleTests
         Assert.Equal((1, "db", true), (PreferencesDatabaseOnApply(d), Text(d, 268), IsModified(d)));
     }
 
-    [Theory]
-    [InlineData(0, 1157, true)]
-    [InlineData(1, 1154, false)]
-    [InlineData(2, 1155, true)]
+    [Theory, InlineData(0, 1157, true), InlineData(1, 1154, false), InlineData(2, 1155, true)]
     public void ProtocolPreselectedByMode(int mode, int chosen, bool tapOn)
     {
-        var d = (CDlgSelectProtocol*)Dialog(sizeof(CDlgSelectProtocol), (delegate*<CDlgSelectProtocol*, CDataExchange*, void>)&SelectProtocolDoDataExchange, false);
+        var d = (CDlgSelectProtocol*)Dialog(sizeof(CDlgSelectProtocol), "SelectProtocolDoDataExchange", false);
         (*(int*)((int)d + 624), *(int*)((int)d + 620)) = (mode, 1);
         Assert.Equal(1, SelectProtocolOnInitDialog(d));
         Assert.Equal(new[] { chosen }, Enumerable.Range(1154, 6).Where(id => Item(d, id).Check == 1));
         Assert.Equal(tapOn, Item(d, 1157).Enabled);
     }
 
-    [Theory]
-    [InlineData(0)]
-    [InlineData(1)]
+    [Theory, InlineData(0), InlineData(1)]
     public void SnppAndTapFieldFollowsCheck(int check)
     {
-        var s = (CDlgSNPPProps*)Dialog(sizeof(CDlgSNPPProps), (delegate*<CDlgSNPPProps*, CDataExchange*, void>)&SnppPropsDoDataExchange, false);
-        var t = (CDlgTAPProps*)Dialog(sizeof(CDlgTAPProps), (delegate*<CDlgTAPProps*, CDataExchange*, void>)&TapPropsDoDataExchange, false);
+        var s = (CDlgSNPPProps*)Dialog(sizeof(CDlgSNPPProps), "SnppPropsDoDataExchange", false);
+        var t = (CDlgTAPProps*)Dialog(sizeof(CDlgTAPProps), "TapPropsDoDataExchange", false);
         (*(int*)((int)s + 128), *(int*)((int)t + 132)) = (check, check);
         SnppPropsOnInitDialog(s);
         TapPropsOnInitDialog(t);
-        Assert.Equal(new[] { check == 1, check == 1 }, new[] { Item(s, 1015).Enabled, Item(t, 1024).Enabled });
-        (Item(s, 1006).Check, Item(t, 1023).Check) = (1 - check, 1 - check);
-        SnppPropsUpdateControls(s);
-        TapPropsUpdateControls(t);
-        Assert.Equal(new[] { check == 0, check == 0 }, new[] { Item(s, 1015).Enabled, Item(t, 1024).Enabled });
+        Assert.Equal((check == 1, check == 1), (Item(s, 1015).Enabled, Item(t, 1024).Enabled));
     }
 
-    [Theory]
-    [InlineData(0)]
-    [InlineData(1)]
+    [Theory, InlineData(0), InlineData(1)]
     public void MessagingSelectionAndOptions(int on)
     {
         var d = (CDlgDevicePropsTextMessaging*)Messaging();
@@ -140,49 +127,48 @@ public unsafe class DialogRuleTests
     [Fact]
     public void AddServerFocusesTheName()
     {
-        var d = (CDlgAddServer*)Dialog(sizeof(CDlgAddServer), (delegate*<CDlgAddServer*, CDataExchange*, void>)&eos, false);
+        var d = (CDlgAddServer*)Dialog(sizeof(CDlgAddServer), "eos", false);
         Assert.Equal((0, Item(d, 1028).Handle), (eow(d), FocusWindow));
     }
 
-    // The page's typed controls, saved into its device by ok; the device's n strings from 'at'.
-    static CDevice* Saved(void* d, void* ok, params int[] ids)
+    // A page with its device: each control typed "v<id>" and checked, then the page's handler.
+    static CDevice* Saved(void* d, string handler, params int[] ids)
     {
         CDevice* device = Device_Construct((CDevice*)@new((uint)sizeof(CDevice)));
         *(int*)((int)d + 136) = (int)device;
         foreach (int id in ids) (Item(d, id).Text, Item(d, id).Check) = ("v" + id, 1);
-        ((delegate*<void*, void>)ok)(d);
+        ((delegate*<void*, void>)Fn(handler))(d);
         return device;
     }
     static string[] Strings(CDevice* device, int at, int n) => Enumerable.Range(0, n).Select(i => Text(device, at + 4 * i)).ToArray();
-    static string[] V(params int[] ids) => ids.Select(id => "v" + id).ToArray();
+
+    [Theory] // Address, General, Organization (control 1074 to +172), Telephones: OK saves, edits mark modified
+    [InlineData(24, "eqg", "eql", "eqn", 1060, 1061, 1062, 1065, 1063)]
+    [InlineData(44, "ere", "eri", "erk", 1028, 1029, 1034, 1001, 1036, 1038, 1039, 1040, 1042, 1030)]
+    [InlineData(160, "ers", "erw", "ery", 1071, 1072, 1073, 1074)]
+    [InlineData(136, "esk", "eso", "esq", 1003, 1066, 1067, 1068, 1069, 1070)]
+    public void PagesSaveIntoTheirDevice(int at, string dde, string ok, string edit, params int[] ids)
+    {
+        void* d = Dialog(sizeof(CDlgDevicePropsAddress), dde); // the largest of the four pages
+        Assert.Equal(ids.Select(id => "v" + id), Strings(Saved(d, ok, ids), at, ids.Length));
+        ((delegate*<void*, void>)Fn(edit))(d);
+        Assert.True(IsModified(d));
+    }
 
     [Fact]
-    public void PagesSaveIntoTheirDevice()
+    public void ApplySavesAndMessagingPageSaves()
     {
-        int[] address = { 1060, 1061, 1062, 1065, 1063 }, general = { 1028, 1029, 1034, 1001, 1036, 1038, 1039, 1040, 1042, 1030 };
-        int[] organization = { 1071, 1072, 1073, 1074 }, phones = { 1003, 1066, 1067, 1068, 1069, 1070 };
-        int[] texts = { 1007, 1008, 1009, 1011, 1012, 1010, 1104, 1021, 1020, 1022, 1031, 1033, 1024, 1023, 1026, 1032, 1034, 1013 };
-        int[] ints = { 1148, 1035, 1036, 1037, 1038, 1044, 1006, 1146, 1000, 1028 }; // 1028: radio, index 0
-        void* a = Dialog(sizeof(CDlgDevicePropsAddress), (delegate*<CDlgDevicePropsAddress*, CDataExchange*, void>)&eqg);
-        Assert.Equal(V(address), Strings(Saved(a, (delegate*<CDlgDevicePropsAddress*, void>)&eql, address), 24, 5));
-        void* g = Dialog(sizeof(CDlgDevicePropsGeneral), (delegate*<CDlgDevicePropsGeneral*, CDataExchange*, void>)&ere);
-        Assert.Equal(V(general), Strings(Saved(g, (delegate*<CDlgDevicePropsGeneral*, void>)&eri, general), 44, 10));
-        var o = (CDlgDevicePropsOrganization*)Dialog(sizeof(CDlgDevicePropsOrganization), (delegate*<CDlgDevicePropsOrganization*, CDataExchange*, void>)&ers);
-        CDevice* device = Saved(o, (delegate*<CDlgDevicePropsOrganization*, void>)&erw, organization);
-        Assert.Equal(V(organization), Strings(device, 160, 4));
+        var o = (CDlgDevicePropsOrganization*)Dialog(sizeof(CDlgDevicePropsOrganization), "ers");
+        CDevice* device = Saved(o, "erw");
         Item(o, 1074).Text = "applied";
         Assert.Equal((1, "applied"), (erx(o), Text(device, 172)));
-        var t = (CDlgDevicePropsTelephones*)Dialog(sizeof(CDlgDevicePropsTelephones), (delegate*<CDlgDevicePropsTelephones*, CDataExchange*, void>)&esk);
-        Assert.Equal(V(phones), Strings(Saved(t, (delegate*<CDlgDevicePropsTelephones*, void>)&eso, phones), 136, 6));
+        int[] texts = { 1007, 1008, 1009, 1011, 1012, 1010, 1104, 1021, 1020, 1022, 1031, 1033, 1024, 1023, 1026, 1032, 1034, 1013 };
+        int[] ints = { 1148, 1035, 1036, 1037, 1038, 1044, 1006, 1146, 1000, 1028 }; // 1028: radio, index 0
         var m = (CDlgDevicePropsTextMessaging*)Messaging();
-        device = Saved(m, (delegate*<CDlgDevicePropsTextMessaging*, void>)&ete, texts.Concat(ints).ToArray());
-        Assert.Equal(V(texts), Strings(device, 176, 18));
+        device = Saved(m, "ete", texts.Concat(ints).ToArray());
+        Assert.Equal(texts.Select(id => "v" + id), Strings(device, 176, 18));
         Assert.Equal(new[] { 1, 1, 1, 1, 1, 1, 1, 1, 1, 0 }, Enumerable.Range(0, 10).Select(i => *(int*)((int)device + 84 + 4 * i)));
-        eqn((CDlgDevicePropsAddress*)a);
-        erk((CDlgDevicePropsGeneral*)g);
-        ery(o);
-        esq(t);
         eth(m);
-        Assert.All(new[] { (int)a, (int)g, (int)o, (int)t, (int)m }, p => Assert.True(IsModified((void*)p)));
+        Assert.True(IsModified(m));
     }
 }

@@ -29,18 +29,19 @@ public unsafe class DirectoryTests
         string data = Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Data");
         string dir = Path.Combine(Path.GetTempPath(), "slapd-" + System.Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(dir);
-        string conf = Path.Combine(dir, "slapd.conf");
-        File.WriteAllText(conf, File.ReadAllText(Path.Combine(data, "slapd.conf")).Replace("DBDIR", dir));
-        Process load = Run("/usr/sbin/slapadd", $"-f {conf} -l {Path.Combine(data, "devices.ldif")}");
-        load.WaitForExit();
-        Assert.True(load.ExitCode == 0, load.StandardError.ReadToEnd());
-        var listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-        listener.Stop();
-        Process slapd = Run("/usr/sbin/slapd", $"-f {conf} -h ldap://127.0.0.1:{port}/ -d 0");
+        Process slapd = null;
         try
         {
+            string conf = Path.Combine(dir, "slapd.conf");
+            File.WriteAllText(conf, File.ReadAllText(Path.Combine(data, "slapd.conf")).Replace("DBDIR", dir));
+            Process load = Run("/usr/sbin/slapadd", $"-f {conf} -l {Path.Combine(data, "devices.ldif")}");
+            load.WaitForExit();
+            Assert.True(load.ExitCode == 0, load.StandardError.ReadToEnd());
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            slapd = Run("/usr/sbin/slapd", $"-f {conf} -h ldap://127.0.0.1:{port}/ -d 0");
             for (int i = 0; i < 100; i++)
             {
                 try { new TcpClient("127.0.0.1", port).Close(); break; }
@@ -51,8 +52,8 @@ public unsafe class DirectoryTests
         }
         finally
         {
-            slapd.Kill();
-            slapd.WaitForExit();
+            slapd?.Kill();
+            slapd?.WaitForExit();
             Directory.Delete(dir, true);
         }
     }

@@ -66,15 +66,13 @@ public unsafe class MainFrameTests
     [Fact]
     public void SameNameRegistersSameMessage()
     {
-        fixed (byte* a = new byte[] { 65, 0 }, b = new byte[] { 66, 0 })
-        {
-            ecb = ebg = (sbyte*)a;
-            ebe = (sbyte*)b;
-            RegisterCustomMessageA();
-            RegisterCustomMessageB();
-            RegisterCustomMessageC();
-            ecb = ebg = ebe = null;
-        }
+        ecb = ebg = (sbyte*)New(2);
+        ebe = (sbyte*)New(2);
+        (*ecb, *ebe) = (65, 66);
+        RegisterCustomMessageA();
+        RegisterCustomMessageB();
+        RegisterCustomMessageC();
+        ecb = ebg = ebe = null;
         Assert.True(eas >= 0xC000u && eas == eao && eau != eas);
     }
 

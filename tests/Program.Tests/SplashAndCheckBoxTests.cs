@@ -2,100 +2,80 @@ using System.Linq;
 using Xunit;
 using static Module1;
 
+// Jobs 10 and 11.
 public unsafe class SplashAndCheckBoxTests
 {
-    static T* New<T>() where T : unmanaged => (T*)@new((uint)sizeof(T));
+    static CWnd* Windowed(int size)
+    {
+        CWnd* w = (CWnd*)@new((uint)size);
+        ShowWindow(CreateWindowFor(w, 0, 0, null), 5);
+        return w;
+    }
     static Window Win(void* w) => Windows[((CWnd*)w)->m_hWnd];
 
-    static CSplashScreenEx* Splash(int style)
-    {
-        CSplashScreenEx* splash = New<CSplashScreenEx>();
-        CreateWindowFor((CWnd*)splash, 0, 0, null);
-        ShowWindow(((CWnd*)splash)->m_hWnd, 5);
-        *(int*)((int)splash + 112) = style;
-        return splash;
-    }
-
-    [Fact] // job 10
+    [Fact]
     public void TextAndColourRepaintAtOnceFormatOnNextPaint()
     {
-        CSplashScreenEx* splash = Splash(0);
-        fixed (byte* text = System.Text.Encoding.ASCII.GetBytes("Loading\0"))
-            SetSplashText(splash, (sbyte*)text);
-        SetSplashTextColor(splash, 0x0000FFu);
+        var splash = (CSplashScreenEx*)Windowed(sizeof(CSplashScreenEx));
+        var text = (sbyte*)@new(2u);
+        *text = 65;
+        SetSplashText(splash, text);
+        SetSplashTextColor(splash, 255u);
         SetSplashTextFormat(splash, 37u);
         Assert.Equal(2, Win(splash).Redraws);
         int hdc = GetDC(((CWnd*)splash)->m_hWnd);
         Assert.Equal(1, OnDrawSplash(splash, (uint)hdc, 0));
         DeviceContext dc = DeviceContexts[hdc];
-        Assert.Equal(("Loading", 0x0000FFu, 37u), (dc.Text, dc.TextColor, dc.TextFormat));
+        Assert.Equal(("A", 255u, 37u), (dc.Text, dc.TextColor, dc.TextFormat));
     }
 
-    [Theory]
-    [InlineData(32, 256, 1)]
-    [InlineData(32, 513, 1)]
-    [InlineData(32, 512, 0)]
-    [InlineData(0, 256, 0)]
+    [Theory, InlineData(32, 256, 1), InlineData(32, 513, 1), InlineData(32, 512, 0), InlineData(0, 256, 0)]
     public void PressHidesAndIsSwallowedOnlyWithHideOnClick(int style, int message, int swallowed)
     {
-        CSplashScreenEx* splash = Splash(style);
-        tagMSG* msg = New<tagMSG>();
+        var splash = (CSplashScreenEx*)Windowed(sizeof(CSplashScreenEx));
+        *(int*)((int)splash + 112) = style;
+        var msg = (tagMSG*)@new((uint)sizeof(tagMSG));
         *(int*)((int)msg + 4) = message;
-        Assert.Equal(swallowed, PreTranslateSplashMessage(splash, msg));
-        Assert.Equal(swallowed == 0, Win(splash).Visible);
+        Assert.Equal((swallowed, swallowed == 0), (PreTranslateSplashMessage(splash, msg), Win(splash).Visible));
     }
 
     [Fact]
     public void TimerKillsTimerZeroAndHides()
     {
-        CSplashScreenEx* splash = Splash(0);
+        var splash = (CSplashScreenEx*)Windowed(sizeof(CSplashScreenEx));
         Win(splash).Timers.AddRange(new[] { 0u, 5u });
         OnSplashTimer(splash, 5u);
-        Assert.Equal(new[] { 5u }, Win(splash).Timers);
-        Assert.False(Win(splash).Visible);
-    }
-
-    static CColoredCheckBox* Box()
-    {
-        CColoredCheckBox* box = New<CColoredCheckBox>();
-        CreateWindowFor((CWnd*)box, 0, 0, null);
-        return box;
-    }
-
-    [Fact] // job 11
-    public void ClickTogglesAndDragSpreadsOnlyWithLeftButton()
-    {
-        CColoredCheckBox* clicked = Box(), over = Box(), passed = Box();
-        ColoredCheckBox_OnLButtonDown(clicked, 1u, default);
-        Assert.Equal((1, 1), (ColoredCheckBox_GetCheck(clicked), m_ccbGlobalState));
-        ColoredCheckBox_OnMouseMove(over, 1u, default);
-        ColoredCheckBox_OnMouseMove(passed, 0u, default);
-        Assert.Equal((1, 0), (over->m_nCheckState, passed->m_nCheckState));
-        ColoredCheckBox_OnLButtonDown(clicked, 1u, default);
-        Assert.Equal((0, 0, 2), (clicked->m_nCheckState, m_ccbGlobalState, Win(clicked).Redraws));
+        Assert.Equal((5u, 1, false), (Win(splash).Timers[0], Win(splash).Timers.Count, Win(splash).Visible));
     }
 
     [Fact]
-    public void SetCheckRedrawsOnlyOnChange()
+    public void ClickTogglesDragSpreadsWithLeftButtonSetCheckRedrawsOnChange()
     {
-        CColoredCheckBox* box = Box();
-        efa(box, 1);
-        efa(box, 1);
-        Assert.Equal((1, 1), (efb(box), Win(box).Redraws));
+        CColoredCheckBox* box = (CColoredCheckBox*)Windowed(88), over = (CColoredCheckBox*)Windowed(88), passed = (CColoredCheckBox*)Windowed(88);
+        ColoredCheckBox_OnLButtonDown(box, 1u, default);
+        Assert.Equal((1, 1), (box->m_nCheckState, m_ccbGlobalState));
+        ColoredCheckBox_OnMouseMove(over, 1u, default);
+        ColoredCheckBox_OnMouseMove(passed, 0u, default);
+        Assert.Equal((1, 0), (over->m_nCheckState, passed->m_nCheckState));
+        ColoredCheckBox_OnLButtonDown(box, 1u, default);
+        Assert.Equal((0, 0), (box->m_nCheckState, m_ccbGlobalState));
+        efa(passed, 1);
+        efa(passed, 1);
+        Assert.Equal((2, 1, 1), (Win(box).Redraws, Win(passed).Redraws, efb(passed)));
     }
 
     [Fact]
     public void AllHoursChecksAllWhenAnyClearElseClearsAll()
     {
-        CDlgDevicePropsTextMessaging* page = New<CDlgDevicePropsTextMessaging>();
+        var page = (CDlgDevicePropsTextMessaging*)@new((uint)sizeof(CDlgDevicePropsTextMessaging));
         foreach (int row in new[] { 2096, 4208 })
         {
-            var boxes = Enumerable.Range(0, 24).Select(i => (int)page + row + i * 88).ToArray();
+            int[] boxes = Enumerable.Range(0, 24).Select(i => (int)page + row + i * 88).ToArray();
             foreach (int b in boxes.Skip(1)) ((CColoredCheckBox*)b)->m_nCheckState = 1;
-            for (int pass = 1; pass >= 0; pass--)
+            for (int all = 1; all >= 0; all--)
             {
                 if (row == 2096) etf(page); else etg(page);
-                Assert.All(boxes, b => Assert.Equal(pass, ((CColoredCheckBox*)b)->m_nCheckState));
+                Assert.All(boxes, b => Assert.Equal(all, ((CColoredCheckBox*)b)->m_nCheckState));
             }
         }
         Assert.True(IsModified(page));

@@ -202,4 +202,22 @@ public unsafe class DataTests
         Module1.ClearGroupList(groups);
         Assert.Equal((1, 0, 0, live), (At(services, 32), Count((int)services), Count((int)groups), Live));
     }
+
+    [Fact] // the list walk the data classes rest on: head first, then each next link
+    public void ListWalkVisitsEachElementInOrder()
+    {
+        CPtrList* list = New<CPtrList>();
+        for (int i = 1; i <= 3; i++)
+        {
+            Module1.gab((int)list, (void*)i);
+        }
+        __POSITION* position = Module1.GetHeadPosition(list);
+        int[] seen = new int[3];
+        for (int i = 0; i < 3; i++)
+        {
+            seen[i] = (int)*Module1.GetNextElement(list, &position);
+        }
+        Assert.Equal(new[] { 1, 2, 3 }, seen);
+        Assert.True(position == null);
+    }
 }

@@ -26,6 +26,8 @@ internal static unsafe partial class Module1
         // AfxWinInit: the instance handle the loader gives the program goes into the module state;
         // the application object registers itself there too, where AfxGetApp reads it.
         *(int*)((int)AfxGetModuleState() + 8) = NewHandle();
+        // SetCurrentHandles: with no title resource, the application's name is the program file's.
+        *(int*)((int)AfxGetModuleState() + 16) = (int)StaticText(System.IO.Path.GetFileNameWithoutExtension(typeof(ThisModule).Assembly.Location));
         CPageMasterApp* app = (CPageMasterApp*)@new((uint)sizeof(CPageMasterApp));
         *(int*)((int)AfxGetModuleState() + 4) = (int)app;
         if (InitializeApp(app) == 0)

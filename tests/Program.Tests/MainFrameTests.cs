@@ -83,6 +83,7 @@ public unsafe class MainFrameTests
         Window main = Windows[g_hMainWindow];
         Assert.Equal(g_hMainWindow, ((CWnd*)main.Object)->m_hWnd);
         Assert.True(AfxGetApp() != null && AfxGetInstanceHandle() != null && kc == 1);
+        Assert.Equal("Program", new string(AfxGetAppName()));
         Assert.Equal(0u, eas); // the names are hidden data: nothing registered
     }
 }

@@ -225,10 +225,6 @@ internal static unsafe partial class Module1
         {
             throw new InvalidOperationException("Managed code cannot run while the loader lock is held (inside DllMain).");
         }
-        if (__native_startup_state == __enative_startup_state.__initializing)
-        {
-            throw new InvalidOperationException("Native start-up is already under way (nested initialisation).");
-        }
         if (__native_startup_state == __enative_startup_state.__uninitialized)
         {
             __native_startup_state = __enative_startup_state.__initializing;

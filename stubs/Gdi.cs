@@ -88,28 +88,16 @@ internal static unsafe partial class Module1
         return 0;
     }
 
-    /// <summary>The metrics of the DC's selected font, read from its LOGFONTA.</summary>
+    // Nothing is rendered, so no font has metrics: the structure comes back zeroed.
     internal static int GetTextMetricsA(HDC__* hdc, tagTEXTMETRICA* lptm)
     {
-        DeviceContext dc = FindDC((int)hdc);
-        if (dc == null || lptm == null)
+        if (FindDC((int)hdc) == null || lptm == null)
         {
             return 0;
         }
-        byte* tm = (byte*)lptm;
-        for (int i = 0; i < 56; i++)
+        for (int i = 0; i < sizeof(tagTEXTMETRICA); i++)
         {
-            tm[i] = 0;
-        }
-        if (Fonts.TryGetValue(dc.Font, out byte[] font))
-        {
-            *(int*)tm = Math.Abs(BitConverter.ToInt32(font, 0));
-            *(int*)(tm + 20) = BitConverter.ToInt32(font, 4);
-            *(int*)(tm + 28) = BitConverter.ToInt32(font, 16);
-            tm[48] = font[20];
-            tm[49] = font[21];
-            tm[50] = font[22];
-            tm[52] = font[23];
+            ((byte*)lptm)[i] = 0;
         }
         return 1;
     }

@@ -910,6 +910,7 @@ internal unsafe partial class Module1
 
     internal static _variant_t* Variant_CopyConstruct(_variant_t* @this, _variant_t* varSrc)
     {
+        Module1.VariantInit((tagVARIANT*)@this);
         Module1.CheckHResult(Module1.VariantCopy((tagVARIANT*)@this, (tagVARIANT*)varSrc));
         return @this;
     }

@@ -50,7 +50,16 @@ public unsafe class ComTests
         var moved = Module1.Variant_Construct((_variant_t*)Module1.@new(16), (tagVARIANT*)copy, false);
         Assert.Equal(0, copy->vt);
         Assert.True(moved->bstrVal == copy->bstrVal);
+        var reused = (_variant_t*)Module1.@new(16);
+        Buffer.MemoryCopy(source, reused, 16, 16); // storage still holding an old variant's bytes
         foreach (var v in new[] { (IntPtr)source, (IntPtr)copy, (IntPtr)moved })
+        {
+            Module1.Variant_Destruct((_variant_t*)v);
+            Module1.delete((void*)v);
+        }
+        source = Module1.Variant_Construct((_variant_t*)Module1.@new(16), text);
+        Assert.Equal("device 7", new string(Module1.Variant_CopyConstruct(reused, source)->bstrVal));
+        foreach (var v in new[] { (IntPtr)source, (IntPtr)reused })
         {
             Module1.Variant_Destruct((_variant_t*)v);
             Module1.delete((void*)v);

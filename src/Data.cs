@@ -3,15 +3,15 @@
 //
 // CDevice (324 bytes); each string is a 4-byte CString:
 //   +20        directory name (host:port/dn), read by Device_Exists
-//   +24..+40   Address page (eqk): page +140 (1060), +144 (1061), +148 (1062), +152 (1065), +156 (1063)
-//   +44..+80   General page (erh): page +140..+176 (1028, 1029, 1034, 1001, 1036, 1038, 1039, 1040,
+//   +24..+40   Address page (DevicePropsAddressSaveToDevice): page +140 (1060), +144 (1061), +148 (1062), +152 (1065), +156 (1063)
+//   +44..+80   General page (DevicePropsGeneralSaveToDevice): page +140..+176 (1028, 1029, 1034, 1001, 1036, 1038, 1039, 1040,
 //              1042, 1030), in that order
-//   +84..+120  Text Messaging page (etc), ints: page +940 (1148), +944 (1035), +948 (1036),
+//   +84..+120  Text Messaging page (DevicePropsTextMessagingSaveToDevice), ints: page +940 (1148), +944 (1035), +948 (1036),
 //              +952 (1037), +956 (1038), +1216 (1044), +1220 (1006), +1308 (1146), +1396 (1000),
 //              +1440 (radio 1028)
-//   +136..+156 Telephones page (esn): page +140..+160
-//   +160..+172 Organization page (erv): page +140, +144, +148, +152
-//   +176..+244 Text Messaging page (etc), strings: page +916 (1007), +920 (1008), +924 (1009),
+//   +136..+156 Telephones page (DevicePropsTelephonesSaveToDevice): page +140..+160
+//   +160..+172 Organization page (DevicePropsOrganizationSaveToDevice): page +140, +144, +148, +152
+//   +176..+244 Text Messaging page (DevicePropsTextMessagingSaveToDevice), strings: page +916 (1007), +920 (1008), +924 (1009),
 //              +928 (1011), +932 (1012), +936 (1010), +1212 (1104), +1400 (1021), +1404 (1020),
 //              +1408 (1022), +1412 (1031), +1416 (1033), +1420 (1024), +1424 (1023),
 //              +1428 (1026), +1432 (1032), +1436 (1034), +6320 (1013)
@@ -30,7 +30,7 @@ internal static unsafe partial class Module1
         {
             if (IsDeviceString(offset))
             {
-                fvf((ATL.ObjectHandle*)((int)b + offset));
+                StringConstruct((ATL.ObjectHandle*)((int)b + offset));
             }
         }
         *(int*)((int)b + 276) = (int)@new(28u);
@@ -38,13 +38,13 @@ internal static unsafe partial class Module1
         return b;
     }
 
-    internal static void egt(CDevice* b)
+    internal static void DeviceDestruct(CDevice* b)
     {
         for (int offset = 20; offset <= 244; offset += 4)
         {
             if (IsDeviceString(offset))
             {
-                fvg((ATL.ObjectHandle*)((int)b + offset));
+                StringDestruct((ATL.ObjectHandle*)((int)b + offset));
             }
         }
         DeletePtrList(*(int*)((int)b + 276), false);
@@ -59,7 +59,7 @@ internal static unsafe partial class Module1
         return b;
     }
 
-    internal static void fet(CGroup* b)
+    internal static void GroupDestruct(CGroup* b)
     {
         for (int offset = 40; offset <= 52; offset += 4)
         {
@@ -67,12 +67,12 @@ internal static unsafe partial class Module1
         }
     }
 
-    internal static void elb(CDeviceList* b, int device)
+    internal static void DeviceListDeleteDevice(CDeviceList* b, int device)
     {
-        __POSITION* position = gac((CPtrList*)b, (void*)device, 0);
+        __POSITION* position = PtrListFind((CPtrList*)b, (void*)device, 0);
         if (position != null)
         {
-            gaa((CPtrList*)b, position);
+            PtrListRemoveAt((CPtrList*)b, position);
         }
         if (device != 0)
         {
@@ -80,12 +80,12 @@ internal static unsafe partial class Module1
         }
     }
 
-    internal static void fgd(CGroupList* b, int group)
+    internal static void GroupListDeleteGroup(CGroupList* b, int group)
     {
-        __POSITION* position = gac((CPtrList*)b, (void*)group, 0);
+        __POSITION* position = PtrListFind((CPtrList*)b, (void*)group, 0);
         if (position != null)
         {
-            gaa((CPtrList*)b, position);
+            PtrListRemoveAt((CPtrList*)b, position);
         }
         if (group != 0)
         {
@@ -94,15 +94,15 @@ internal static unsafe partial class Module1
     }
 
     // Puts back the default server: one new server of kind 0, at the tail.
-    internal static void fnb(CServerList* b)
+    internal static void ServerListAddDefaultServer(CServerList* b)
     {
         CServer* server = (CServer*)@new(36u);
-        gab((int)b, server != null ? InitServer(server) : null);
+        PtrListAddTail((int)b, server != null ? InitServer(server) : null);
     }
 
-    internal static void fnj(CServiceProvider* b)
+    internal static void ServiceProviderDestruct(CServiceProvider* b)
     {
-        // A provider owns nothing that the fragment shows (no strings or lists are made for it),
+        // A provider owns nothing (no strings or lists are made for it),
         // so its destructor has nothing to release.
     }
 }

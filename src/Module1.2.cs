@@ -7,10 +7,10 @@ internal partial class Module1
 	/// Constructs a COM smart pointer: the interface slot is zeroed before creation, so a failed
 	/// create leaves it null instead of holding garbage.
 	/// </summary>
-	internal static unsafe bg* emj(bg* b, sbyte* str, IUnknown* pOuter, uint dwClsContext)
+	internal static unsafe _RecordsetPtr* RecordsetPtrConstruct(_RecordsetPtr* b, sbyte* str, IUnknown* pOuter, uint dwClsContext)
 	{
 		*((int*)b) = 0;
-		int c = emn(b, str, pOuter, dwClsContext);
+		int c = RecordsetPtrCreateInstance(b, str, pOuter, dwClsContext);
 		// E_NOINTERFACE (0x80004002) is tolerated and leaves the pointer empty; every other
 		// failing HRESULT raises a _com_error.
 		if ((c < 0) && (c != -2147467262))
@@ -19,17 +19,17 @@ internal partial class Module1
 		}
 		return b;
 	}
-	internal static unsafe void emk(bg* b)
+	internal static unsafe void RecordsetPtrDestruct(_RecordsetPtr* b)
 	{
-		emo(b);
+		RecordsetPtrRelease(b);
 	}
-	internal static unsafe _GUID* emp()
+	internal static unsafe _GUID* ConnectionPtrGetIID()
 	{
-		return emr();
+		return UuidOfConnection();
 	}
-	internal static unsafe _GUID* emq()
+	internal static unsafe _GUID* RecordsetPtrGetIID()
 	{
-		return ems();
+		return UuidOfRecordset();
 	}
 	/// <summary>
 	/// Frees only blocks whose header carries the heap marker 56797; blocks tagged any other way
@@ -83,7 +83,7 @@ internal partial class Module1
 	/// Turns a list position into the address of the node's data slot, 8 bytes into the node after
 	/// its two links; a null position throws.
 	/// </summary>
-	internal static unsafe void** emt(CPtrList* b, __POSITION* position)
+	internal static unsafe void** PtrListGetAt(CPtrList* b, __POSITION* position)
 	{
 		CPtrList.CNode* ptr = (CPtrList.CNode*)position;
 		if (ptr == (CPtrList.CNode*)0)
@@ -96,61 +96,61 @@ internal partial class Module1
 	/// Appends by writing at index equal to the current size, read from offset 8, and returns that
 	/// index.
 	/// </summary>
-	internal static unsafe int emu(CWordArray* b, ushort newElement)
+	internal static unsafe int WordArrayAdd(CWordArray* b, ushort newElement)
 	{
 		int num = *(int*)((int)b + 8);
-		gbl(b, num, newElement);
+		WordArraySetAtGrow(b, num, newElement);
 		return num;
 	}
-	internal static unsafe void emv(CException* b)
+	internal static unsafe void ExceptionDestruct(CException* b)
 	{
-		efp((CObject*)b);
+		Object_Destruct((CObject*)b);
 	}
 	/// <summary>
 	/// Increments the shared reference count atomically so copies on other threads stay consistent;
 	/// the returned value is re-read afterwards and may already reflect other threads.
 	/// </summary>
-	internal static unsafe uint emz(_bstr_t.Data_t* b)
+	internal static unsafe uint BstrDataAddRef(_bstr_t.Data_t* b)
 	{
 		InterlockedIncrement((int*)((int)b + 8));
 		return (uint)(*(int*)((int)b + 8));
 	}
-	internal static unsafe void ena(_bstr_t* b)
+	internal static unsafe void BstrAddRef(_bstr_t* b)
 	{
 		if (*(int*)b != 0)
 		{
-			emz((_bstr_t.Data_t*)(*(int*)b));
+			BstrDataAddRef((_bstr_t.Data_t*)(*(int*)b));
 		}
 	}
 	/// <summary>
 	/// Copy shares the same data block and adds one reference; no string is duplicated.
 	/// </summary>
-	internal static unsafe _bstr_t* enb(_bstr_t* b, _bstr_t* s)
+	internal static unsafe _bstr_t* BstrCopyConstruct(_bstr_t* b, _bstr_t* s)
 	{
 		*(int*)b = *(int*)s;
-		ena(b);
+		BstrAddRef(b);
 		return b;
 	}
 	/// <summary>
 	/// The narrow copy is built lazily on first request and cached at offset 4; later calls return
 	/// the cached buffer.
 	/// </summary>
-	internal static unsafe sbyte* end(_bstr_t.Data_t* b)
+	internal static unsafe sbyte* BstrDataGetString(_bstr_t.Data_t* b)
 	{
 		if (*(int*)((int)b + 4) == 0)
 		{
-			*(int*)((int)b + 4) = (int)gbx(*(int*)b);
+			*(int*)((int)b + 4) = (int)ConvertBSTRToString(*(int*)b);
 		}
 		return (sbyte*)(*(int*)((int)b + 4));
 	}
-	internal static unsafe int enf(_com_error* b)
+	internal static unsafe int ComErrorError(_com_error* b)
 	{
 		return *(int*)((int)b + 4);
 	}
 	/// <summary>
 	/// A new block starts with no narrow cache and a reference count of 1.
 	/// </summary>
-	internal static unsafe _bstr_t.Data_t* eng(_bstr_t.Data_t* b, char* s)
+	internal static unsafe _bstr_t.Data_t* BstrDataConstruct(_bstr_t.Data_t* b, char* s)
 	{
 		*(int*)((int)b + 4) = 0;
 		*(int*)((int)b + 8) = 1;
@@ -163,34 +163,34 @@ internal partial class Module1
 		}
 		return b;
 	}
-	internal static unsafe _bstr_t.Data_t* eng(_bstr_t.Data_t* b, sbyte* s)
+	internal static unsafe _bstr_t.Data_t* BstrDataConstruct(_bstr_t.Data_t* b, sbyte* s)
 	{
 		*(int*)((int)b + 4) = 0;
 		*(int*)((int)b + 8) = 1;
-		*(int*)b = (int)fzz(s);
+		*(int*)b = (int)ConvertStringToBSTR(s);
 		return b;
 	}
-	internal static unsafe void** enh(CPtrList* b)
+	internal static unsafe void** PtrListGetHead(CPtrList* b)
 	{
 		return (void**)(*(int*)((int)b + 4) + 8);
 	}
-	internal static unsafe int eni(CPtrList* b)
+	internal static unsafe int PtrListGetCount(CPtrList* b)
 	{
 		return *(int*)((int)b + 12);
 	}
-	internal static unsafe char** enj(_bstr_t.Data_t* b)
+	internal static unsafe char** BstrDataGetWString(_bstr_t.Data_t* b)
 	{
 		return (char**)b;
 	}
 	/// <summary>
 	/// An empty wrapper yields a null wide pointer instead of failing.
 	/// </summary>
-	internal static unsafe char* enk(_bstr_t* b)
+	internal static unsafe char* BstrToWideString(_bstr_t* b)
 	{
 		int result;
 		if (*(int*)b != 0)
 		{
-			result = *(int*)enj((_bstr_t.Data_t*)(*(int*)b));
+			result = *(int*)BstrDataGetWString((_bstr_t.Data_t*)(*(int*)b));
 		}
 		else
 		{
@@ -201,7 +201,7 @@ internal partial class Module1
 	/// <summary>
 	/// Releases both the BSTR and the cached narrow copy, each only if present.
 	/// </summary>
-	internal static unsafe void enl(_bstr_t.Data_t* b)
+	internal static unsafe void BstrDataFree(_bstr_t.Data_t* b)
 	{
 		if (*(int*)b != 0)
 		{
@@ -209,20 +209,20 @@ internal partial class Module1
 		}
 		if (*(int*)((int)b + 4) != 0)
 		{
-			fux(*(int*)((int)b + 4));
+			DeleteArray(*(int*)((int)b + 4));
 		}
 	}
-	internal static unsafe void enm(_bstr_t.Data_t* b)
+	internal static unsafe void BstrDataDestruct(_bstr_t.Data_t* b)
 	{
-		enl(b);
+		BstrDataFree(b);
 	}
 	/// <summary>
 	/// Bit 0 of the flag requests freeing the block itself after its contents; without it only the
 	/// contents are released.
 	/// </summary>
-	internal static unsafe void* enn(_bstr_t.Data_t* b, uint c)
+	internal static unsafe void* BstrDataDeletingDestructor(_bstr_t.Data_t* b, uint c)
 	{
-		enm(b);
+		BstrDataDestruct(b);
 		if ((c & 1u) != 0u)
 		{
 			delete(b);
@@ -233,7 +233,7 @@ internal partial class Module1
 	/// Dropping the last reference destroys and deletes the block, so the pointer must not be used
 	/// after the count reaches zero.
 	/// </summary>
-	internal static unsafe uint eno(_bstr_t.Data_t* b)
+	internal static unsafe uint BstrDataRelease(_bstr_t.Data_t* b)
 	{
 		uint count = (uint)InterlockedDecrement((int*)((int)b + 8));
 		if (count == 0u)
@@ -241,7 +241,7 @@ internal partial class Module1
 			_bstr_t.Data_t* ptr = b;
 			if (ptr != null)
 			{
-				enn(ptr, 1u);
+				BstrDataDeletingDestructor(ptr, 1u);
 			}
 		}
 		return count;
@@ -249,27 +249,23 @@ internal partial class Module1
 	/// <summary>
 	/// The slot is cleared after releasing so a second release or destructor call does nothing.
 	/// </summary>
-	internal static unsafe void enp(_bstr_t* b)
+	internal static unsafe void BstrFree(_bstr_t* b)
 	{
 		if (*(int*)b != 0)
 		{
-			eno((_bstr_t.Data_t*)(*(int*)b));
+			BstrDataRelease((_bstr_t.Data_t*)(*(int*)b));
 			*(int*)b = 0;
 		}
 	}
-	internal static unsafe void enq(_bstr_t* b)
+	internal static unsafe void BstrDestruct(_bstr_t* b)
 	{
-		enp(b);
-	}
-	internal static unsafe void* enr(uint sz)
-	{
-		return @new(sz);
+		BstrFree(b);
 	}
 	/// <summary>
 	/// With fCopy set, a byte-exact duplicate is made, so embedded nulls are kept. Otherwise the
 	/// block adopts the caller's BSTR and will free it on its final release.
 	/// </summary>
-	internal static unsafe _bstr_t.Data_t* eng(_bstr_t.Data_t* b, char* bstr, [MarshalAs(UnmanagedType.U1)] bool fCopy)
+	internal static unsafe _bstr_t.Data_t* BstrDataConstruct(_bstr_t.Data_t* b, char* bstr, [MarshalAs(UnmanagedType.U1)] bool fCopy)
 	{
 		*(int*)((int)b + 4) = 0;
 		*(int*)((int)b + 8) = 1;
@@ -287,26 +283,26 @@ internal partial class Module1
 		}
 		return b;
 	}
-	internal static unsafe CRuntimeClass* ens()
+	internal static unsafe CRuntimeClass* AboutBoxGetBaseClass()
 	{
-		return gcy();
+		return DialogGetThisClass();
 	}
-	internal static unsafe void eny(CDlgAboutBox* b, CDataExchange* pDX)
+	internal static unsafe void AboutBoxDoDataExchange(CDlgAboutBox* b, CDataExchange* pDX)
 	{
-		eej((CWnd*)b, pDX);
+		Wnd_DoDataExchange((CWnd*)b, pDX);
 		DDX_Control(pDX, 1080, (CWnd*)((int)b + 116));
 		DDX_Control(pDX, 1081, (CWnd*)((int)b + 200));
 		DDX_Control(pDX, 1082, (CWnd*)((int)b + 284));
 	}
-	internal static unsafe AFX_MSGMAP* enz(CDlgAboutBox* b)
+	internal static unsafe AFX_MSGMAP* AboutBoxGetMessageMap(CDlgAboutBox* b)
 	{
-		return eoa();
+		return AboutBoxGetThisMessageMap();
 	}
-	internal static unsafe int eog(CDialog* b, uint nIDTemplate, CWnd* pParentWnd)
+	internal static unsafe int DialogCreate(CDialog* b, uint nIDTemplate, CWnd* pParentWnd)
 	{
-		return eog(b, (ushort)nIDTemplate, pParentWnd);
+		return DialogCreate(b, (ushort)nIDTemplate, pParentWnd);
 	}
-	internal static unsafe HBRUSH__* eoj(CBrush* b)
+	internal static unsafe HBRUSH__* BrushGetSafeHandle(CBrush* b)
 	{
 		int handle;
 		if (b == null)
@@ -319,46 +315,46 @@ internal partial class Module1
 		}
 		return (HBRUSH__*)handle;
 	}
-	internal static unsafe CRuntimeClass* eom()
+	internal static unsafe CRuntimeClass* AddServerGetBaseClass()
 	{
-		return gcy();
+		return DialogGetThisClass();
 	}
-	internal static unsafe void eos(CDlgAddServer* b, CDataExchange* pDX)
+	internal static unsafe void AddServerDoDataExchange(CDlgAddServer* b, CDataExchange* pDX)
 	{
-		eej((CWnd*)b, pDX);
-		DDX_Text(pDX, 1028, (ck*)((int)b + 116));
+		Wnd_DoDataExchange((CWnd*)b, pDX);
+		DDX_Text(pDX, 1028, (CStringT*)((int)b + 116));
 		DDX_Control(pDX, 1028, (CWnd*)((int)b + 120));
 	}
-	internal static unsafe AFX_MSGMAP* eot(CDlgAddServer* b)
+	internal static unsafe AFX_MSGMAP* AddServerGetMessageMap(CDlgAddServer* b)
 	{
-		return eou();
+		return AddServerGetThisMessageMap();
 	}
 	/// <summary>
 	/// The dialog's focus is set explicitly, so 0 is returned to stop the framework from overriding
 	/// it.
 	/// </summary>
-	internal static unsafe int eow(CDlgAddServer* b)
+	internal static unsafe int AddServerOnInitDialog(CDlgAddServer* b)
 	{
-		gcp((CDialog*)b);
-		gda((CWnd*)b, 1);
-		gcz((CWnd*)((int)b + 120));
+		DialogOnInitDialog((CDialog*)b);
+		WndUpdateData((CWnd*)b, 1);
+		WndSetFocus((CWnd*)((int)b + 120));
 		return 0;
 	}
-	internal static unsafe CRuntimeClass* eox()
+	internal static unsafe CRuntimeClass* CcPropertiesGetBaseClass()
 	{
-		return gcy();
+		return DialogGetThisClass();
 	}
-	internal static unsafe void epd(CDlgCCProperties* b, CDataExchange* pDX)
+	internal static unsafe void CcPropertiesDoDataExchange(CDlgCCProperties* b, CDataExchange* pDX)
 	{
-		eej((CWnd*)b, pDX);
+		Wnd_DoDataExchange((CWnd*)b, pDX);
 		DDX_Control(pDX, 1011, (CWnd*)((int)b + 136));
 	}
-	internal static unsafe AFX_MSGMAP* epe(CDlgCCProperties* b)
+	internal static unsafe AFX_MSGMAP* CcPropertiesGetMessageMap(CDlgCCProperties* b)
 	{
-		return epf();
+		return CcPropertiesGetThisMessageMap();
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool epk(CComCtlWrapper.ImageList_ReplaceIcon_Type* b)
+	internal static unsafe bool ImageListReplaceIconTypeIsNull(CComCtlWrapper.ImageList_ReplaceIcon_Type* b)
 	{
 		int result;
 		if (*(int*)b != 0)
@@ -375,15 +371,15 @@ internal partial class Module1
 	/// Prefers an already loaded module. The flag at offset 8 records whether the library was
 	/// loaded here, and a failed load leaves the handle 0 so the next call tries again.
 	/// </summary>
-	internal static unsafe HINSTANCE__* epm(CDllIsolationWrapperBase* b)
+	internal static unsafe HINSTANCE__* DllIsolationWrapperBaseGetModuleHandle(CDllIsolationWrapperBase* b)
 	{
 		int loaded;
 		if (*(int*)((int)b + 4) == 0)
 		{
-			*(int*)((int)b + 4) = (int)GetModuleHandleA(gav((cj*)((int)b + 12)));
+			*(int*)((int)b + 4) = (int)GetModuleHandleA(StringGetString((CSimpleStringT*)((int)b + 12)));
 			if (*(int*)((int)b + 4) == 0)
 			{
-				*(int*)((int)b + 4) = (int)LoadLibraryA(gav((cj*)((int)b + 12)));
+				*(int*)((int)b + 4) = (int)LoadLibraryA(StringGetString((CSimpleStringT*)((int)b + 12)));
 				if (*(int*)((int)b + 4) != 0)
 				{
 					loaded = 1;
@@ -400,79 +396,79 @@ internal partial class Module1
 	/// <summary>
 	/// Index -1 appends the icon as a new image rather than replacing one.
 	/// </summary>
-	internal static unsafe int epq(CImageList* b, HICON__* hIcon)
+	internal static unsafe int ImageListAdd(CImageList* b, HICON__* hIcon)
 	{
 		return AfxImageList_ReplaceIcon(*(int*)((int)b + 4), -1, hIcon);
 	}
-	internal static unsafe HICON__* epr(CWinApp* b, uint nIDResource)
+	internal static unsafe HICON__* WinAppLoadIcon(CWinApp* b, uint nIDResource)
 	{
 		// Resource type 14 is RT_GROUP_ICON, which selects the module that holds the icon group.
 		return LoadIconA(AfxFindResourceHandle((ushort)nIDResource, 14), (ushort)nIDResource);
 	}
-	internal static unsafe CRuntimeClass* eps()
+	internal static unsafe CRuntimeClass* DevicePropsGetBaseClass()
 	{
-		return gib();
+		return PropertySheetGetThisClass();
 	}
-	internal static unsafe AFX_MSGMAP* epy(CDlgDeviceProps* b)
+	internal static unsafe AFX_MSGMAP* DevicePropsGetMessageMap(CDlgDeviceProps* b)
 	{
-		return epz();
+		return DevicePropsGetThisMessageMap();
 	}
-	internal static unsafe CRuntimeClass* eqa()
+	internal static unsafe CRuntimeClass* DevicePropsAddressGetBaseClass()
 	{
-		return gjc();
+		return PropertyPageGetThisClass();
 	}
-	internal static unsafe void eqg(CDlgDevicePropsAddress* b, CDataExchange* pDX)
+	internal static unsafe void DevicePropsAddressDoDataExchange(CDlgDevicePropsAddress* b, CDataExchange* pDX)
 	{
-		eej((CWnd*)b, pDX);
-		DDX_Text(pDX, 1060, (ck*)((int)b + 140));
-		DDX_Text(pDX, 1061, (ck*)((int)b + 144));
-		DDX_Text(pDX, 1062, (ck*)((int)b + 148));
-		DDX_Text(pDX, 1065, (ck*)((int)b + 152));
-		DDX_Text(pDX, 1063, (ck*)((int)b + 156));
+		Wnd_DoDataExchange((CWnd*)b, pDX);
+		DDX_Text(pDX, 1060, (CStringT*)((int)b + 140));
+		DDX_Text(pDX, 1061, (CStringT*)((int)b + 144));
+		DDX_Text(pDX, 1062, (CStringT*)((int)b + 148));
+		DDX_Text(pDX, 1065, (CStringT*)((int)b + 152));
+		DDX_Text(pDX, 1063, (CStringT*)((int)b + 156));
 		DDX_Control(pDX, 1064, (CWnd*)((int)b + 160));
 	}
-	internal static unsafe AFX_MSGMAP* eqh(CDlgDevicePropsAddress* b)
+	internal static unsafe AFX_MSGMAP* DevicePropsAddressGetMessageMap(CDlgDevicePropsAddress* b)
 	{
-		return eqi();
+		return DevicePropsAddressGetThisMessageMap();
 	}
 	/// <summary>
 	/// The page is saved before the base OK or Apply runs, so edits are already stored when the
 	/// sheet commits.
 	/// </summary>
-	internal static unsafe void eql(CDlgDevicePropsAddress* b)
+	internal static unsafe void DevicePropsAddressOnOK(CDlgDevicePropsAddress* b)
 	{
-		eqk(b);
-		gip((CPropertyPage*)b);
+		DevicePropsAddressSaveToDevice(b);
+		PropertyPageOnOK((CPropertyPage*)b);
 	}
-	internal static unsafe int eqm(CDlgDevicePropsAddress* b)
+	internal static unsafe int DevicePropsAddressOnKillActive(CDlgDevicePropsAddress* b)
 	{
-		eqk(b);
-		return gio((CPropertyPage*)b);
+		DevicePropsAddressSaveToDevice(b);
+		return PropertyPageOnKillActive((CPropertyPage*)b);
 	}
 	/// <summary>
 	/// Any edit marks the page as modified, which enables the sheet's Apply button.
 	/// </summary>
-	internal static unsafe void eqn(CDlgDevicePropsAddress* b)
+	internal static unsafe void DevicePropsAddressOnEditChange(CDlgDevicePropsAddress* b)
 	{
-		gin((CPropertyPage*)b, 1);
+		PropertyPageSetModified((CPropertyPage*)b, 1);
 	}
-	internal static unsafe void eqo(CDlgDevicePropsAddress* b)
+	internal static unsafe void DevicePropsAddressOnSelChange(CDlgDevicePropsAddress* b)
 	{
-		gin((CPropertyPage*)b, 1);
+		PropertyPageSetModified((CPropertyPage*)b, 1);
 	}
-	internal static unsafe uint eqr(CComboBox* b, int nIndex)
+	internal static unsafe uint ComboBoxGetItemData(CComboBox* b, int nIndex)
 	{
 		return (uint)SendMessage((HWND__*)(*(int*)((int)b + 32)), 336u, (uint)nIndex, 0);
 	}
-	internal static unsafe int eqs(CComboBox* b)
+	internal static unsafe int ComboBoxGetCurSel(CComboBox* b)
 	{
 		return SendMessage((HWND__*)(*(int*)((int)b + 32)), 327u, 0u, 0);
 	}
-	internal static unsafe int eqt(CComboBox* b, int nStartAfter, sbyte* lpszString)
+	internal static unsafe int ComboBoxSelectString(CComboBox* b, int nStartAfter, sbyte* lpszString)
 	{
 		return SendMessage((HWND__*)(*(int*)((int)b + 32)), 333u, (uint)nStartAfter, (int)lpszString);
 	}
-	internal static unsafe int equ(CComboBox* b, int nIndex, uint dwItemData)
+	internal static unsafe int ComboBoxSetItemData(CComboBox* b, int nIndex, uint dwItemData)
 	{
 		return SendMessage((HWND__*)(*(int*)((int)b + 32)), 337u, (uint)nIndex, (int)dwItemData);
 	}
@@ -480,140 +476,140 @@ internal partial class Module1
 	{
 		return SendMessageA(hWnd, Msg, wParam, lParam);
 	}
-	internal static unsafe int eqv(CComboBox* b, sbyte* lpszString)
+	internal static unsafe int ComboBoxAddString(CComboBox* b, sbyte* lpszString)
 	{
 		return SendMessage((HWND__*)(*(int*)((int)b + 32)), 323u, 0u, (int)lpszString);
 	}
-	internal static unsafe CRuntimeClass* eqy()
+	internal static unsafe CRuntimeClass* DevicePropsGeneralGetBaseClass()
 	{
-		return gjc();
+		return PropertyPageGetThisClass();
 	}
-	internal static unsafe void ere(CDlgDevicePropsGeneral* b, CDataExchange* pDX)
+	internal static unsafe void DevicePropsGeneralDoDataExchange(CDlgDevicePropsGeneral* b, CDataExchange* pDX)
 	{
-		eej((CWnd*)b, pDX);
-		DDX_Text(pDX, 1028, (ck*)((int)b + 140));
-		DDX_Text(pDX, 1029, (ck*)((int)b + 144));
-		DDX_Text(pDX, 1034, (ck*)((int)b + 148));
-		DDX_Text(pDX, 1001, (ck*)((int)b + 152));
-		DDX_Text(pDX, 1036, (ck*)((int)b + 156));
-		DDX_Text(pDX, 1038, (ck*)((int)b + 160));
-		DDX_Text(pDX, 1039, (ck*)((int)b + 164));
-		DDX_Text(pDX, 1040, (ck*)((int)b + 168));
-		DDX_Text(pDX, 1042, (ck*)((int)b + 172));
-		DDX_Text(pDX, 1030, (ck*)((int)b + 176));
+		Wnd_DoDataExchange((CWnd*)b, pDX);
+		DDX_Text(pDX, 1028, (CStringT*)((int)b + 140));
+		DDX_Text(pDX, 1029, (CStringT*)((int)b + 144));
+		DDX_Text(pDX, 1034, (CStringT*)((int)b + 148));
+		DDX_Text(pDX, 1001, (CStringT*)((int)b + 152));
+		DDX_Text(pDX, 1036, (CStringT*)((int)b + 156));
+		DDX_Text(pDX, 1038, (CStringT*)((int)b + 160));
+		DDX_Text(pDX, 1039, (CStringT*)((int)b + 164));
+		DDX_Text(pDX, 1040, (CStringT*)((int)b + 168));
+		DDX_Text(pDX, 1042, (CStringT*)((int)b + 172));
+		DDX_Text(pDX, 1030, (CStringT*)((int)b + 176));
 	}
-	internal static unsafe AFX_MSGMAP* erf(CDlgDevicePropsGeneral* b)
+	internal static unsafe AFX_MSGMAP* DevicePropsGeneralGetMessageMap(CDlgDevicePropsGeneral* b)
 	{
-		return erg();
+		return DevicePropsGeneralGetThisMessageMap();
 	}
-	internal static unsafe void eri(CDlgDevicePropsGeneral* b)
+	internal static unsafe void DevicePropsGeneralOnOK(CDlgDevicePropsGeneral* b)
 	{
-		erh(b);
-		gip((CPropertyPage*)b);
+		DevicePropsGeneralSaveToDevice(b);
+		PropertyPageOnOK((CPropertyPage*)b);
 	}
-	internal static unsafe int erj(CDlgDevicePropsGeneral* b)
+	internal static unsafe int DevicePropsGeneralOnKillActive(CDlgDevicePropsGeneral* b)
 	{
-		erh(b);
-		return gio((CPropertyPage*)b);
+		DevicePropsGeneralSaveToDevice(b);
+		return PropertyPageOnKillActive((CPropertyPage*)b);
 	}
-	internal static unsafe void erk(CDlgDevicePropsGeneral* b)
+	internal static unsafe void DevicePropsGeneralOnEditChange(CDlgDevicePropsGeneral* b)
 	{
-		gin((CPropertyPage*)b, 1);
+		PropertyPageSetModified((CPropertyPage*)b, 1);
 	}
-	internal static unsafe CRuntimeClass* erm()
+	internal static unsafe CRuntimeClass* DevicePropsOrganizationGetBaseClass()
 	{
-		return gjc();
+		return PropertyPageGetThisClass();
 	}
-	internal static unsafe void ers(CDlgDevicePropsOrganization* b, CDataExchange* pDX)
+	internal static unsafe void DevicePropsOrganizationDoDataExchange(CDlgDevicePropsOrganization* b, CDataExchange* pDX)
 	{
-		eej((CWnd*)b, pDX);
-		DDX_Text(pDX, 1071, (ck*)((int)b + 140));
-		DDX_Text(pDX, 1072, (ck*)((int)b + 144));
-		DDX_Text(pDX, 1073, (ck*)((int)b + 148));
-		DDX_Text(pDX, 1074, (ck*)((int)b + 152));
+		Wnd_DoDataExchange((CWnd*)b, pDX);
+		DDX_Text(pDX, 1071, (CStringT*)((int)b + 140));
+		DDX_Text(pDX, 1072, (CStringT*)((int)b + 144));
+		DDX_Text(pDX, 1073, (CStringT*)((int)b + 148));
+		DDX_Text(pDX, 1074, (CStringT*)((int)b + 152));
 	}
-	internal static unsafe AFX_MSGMAP* ert(CDlgDevicePropsOrganization* b)
+	internal static unsafe AFX_MSGMAP* DevicePropsOrganizationGetMessageMap(CDlgDevicePropsOrganization* b)
 	{
-		return eru();
+		return DevicePropsOrganizationGetThisMessageMap();
 	}
 	/// <summary>
 	/// Pulls control values into members, then copies them into the object at offset 136.
 	/// </summary>
-	internal static unsafe void erv(CDlgDevicePropsOrganization* b)
+	internal static unsafe void DevicePropsOrganizationSaveToDevice(CDlgDevicePropsOrganization* b)
 	{
-		gda((CWnd*)b, 1);
-		fzy((int)(*(int*)((int)b + 136)) + 160, (ck*)((int)b + 140));
-		fzy((int)(*(int*)((int)b + 136)) + 164, (ck*)((int)b + 144));
-		fzy((int)(*(int*)((int)b + 136)) + 168, (ck*)((int)b + 148));
-		fzy((int)(*(int*)((int)b + 136)) + 172, (ck*)((int)b + 152));
+		WndUpdateData((CWnd*)b, 1);
+		StringAssign((int)(*(int*)((int)b + 136)) + 160, (CStringT*)((int)b + 140));
+		StringAssign((int)(*(int*)((int)b + 136)) + 164, (CStringT*)((int)b + 144));
+		StringAssign((int)(*(int*)((int)b + 136)) + 168, (CStringT*)((int)b + 148));
+		StringAssign((int)(*(int*)((int)b + 136)) + 172, (CStringT*)((int)b + 152));
 	}
-	internal static unsafe void erw(CDlgDevicePropsOrganization* b)
+	internal static unsafe void DevicePropsOrganizationOnOK(CDlgDevicePropsOrganization* b)
 	{
-		erv(b);
-		gip((CPropertyPage*)b);
+		DevicePropsOrganizationSaveToDevice(b);
+		PropertyPageOnOK((CPropertyPage*)b);
 	}
-	internal static unsafe int erx(CDlgDevicePropsOrganization* b)
+	internal static unsafe int DevicePropsOrganizationOnKillActive(CDlgDevicePropsOrganization* b)
 	{
-		erv(b);
-		return gio((CPropertyPage*)b);
+		DevicePropsOrganizationSaveToDevice(b);
+		return PropertyPageOnKillActive((CPropertyPage*)b);
 	}
-	internal static unsafe void ery(CDlgDevicePropsOrganization* b)
+	internal static unsafe void DevicePropsOrganizationOnEditChange(CDlgDevicePropsOrganization* b)
 	{
-		gin((CPropertyPage*)b, 1);
+		PropertyPageSetModified((CPropertyPage*)b, 1);
 	}
-	internal static unsafe CRuntimeClass* ese()
+	internal static unsafe CRuntimeClass* DevicePropsTelephonesGetBaseClass()
 	{
-		return gjc();
+		return PropertyPageGetThisClass();
 	}
-	internal static unsafe void esk(CDlgDevicePropsTelephones* b, CDataExchange* pDX)
+	internal static unsafe void DevicePropsTelephonesDoDataExchange(CDlgDevicePropsTelephones* b, CDataExchange* pDX)
 	{
-		eej((CWnd*)b, pDX);
-		DDX_Text(pDX, 1003, (ck*)((int)b + 140));
-		DDX_Text(pDX, 1066, (ck*)((int)b + 144));
-		DDX_Text(pDX, 1067, (ck*)((int)b + 148));
-		DDX_Text(pDX, 1068, (ck*)((int)b + 152));
-		DDX_Text(pDX, 1069, (ck*)((int)b + 156));
-		DDX_Text(pDX, 1070, (ck*)((int)b + 160));
+		Wnd_DoDataExchange((CWnd*)b, pDX);
+		DDX_Text(pDX, 1003, (CStringT*)((int)b + 140));
+		DDX_Text(pDX, 1066, (CStringT*)((int)b + 144));
+		DDX_Text(pDX, 1067, (CStringT*)((int)b + 148));
+		DDX_Text(pDX, 1068, (CStringT*)((int)b + 152));
+		DDX_Text(pDX, 1069, (CStringT*)((int)b + 156));
+		DDX_Text(pDX, 1070, (CStringT*)((int)b + 160));
 	}
-	internal static unsafe AFX_MSGMAP* esl(CDlgDevicePropsTelephones* b)
+	internal static unsafe AFX_MSGMAP* DevicePropsTelephonesGetMessageMap(CDlgDevicePropsTelephones* b)
 	{
-		return esm();
+		return DevicePropsTelephonesGetThisMessageMap();
 	}
 	/// <summary>
 	/// Same pattern for phone numbers: six members go into consecutive fields of the target object,
 	/// starting at its offset 136.
 	/// </summary>
-	internal static unsafe void esn(CDlgDevicePropsTelephones* b)
+	internal static unsafe void DevicePropsTelephonesSaveToDevice(CDlgDevicePropsTelephones* b)
 	{
-		gda((CWnd*)b, 1);
-		fzy((int)(*(int*)((int)b + 136)) + 136, (ck*)((int)b + 140));
-		fzy((int)(*(int*)((int)b + 136)) + 140, (ck*)((int)b + 144));
-		fzy((int)(*(int*)((int)b + 136)) + 144, (ck*)((int)b + 148));
-		fzy((int)(*(int*)((int)b + 136)) + 148, (ck*)((int)b + 152));
-		fzy((int)(*(int*)((int)b + 136)) + 152, (ck*)((int)b + 156));
-		fzy((int)(*(int*)((int)b + 136)) + 156, (ck*)((int)b + 160));
+		WndUpdateData((CWnd*)b, 1);
+		StringAssign((int)(*(int*)((int)b + 136)) + 136, (CStringT*)((int)b + 140));
+		StringAssign((int)(*(int*)((int)b + 136)) + 140, (CStringT*)((int)b + 144));
+		StringAssign((int)(*(int*)((int)b + 136)) + 144, (CStringT*)((int)b + 148));
+		StringAssign((int)(*(int*)((int)b + 136)) + 148, (CStringT*)((int)b + 152));
+		StringAssign((int)(*(int*)((int)b + 136)) + 152, (CStringT*)((int)b + 156));
+		StringAssign((int)(*(int*)((int)b + 136)) + 156, (CStringT*)((int)b + 160));
 	}
-	internal static unsafe void eso(CDlgDevicePropsTelephones* b)
+	internal static unsafe void DevicePropsTelephonesOnOK(CDlgDevicePropsTelephones* b)
 	{
-		esn(b);
-		gip((CPropertyPage*)b);
+		DevicePropsTelephonesSaveToDevice(b);
+		PropertyPageOnOK((CPropertyPage*)b);
 	}
-	internal static unsafe int esp(CDlgDevicePropsTelephones* b)
+	internal static unsafe int DevicePropsTelephonesOnKillActive(CDlgDevicePropsTelephones* b)
 	{
-		esn(b);
-		return gio((CPropertyPage*)b);
+		DevicePropsTelephonesSaveToDevice(b);
+		return PropertyPageOnKillActive((CPropertyPage*)b);
 	}
-	internal static unsafe void esq(CDlgDevicePropsTelephones* b)
+	internal static unsafe void DevicePropsTelephonesOnEditChange(CDlgDevicePropsTelephones* b)
 	{
-		gin((CPropertyPage*)b, 1);
+		PropertyPageSetModified((CPropertyPage*)b, 1);
 	}
-	internal static unsafe CRuntimeClass* ess()
+	internal static unsafe CRuntimeClass* DevicePropsTextMessagingGetBaseClass()
 	{
-		return gjc();
+		return PropertyPageGetThisClass();
 	}
-	internal static unsafe void esy(CDlgDevicePropsTextMessaging* b, CDataExchange* pDX)
+	internal static unsafe void DevicePropsTextMessagingDoDataExchange(CDlgDevicePropsTextMessaging* b, CDataExchange* pDX)
 	{
-		eej((CWnd*)b, pDX);
+		Wnd_DoDataExchange((CWnd*)b, pDX);
 		DDX_Control(pDX, 1026, (CWnd*)((int)b + 156));
 		DDX_Control(pDX, 1024, (CWnd*)((int)b + 240));
 		DDX_Control(pDX, 1032, (CWnd*)((int)b + 324));
@@ -631,23 +627,23 @@ internal partial class Module1
 		DDX_Check(pDX, 1146, (int*)((int)b + 1308));
 		DDX_Check(pDX, 1148, (int*)((int)b + 940));
 		DDX_Check(pDX, 1044, (int*)((int)b + 1216));
-		DDX_Text(pDX, 1104, (ck*)((int)b + 1212));
-		DDX_Text(pDX, 1021, (ck*)((int)b + 1400));
-		DDX_Text(pDX, 1020, (ck*)((int)b + 1404));
-		DDX_Text(pDX, 1022, (ck*)((int)b + 1408));
-		DDX_Text(pDX, 1031, (ck*)((int)b + 1412));
-		DDX_Text(pDX, 1033, (ck*)((int)b + 1416));
-		DDX_Text(pDX, 1024, (ck*)((int)b + 1420));
-		DDX_Text(pDX, 1023, (ck*)((int)b + 1424));
-		DDX_Text(pDX, 1026, (ck*)((int)b + 1428));
-		DDX_Text(pDX, 1032, (ck*)((int)b + 1432));
-		DDX_Text(pDX, 1034, (ck*)((int)b + 1436));
+		DDX_Text(pDX, 1104, (CStringT*)((int)b + 1212));
+		DDX_Text(pDX, 1021, (CStringT*)((int)b + 1400));
+		DDX_Text(pDX, 1020, (CStringT*)((int)b + 1404));
+		DDX_Text(pDX, 1022, (CStringT*)((int)b + 1408));
+		DDX_Text(pDX, 1031, (CStringT*)((int)b + 1412));
+		DDX_Text(pDX, 1033, (CStringT*)((int)b + 1416));
+		DDX_Text(pDX, 1024, (CStringT*)((int)b + 1420));
+		DDX_Text(pDX, 1023, (CStringT*)((int)b + 1424));
+		DDX_Text(pDX, 1026, (CStringT*)((int)b + 1428));
+		DDX_Text(pDX, 1032, (CStringT*)((int)b + 1432));
+		DDX_Text(pDX, 1034, (CStringT*)((int)b + 1436));
 		DDX_Check(pDX, 1000, (int*)((int)b + 1396));
-		DDX_Text(pDX, 1007, (ck*)((int)b + 916));
-		DDX_Text(pDX, 1008, (ck*)((int)b + 920));
-		DDX_Text(pDX, 1009, (ck*)((int)b + 924));
-		DDX_Text(pDX, 1011, (ck*)((int)b + 928));
-		DDX_Text(pDX, 1012, (ck*)((int)b + 932));
+		DDX_Text(pDX, 1007, (CStringT*)((int)b + 916));
+		DDX_Text(pDX, 1008, (CStringT*)((int)b + 920));
+		DDX_Text(pDX, 1009, (CStringT*)((int)b + 924));
+		DDX_Text(pDX, 1011, (CStringT*)((int)b + 928));
+		DDX_Text(pDX, 1012, (CStringT*)((int)b + 932));
 		DDX_Control(pDX, 1039, (CWnd*)((int)b + 1864));
 		DDX_Control(pDX, 1088, (CWnd*)((int)b + 1980));
 		DDX_Control(pDX, 1089, (CWnd*)((int)b + 2096));
@@ -700,7 +696,7 @@ internal partial class Module1
 		DDX_Control(pDX, 1143, (CWnd*)((int)b + 6232));
 		DDX_Control(pDX, 1055, (CWnd*)((int)b + 1528));
 		DDX_Control(pDX, 1056, (CWnd*)((int)b + 1444));
-		DDX_Text(pDX, 1010, (ck*)((int)b + 936));
+		DDX_Text(pDX, 1010, (CStringT*)((int)b + 936));
 		DDX_Check(pDX, 1006, (int*)((int)b + 1220));
 		DDX_Control(pDX, 1010, (CWnd*)((int)b + 1224));
 		DDX_Check(pDX, 1035, (int*)((int)b + 944));
@@ -710,172 +706,167 @@ internal partial class Module1
 		DDX_Control(pDX, 1036, (CWnd*)((int)b + 960));
 		DDX_Control(pDX, 1037, (CWnd*)((int)b + 1044));
 		DDX_Control(pDX, 1038, (CWnd*)((int)b + 1128));
-		DDX_Text(pDX, 1013, (ck*)((int)b + 6320));
+		DDX_Text(pDX, 1013, (CStringT*)((int)b + 6320));
 	}
-	internal static unsafe AFX_MSGMAP* esz(CDlgDevicePropsTextMessaging* b)
+	internal static unsafe AFX_MSGMAP* DevicePropsTextMessagingGetMessageMap(CDlgDevicePropsTextMessaging* b)
 	{
-		return eta();
+		return DevicePropsTextMessagingGetThisMessageMap();
 	}
-	internal static unsafe void ete(CDlgDevicePropsTextMessaging* b)
+	internal static unsafe void DevicePropsTextMessagingOnOK(CDlgDevicePropsTextMessaging* b)
 	{
-		etc(b);
-		gip((CPropertyPage*)b);
+		DevicePropsTextMessagingSaveToDevice(b);
+		PropertyPageOnOK((CPropertyPage*)b);
 	}
 	/// <summary>
 	/// Toggles the 24 hourly checkboxes, which sit 88 bytes apart: if any is unchecked all become
 	/// checked, otherwise all are cleared. The page is then marked modified.
 	/// </summary>
-	internal static unsafe void etf(CDlgDevicePropsTextMessaging* b)
+	internal static unsafe void DevicePropsTextMessagingToggleFirstHourRow(CDlgDevicePropsTextMessaging* b)
 	{
 		int check = 0;
 		for (int i = 0; i < 24; i++)
 		{
-			if (efb((CColoredCheckBox*)((int)b + 2096 + i * 88)) == 0)
+			if (ColoredCheckBox_GetCheck((CColoredCheckBox*)((int)b + 2096 + i * 88)) == 0)
 			{
 				check = 1;
 			}
 		}
 		for (int i = 0; i < 24; i++)
 		{
-			efa((CColoredCheckBox*)((int)b + 2096 + i * 88), check);
+			ColoredCheckBox_SetCheck((CColoredCheckBox*)((int)b + 2096 + i * 88), check);
 		}
-		gin((CPropertyPage*)b, 1);
+		PropertyPageSetModified((CPropertyPage*)b, 1);
 	}
 	/// <summary>
 	/// Same toggle for the second 24-hour row, starting at offset 4208.
 	/// </summary>
-	internal static unsafe void etg(CDlgDevicePropsTextMessaging* b)
+	internal static unsafe void DevicePropsTextMessagingToggleSecondHourRow(CDlgDevicePropsTextMessaging* b)
 	{
 		int check = 0;
 		for (int i = 0; i < 24; i++)
 		{
-			if (efb((CColoredCheckBox*)((int)b + 4208 + i * 88)) == 0)
+			if (ColoredCheckBox_GetCheck((CColoredCheckBox*)((int)b + 4208 + i * 88)) == 0)
 			{
 				check = 1;
 			}
 		}
 		for (int i = 0; i < 24; i++)
 		{
-			efa((CColoredCheckBox*)((int)b + 4208 + i * 88), check);
+			ColoredCheckBox_SetCheck((CColoredCheckBox*)((int)b + 4208 + i * 88), check);
 		}
-		gin((CPropertyPage*)b, 1);
+		PropertyPageSetModified((CPropertyPage*)b, 1);
 	}
-	internal static unsafe void eth(CDlgDevicePropsTextMessaging* b)
+	internal static unsafe void DevicePropsTextMessagingOnEditChange(CDlgDevicePropsTextMessaging* b)
 	{
-		gin((CPropertyPage*)b, 1);
+		PropertyPageSetModified((CPropertyPage*)b, 1);
 	}
 	/// <summary>
 	/// The three related controls are enabled only while the list box has a selection; -1 means no
 	/// selection.
 	/// </summary>
-	internal static unsafe void etl(CDlgDevicePropsTextMessaging* b)
+	internal static unsafe void DevicePropsTextMessagingOnListSelChange(CDlgDevicePropsTextMessaging* b)
 	{
-		gda((CWnd*)b, 1);
-		if (euf((CListBox*)((int)b + 1696)) != -1)
+		WndUpdateData((CWnd*)b, 1);
+		if (ListBoxGetCurSel((CListBox*)((int)b + 1696)) != -1)
 		{
-			gjh((CWnd*)((int)b + 1612), 1);
-			gjh((CWnd*)((int)b + 1528), 1);
-			gjh((CWnd*)((int)b + 1444), 1);
+			Wnd_EnableWindow((CWnd*)((int)b + 1612), 1);
+			Wnd_EnableWindow((CWnd*)((int)b + 1528), 1);
+			Wnd_EnableWindow((CWnd*)((int)b + 1444), 1);
 		}
 		else
 		{
-			gjh((CWnd*)((int)b + 1612), 0);
-			gjh((CWnd*)((int)b + 1528), 0);
-			gjh((CWnd*)((int)b + 1444), 0);
+			Wnd_EnableWindow((CWnd*)((int)b + 1612), 0);
+			Wnd_EnableWindow((CWnd*)((int)b + 1528), 0);
+			Wnd_EnableWindow((CWnd*)((int)b + 1444), 0);
 		}
 	}
-	internal static unsafe void eto(CDlgDevicePropsTextMessaging* b)
+	internal static unsafe void DevicePropsTextMessagingOnCheckChange(CDlgDevicePropsTextMessaging* b)
 	{
-		gin((CPropertyPage*)b, 1);
+		PropertyPageSetModified((CPropertyPage*)b, 1);
 	}
 	/// <summary>
 	/// The options checkbox value is read after the control data is refreshed, then it enables or
 	/// disables the three dependent checkboxes.
 	/// </summary>
-	internal static unsafe void etq(CDlgDevicePropsTextMessaging* b)
+	internal static unsafe void DevicePropsTextMessagingOnOptionsCheck(CDlgDevicePropsTextMessaging* b)
 	{
-		gda((CWnd*)b, 1);
+		WndUpdateData((CWnd*)b, 1);
 		if (*(int*)((int)b + 944) != 0)
 		{
-			gjh((CWnd*)((int)b + 960), 1);
-			gjh((CWnd*)((int)b + 1044), 1);
-			gjh((CWnd*)((int)b + 1128), 1);
+			Wnd_EnableWindow((CWnd*)((int)b + 960), 1);
+			Wnd_EnableWindow((CWnd*)((int)b + 1044), 1);
+			Wnd_EnableWindow((CWnd*)((int)b + 1128), 1);
 		}
 		else
 		{
-			gjh((CWnd*)((int)b + 960), 0);
-			gjh((CWnd*)((int)b + 1044), 0);
-			gjh((CWnd*)((int)b + 1128), 0);
+			Wnd_EnableWindow((CWnd*)((int)b + 960), 0);
+			Wnd_EnableWindow((CWnd*)((int)b + 1044), 0);
+			Wnd_EnableWindow((CWnd*)((int)b + 1128), 0);
 		}
-		gin((CPropertyPage*)b, 1);
+		PropertyPageSetModified((CPropertyPage*)b, 1);
 	}
 	/// <summary>
 	/// The temporary CWnd that MFC wraps the focus handle in may be freed on idle, so it must not
 	/// be kept.
 	/// </summary>
-	internal static unsafe CWnd* eua()
+	internal static unsafe CWnd* WndGetFocus()
 	{
-		return gje(GetFocus());
+		return WndFromHandle(GetFocus());
 	}
-	internal static unsafe void eub(CListBox* b)
+	internal static unsafe void ListBoxResetContent(CListBox* b)
 	{
 		// Empties the list box completely.
 		SendMessage((HWND__*)(*(int*)((int)b + 32)), 388u, 0u, 0);
 	}
-	internal static unsafe int euc(CListBox* b, int nSelect)
+	internal static unsafe int ListBoxSetCurSel(CListBox* b, int nSelect)
 	{
 		return SendMessage((HWND__*)(*(int*)((int)b + 32)), 390u, (uint)nSelect, 0);
 	}
-	internal static unsafe int eud(CListBox* b, int nIndex, sbyte* lpszItem)
+	internal static unsafe int ListBoxInsertString(CListBox* b, int nIndex, sbyte* lpszItem)
 	{
 		return SendMessage((HWND__*)(*(int*)((int)b + 32)), 385u, (uint)nIndex, (int)lpszItem);
 	}
 	/// <summary>
 	/// Returns the number of items still left, or LB_ERR for a bad index.
 	/// </summary>
-	internal static unsafe int eue(CListBox* b, uint nIndex)
+	internal static unsafe int ListBoxDeleteString(CListBox* b, uint nIndex)
 	{
 		return SendMessage((HWND__*)(*(int*)((int)b + 32)), 386u, nIndex, 0);
 	}
-	internal static unsafe int euf(CListBox* b)
+	internal static unsafe int ListBoxGetCurSel(CListBox* b)
 	{
 		return SendMessage((HWND__*)(*(int*)((int)b + 32)), 392u, 0u, 0);
 	}
-	internal static unsafe int eug(CWnd* b, sbyte* lpszText, sbyte* lpszCaption, uint nType)
-	{
-		return gji(b, lpszText, lpszCaption, nType);
-	}
-	internal static unsafe int euh(CButton* b)
+	internal static unsafe int ButtonGetCheck(CButton* b)
 	{
 		return SendMessage((HWND__*)(*(int*)((int)b + 32)), 240u, 0u, 0);
 	}
 	/// <summary>
-	/// Returns the index of the caret item, which can differ from the selection in multi-select
-	/// lists.
+	/// Message 395 is LB_GETCOUNT: the number of items in the list.
 	/// </summary>
-	internal static unsafe int eui(CListBox* b)
+	internal static unsafe int ListBoxGetCount(CListBox* b)
 	{
 		return SendMessage((HWND__*)(*(int*)((int)b + 32)), 395u, 0u, 0);
 	}
 	/// <summary>
 	/// wParam 1 is IMAGE_ICON; the previous image is returned and stays owned by the caller.
 	/// </summary>
-	internal static unsafe HICON__* euj(CButton* b, HICON__* hIcon)
+	internal static unsafe HICON__* ButtonSetIcon(CButton* b, HICON__* hIcon)
 	{
 		return (HICON__*)SendMessage((HWND__*)(*(int*)((int)b + 32)), 247u, 1u, (int)hIcon);
 	}
 	/// <summary>
 	/// Returns the event mask that was in effect before this call.
 	/// </summary>
-	internal static unsafe uint euk(CRichEditCtrl* b, uint dwEventMask)
+	internal static unsafe uint RichEditCtrlSetEventMask(CRichEditCtrl* b, uint dwEventMask)
 	{
 		return (uint)SendMessage((HWND__*)(*(int*)((int)b + 32)), 1093u, 0u, (int)dwEventMask);
 	}
-	internal static unsafe void eul(CButton* b, int nCheck)
+	internal static unsafe void ButtonSetCheck(CButton* b, int nCheck)
 	{
 		SendMessage((HWND__*)(*(int*)((int)b + 32)), 241u, (uint)nCheck, 0);
 	}
-	internal static unsafe int eum(CListBox* b, sbyte* lpszItem)
+	internal static unsafe int ListBoxAddString(CListBox* b, sbyte* lpszItem)
 	{
 		return SendMessage((HWND__*)(*(int*)((int)b + 32)), 384u, 0u, (int)lpszItem);
 	}

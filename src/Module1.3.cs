@@ -18,22 +18,22 @@ internal partial class Module1
 
     internal static unsafe int BitmapButtonLoadBitmaps(CBitmapButton* b, uint nIDBitmapResource, uint nIDBitmapResourceSel, uint nIDBitmapResourceFocus, uint nIDBitmapResourceDisabled)
     {
-        int result = euo(b, (ushort)nIDBitmapResource, (ushort)nIDBitmapResourceSel, (ushort)nIDBitmapResourceFocus, (ushort)nIDBitmapResourceDisabled);
+        int result = BitmapButtonLoadBitmaps(b, (ushort)nIDBitmapResource, (ushort)nIDBitmapResourceSel, (ushort)nIDBitmapResourceFocus, (ushort)nIDBitmapResourceDisabled);
         return result;
     }
 
     internal static unsafe void DtmfPropsDoDataExchange(CDlgDTMFProps* b, CDataExchange* pDX)
     {
-        eej((CWnd*)b, pDX);
-        DDX_Text(pDX, 1103, (ATL.ck*)((byte*)b + 116));
-        DDX_Text(pDX, 1021, (ATL.ck*)((byte*)b + 120));
-        DDX_Text(pDX, 1107, (ATL.ck*)((byte*)b + 124));
-        DDX_Text(pDX, 1108, (ATL.ck*)((byte*)b + 128));
+        Wnd_DoDataExchange((CWnd*)b, pDX);
+        DDX_Text(pDX, 1103, (ATL.CStringT*)((byte*)b + 116));
+        DDX_Text(pDX, 1021, (ATL.CStringT*)((byte*)b + 120));
+        DDX_Text(pDX, 1107, (ATL.CStringT*)((byte*)b + 124));
+        DDX_Text(pDX, 1108, (ATL.CStringT*)((byte*)b + 128));
     }
 
     internal static unsafe AFX_MSGMAP* DtmfPropsGetMessageMap(CDlgDTMFProps* b)
     {
-        return euz();
+        return DtmfPropsGetThisMessageMap();
     }
 
     internal static unsafe sbyte* _tcschr(sbyte* _s1, uint _c)
@@ -45,17 +45,17 @@ internal partial class Module1
 
     internal static unsafe CRuntimeClass* FieldChooserGetBaseClass()
     {
-        return gcy();
+        return DialogGetThisClass();
     }
 
     internal static unsafe void FieldChooserDoDataExchange(CDlgFieldChooser* b, CDataExchange* pDX)
     {
-        eej((CWnd*)b, pDX);
+        Wnd_DoDataExchange((CWnd*)b, pDX);
     }
 
     internal static unsafe AFX_MSGMAP* FieldChooserGetMessageMap(CDlgFieldChooser* b)
     {
-        return evm();
+        return FieldChooserGetThisMessageMap();
     }
 
     internal static unsafe void WndGetWindowRect(CWnd* b, tagRECT* lpRect)
@@ -71,29 +71,29 @@ internal partial class Module1
 
     internal static unsafe CRuntimeClass* GroupMembershipGetBaseClass()
     {
-        return gcy();
+        return DialogGetThisClass();
     }
 
     internal static unsafe void GroupMembershipDoDataExchange(CDlgGroupMembership* b, CDataExchange* pDX)
     {
-        eej((CWnd*)b, pDX);
+        Wnd_DoDataExchange((CWnd*)b, pDX);
         DDX_Control(pDX, 1008, (CWnd*)((byte*)b + 120));
     }
 
     internal static unsafe AFX_MSGMAP* GroupMembershipGetMessageMap(CDlgGroupMembership* b)
     {
-        return evy();
+        return GroupMembershipGetThisMessageMap();
     }
 
     internal static unsafe CRuntimeClass* GroupPropertiesGetBaseClass()
     {
-        return gcy();
+        return DialogGetThisClass();
     }
 
     internal static unsafe void GroupPropertiesDoDataExchange(CDlgGroupProperties* b, CDataExchange* pDX)
     {
-        eej((CWnd*)b, pDX);
-        DDX_Text(pDX, 1001, (ATL.ck*)((byte*)b + 124));
+        Wnd_DoDataExchange((CWnd*)b, pDX);
+        DDX_Text(pDX, 1001, (ATL.CStringT*)((byte*)b + 124));
         DDX_Control(pDX, 1011, (CWnd*)((byte*)b + 136));
         DDX_Control(pDX, 1012, (CWnd*)((byte*)b + 1248));
         DDX_Control(pDX, 1001, (CWnd*)((byte*)b + 2360));
@@ -101,62 +101,62 @@ internal partial class Module1
 
     internal static unsafe AFX_MSGMAP* GroupPropertiesGetMessageMap(CDlgGroupProperties* b)
     {
-        return ewk();
+        return GroupPropertiesGetThisMessageMap();
     }
 
     internal static unsafe CRuntimeClass* PasswordGetBaseClass()
     {
-        return gcy();
+        return DialogGetThisClass();
     }
 
     internal static unsafe void PasswordDoDataExchange(CDlgPassword* b, CDataExchange* pDX)
     {
-        eej((CWnd*)b, pDX);
-        DDX_Text(pDX, 1028, (ATL.ck*)((byte*)b + 116));
-        DDX_Text(pDX, 1029, (ATL.ck*)((byte*)b + 120));
-        DDX_Text(pDX, 1031, (ATL.ck*)((byte*)b + 124));
+        Wnd_DoDataExchange((CWnd*)b, pDX);
+        DDX_Text(pDX, 1028, (ATL.CStringT*)((byte*)b + 116));
+        DDX_Text(pDX, 1029, (ATL.CStringT*)((byte*)b + 120));
+        DDX_Text(pDX, 1031, (ATL.CStringT*)((byte*)b + 124));
         DDX_Control(pDX, 1028, (CWnd*)((byte*)b + 128));
         DDX_Control(pDX, 1, (CWnd*)((byte*)b + 212));
     }
 
     internal static unsafe AFX_MSGMAP* PasswordGetMessageMap(CDlgPassword* b)
     {
-        return ewx();
+        return PasswordGetThisMessageMap();
     }
 
     internal static unsafe void PasswordUpdateOkButton(CDlgPassword* b)
     {
-        gda((CWnd*)b, 1);
-        // The OK button (control 1, held at +212) is enabled only when gai returns 0 for the
+        WndUpdateData((CWnd*)b, 1);
+        // The OK button (control 1, held at +212) is enabled only when StringCompare returns 0 for the
         // strings at +296 and +116. Any difference, including one side being empty, disables it.
-        if (gai((ATL.ck*)((byte*)b + 296), fvi((ATL.cj*)((byte*)b + 116))) == 0)
+        if (StringCompare((ATL.CStringT*)((byte*)b + 296), StringGetString((ATL.CSimpleStringT*)((byte*)b + 116))) == 0)
         {
-            gjh((CWnd*)((byte*)b + 212), 1);
+            Wnd_EnableWindow((CWnd*)((byte*)b + 212), 1);
         }
         else
         {
-            gjh((CWnd*)((byte*)b + 212), 0);
+            Wnd_EnableWindow((CWnd*)((byte*)b + 212), 0);
         }
     }
 
     internal static unsafe CRuntimeClass* DevicePropertiesGetBaseClass()
     {
-        return gcy();
+        return DialogGetThisClass();
     }
 
     internal static unsafe void DevicePropertiesDoDataExchange(CDlgPMSVV2DeviceProperties* b, CDataExchange* pDX)
     {
-        eej((CWnd*)b, pDX);
-        DDX_Text(pDX, 1001, (ATL.ck*)((byte*)b + 116));
+        Wnd_DoDataExchange((CWnd*)b, pDX);
+        DDX_Text(pDX, 1001, (ATL.CStringT*)((byte*)b + 116));
         DDX_CBIndex(pDX, 1140, (int*)((byte*)b + 120));
-        DDX_Text(pDX, 1002, (ATL.ck*)((byte*)b + 124));
-        DDX_Text(pDX, 1003, (ATL.ck*)((byte*)b + 128));
-        DDX_Text(pDX, 1004, (ATL.ck*)((byte*)b + 132));
-        DDX_Text(pDX, 1020, (ATL.ck*)((byte*)b + 140));
-        DDX_Text(pDX, 1021, (ATL.ck*)((byte*)b + 144));
-        DDX_Text(pDX, 1022, (ATL.ck*)((byte*)b + 148));
-        DDX_Text(pDX, 1031, (ATL.ck*)((byte*)b + 152));
-        DDX_Text(pDX, 1033, (ATL.ck*)((byte*)b + 156));
+        DDX_Text(pDX, 1002, (ATL.CStringT*)((byte*)b + 124));
+        DDX_Text(pDX, 1003, (ATL.CStringT*)((byte*)b + 128));
+        DDX_Text(pDX, 1004, (ATL.CStringT*)((byte*)b + 132));
+        DDX_Text(pDX, 1020, (ATL.CStringT*)((byte*)b + 140));
+        DDX_Text(pDX, 1021, (ATL.CStringT*)((byte*)b + 144));
+        DDX_Text(pDX, 1022, (ATL.CStringT*)((byte*)b + 148));
+        DDX_Text(pDX, 1031, (ATL.CStringT*)((byte*)b + 152));
+        DDX_Text(pDX, 1033, (ATL.CStringT*)((byte*)b + 156));
         DDX_Check(pDX, 1000, (int*)((byte*)b + 160));
         DDX_Control(pDX, 1020, (CWnd*)((byte*)b + 164));
         DDX_Control(pDX, 1021, (CWnd*)((byte*)b + 248));
@@ -171,40 +171,40 @@ internal partial class Module1
         DDX_Control(pDX, 1153, (CWnd*)((byte*)b + 1004));
         DDX_Control(pDX, 1055, (CWnd*)((byte*)b + 1096));
         DDX_Control(pDX, 1056, (CWnd*)((byte*)b + 1180));
-        DDX_Text(pDX, 1019, (ATL.ck*)((byte*)b + 1264));
+        DDX_Text(pDX, 1019, (ATL.CStringT*)((byte*)b + 1264));
         DDX_Text(pDX, 1104, (int*)((byte*)b + 1268));
         DDX_Check(pDX, 1044, (int*)((byte*)b + 1272));
         // The radio group starts at control 1016, and its zero-based index is stored at +1276.
         DDX_Radio(pDX, 1016, (int*)((byte*)b + 1276));
         DDX_Control(pDX, 1019, (CWnd*)((byte*)b + 1280));
-        DDX_Text(pDX, 1006, (ATL.ck*)((byte*)b + 1364));
+        DDX_Text(pDX, 1006, (ATL.CStringT*)((byte*)b + 1364));
         DDX_Control(pDX, 1030, (CWnd*)((byte*)b + 1372));
         DDX_Control(pDX, 1139, (CWnd*)((byte*)b + 1456));
-        DDX_Text(pDX, 1046, (ATL.ck*)((byte*)b + 1552));
-        DDX_Text(pDX, 1047, (ATL.ck*)((byte*)b + 1556));
-        DDX_Text(pDX, 1005, (ATL.ck*)((byte*)b + 1560));
-        DDX_Text(pDX, 1013, (ATL.ck*)((byte*)b + 1564));
+        DDX_Text(pDX, 1046, (ATL.CStringT*)((byte*)b + 1552));
+        DDX_Text(pDX, 1047, (ATL.CStringT*)((byte*)b + 1556));
+        DDX_Text(pDX, 1005, (ATL.CStringT*)((byte*)b + 1560));
+        DDX_Text(pDX, 1013, (ATL.CStringT*)((byte*)b + 1564));
     }
 
     internal static unsafe AFX_MSGMAP* DevicePropertiesGetMessageMap(CDlgPMSVV2DeviceProperties* b)
     {
-        return exj();
+        return DevicePropertiesGetThisMessageMap();
     }
 
     internal static unsafe void DevicePropertiesSyncAddresses(CDlgPMSVV2DeviceProperties* b)
     {
-        gda((CWnd*)b, 1);
+        WndUpdateData((CWnd*)b, 1);
         // Only when the check bound at +160 is clear are the four fields at +144..+156 overwritten
-        // with the value at +140. gda is called with 1 before the copy so +140 is current, and
+        // with the value at +140. WndUpdateData is called with 1 before the copy so +140 is current, and
         // with 0 after so the copies reach their controls. When the check is set, the fields keep
         // their own values.
         if (*(int*)((byte*)b + 160) == 0)
         {
-            fzy((ATL.ck*)((byte*)b + 144), (ATL.ck*)((byte*)b + 140));
-            fzy((ATL.ck*)((byte*)b + 148), (ATL.ck*)((byte*)b + 140));
-            fzy((ATL.ck*)((byte*)b + 152), (ATL.ck*)((byte*)b + 140));
-            fzy((ATL.ck*)((byte*)b + 156), (ATL.ck*)((byte*)b + 140));
-            gda((CWnd*)b, 0);
+            StringAssign((ATL.CStringT*)((byte*)b + 144), (ATL.CStringT*)((byte*)b + 140));
+            StringAssign((ATL.CStringT*)((byte*)b + 148), (ATL.CStringT*)((byte*)b + 140));
+            StringAssign((ATL.CStringT*)((byte*)b + 152), (ATL.CStringT*)((byte*)b + 140));
+            StringAssign((ATL.CStringT*)((byte*)b + 156), (ATL.CStringT*)((byte*)b + 140));
+            WndUpdateData((CWnd*)b, 0);
         }
     }
 
@@ -212,7 +212,7 @@ internal partial class Module1
     {
         // The two icon handles at +1088 and +1092 are released here after the base call, so they
         // must not be used once the window is gone.
-        gjl((CWnd*)b);
+        WndOnDestroy((CWnd*)b);
         DestroyIcon(*(int*)((byte*)b + 1088));
         DestroyIcon(*(int*)((byte*)b + 1092));
     }
@@ -220,159 +220,159 @@ internal partial class Module1
     internal static unsafe void DevicePropertiesOnRadio1(CDlgPMSVV2DeviceProperties* b)
     {
         // Radios 1 and 2 disable control 1019 at +1280, and only radio 3 enables it.
-        gjh((CWnd*)((byte*)b + 1280), 0);
+        Wnd_EnableWindow((CWnd*)((byte*)b + 1280), 0);
     }
 
     internal static unsafe void DevicePropertiesOnRadio2(CDlgPMSVV2DeviceProperties* b)
     {
-        gjh((CWnd*)((byte*)b + 1280), 0);
+        Wnd_EnableWindow((CWnd*)((byte*)b + 1280), 0);
     }
 
     internal static unsafe void DevicePropertiesOnRadio3(CDlgPMSVV2DeviceProperties* b)
     {
-        gjh((CWnd*)((byte*)b + 1280), 1);
+        Wnd_EnableWindow((CWnd*)((byte*)b + 1280), 1);
     }
 
     internal static unsafe void DevicePropertiesUpdateProviderButton(CDlgPMSVV2DeviceProperties* b)
     {
-        // A -1 result from euf is treated as no selection, so the button at +1372 is disabled
+        // A -1 result from ListBoxGetCurSel is treated as no selection, so the button at +1372 is disabled
         // until an item is chosen.
-        if (euf((CListBox*)((byte*)b + 1004)) == -1)
+        if (ListBoxGetCurSel((CListBox*)((byte*)b + 1004)) == -1)
         {
-            gjh((CWnd*)((byte*)b + 1372), 0);
+            Wnd_EnableWindow((CWnd*)((byte*)b + 1372), 0);
         }
         else
         {
-            gjh((CWnd*)((byte*)b + 1372), 1);
+            Wnd_EnableWindow((CWnd*)((byte*)b + 1372), 1);
         }
     }
 
     internal static unsafe CRuntimeClass* PreferencesGetBaseClass()
     {
-        return gib();
+        return PropertySheetGetThisClass();
     }
 
     internal static unsafe AFX_MSGMAP* PreferencesGetMessageMap(CDlgPreferences* b)
     {
-        return eym();
+        return PreferencesGetThisMessageMap();
     }
 
     internal static unsafe CRuntimeClass* PreferencesDatabaseGetBaseClass()
     {
-        return gjc();
+        return PropertyPageGetThisClass();
     }
 
     internal static unsafe void PreferencesDatabaseDoDataExchange(CDlgPreferencesDatabase* b, CDataExchange* pDX)
     {
-        eej((CWnd*)b, pDX);
+        Wnd_DoDataExchange((CWnd*)b, pDX);
         DDX_Control(pDX, 1025, (CWnd*)((byte*)b + 136));
-        DDX_Text(pDX, 1025, (ATL.ck*)((byte*)b + 268));
-        DDX_Text(pDX, 1027, (ATL.ck*)((byte*)b + 276));
+        DDX_Text(pDX, 1025, (ATL.CStringT*)((byte*)b + 268));
+        DDX_Text(pDX, 1027, (ATL.CStringT*)((byte*)b + 276));
         DDX_Control(pDX, 1027, (CWnd*)((byte*)b + 280));
-        DDX_Text(pDX, 1028, (ATL.ck*)((byte*)b + 364));
+        DDX_Text(pDX, 1028, (ATL.CStringT*)((byte*)b + 364));
         DDX_Control(pDX, 1028, (CWnd*)((byte*)b + 368));
         DDX_Control(pDX, 1029, (CWnd*)((byte*)b + 468));
-        DDX_CBString(pDX, 1029, (ATL.ck*)((byte*)b + 552));
+        DDX_CBString(pDX, 1029, (ATL.CStringT*)((byte*)b + 552));
         DDX_Control(pDX, 1037, (CWnd*)((byte*)b + 556));
-        DDX_Text(pDX, 1037, (ATL.ck*)((byte*)b + 640));
+        DDX_Text(pDX, 1037, (ATL.CStringT*)((byte*)b + 640));
         DDX_Control(pDX, 1033, (CWnd*)((byte*)b + 644));
         DDX_Check(pDX, 1033, (int*)((byte*)b + 728));
         DDX_Check(pDX, 1034, (int*)((byte*)b + 732));
-        DDX_Text(pDX, 1038, (ATL.ck*)((byte*)b + 736));
+        DDX_Text(pDX, 1038, (ATL.CStringT*)((byte*)b + 736));
         DDX_Control(pDX, 1038, (CWnd*)((byte*)b + 740));
-        DDX_CBString(pDX, 1030, (ATL.ck*)((byte*)b + 824));
+        DDX_CBString(pDX, 1030, (ATL.CStringT*)((byte*)b + 824));
         DDX_Control(pDX, 1030, (CWnd*)((byte*)b + 828));
-        DDX_Text(pDX, 1078, (ATL.ck*)((byte*)b + 912));
+        DDX_Text(pDX, 1078, (ATL.CStringT*)((byte*)b + 912));
         DDX_Control(pDX, 1078, (CWnd*)((byte*)b + 916));
         DDX_Control(pDX, 1079, (CWnd*)((byte*)b + 1000));
         DDX_Radio(pDX, 1031, (int*)((byte*)b + 1084));
         DDX_Control(pDX, 1034, (CWnd*)((byte*)b + 1088));
-        DDX_Text(pDX, 1032, (ATL.ck*)((byte*)b + 1172));
+        DDX_Text(pDX, 1032, (ATL.CStringT*)((byte*)b + 1172));
         DDX_Control(pDX, 1032, (CWnd*)((byte*)b + 1176));
     }
 
     internal static unsafe AFX_MSGMAP* PreferencesDatabaseGetMessageMap(CDlgPreferencesDatabase* b)
     {
-        return eyv();
+        return PreferencesDatabaseGetThisMessageMap();
     }
 
     internal static unsafe int PreferencesDatabaseOnApply(CDlgPreferencesDatabase* b)
     {
-        // gda is called with 1 and then 0 before the base apply runs, so the members and controls
+        // WndUpdateData is called with 1 and then 0 before the base apply runs, so the members and controls
         // agree when the page is applied.
-        gda((CWnd*)b, 1);
-        gda((CWnd*)b, 0);
-        int result = gii((CPropertyPage*)b);
+        WndUpdateData((CWnd*)b, 1);
+        WndUpdateData((CWnd*)b, 0);
+        int result = PropertyPageOnApply((CPropertyPage*)b);
         return result;
     }
 
     internal static unsafe void PreferencesDatabaseOnEditChange(CDlgPreferencesDatabase* b)
     {
         // Any edit change marks the property page modified, which enables its Apply button.
-        gin((CPropertyPage*)b, 1);
+        PropertyPageSetModified((CPropertyPage*)b, 1);
     }
 
     internal static unsafe void PreferencesDatabaseOnSelChange(CDlgPreferencesDatabase* b)
     {
-        gin((CPropertyPage*)b, 1);
+        PropertyPageSetModified((CPropertyPage*)b, 1);
     }
 
     internal static unsafe void PreferencesDatabaseOnPrimaryCheck(CDlgPreferencesDatabase* b)
     {
-        gda((CWnd*)b, 1);
+        WndUpdateData((CWnd*)b, 1);
         // The edit at +556 and the combo at +468 follow the primary check at +728: 1 enables them
         // and 0 disables them.
-        gjh((CWnd*)((byte*)b + 556), *(int*)((byte*)b + 728));
-        gjh((CWnd*)((byte*)b + 468), *(int*)((byte*)b + 728));
-        gin((CPropertyPage*)b, 1);
+        Wnd_EnableWindow((CWnd*)((byte*)b + 556), *(int*)((byte*)b + 728));
+        Wnd_EnableWindow((CWnd*)((byte*)b + 468), *(int*)((byte*)b + 728));
+        PropertyPageSetModified((CPropertyPage*)b, 1);
     }
 
     internal static unsafe void PreferencesDatabaseOnSecondaryCheck(CDlgPreferencesDatabase* b)
     {
-        gda((CWnd*)b, 1);
+        WndUpdateData((CWnd*)b, 1);
         // The controls at +740 and +828 follow the secondary check at +732 in the same way.
-        gjh((CWnd*)((byte*)b + 740), *(int*)((byte*)b + 732));
-        gjh((CWnd*)((byte*)b + 828), *(int*)((byte*)b + 732));
-        gin((CPropertyPage*)b, 1);
+        Wnd_EnableWindow((CWnd*)((byte*)b + 740), *(int*)((byte*)b + 732));
+        Wnd_EnableWindow((CWnd*)((byte*)b + 828), *(int*)((byte*)b + 732));
+        PropertyPageSetModified((CPropertyPage*)b, 1);
     }
 
     internal static unsafe void PreferencesDatabaseOnSourceRadio(CDlgPreferencesDatabase* b)
     {
-        gda((CWnd*)b, 1);
+        WndUpdateData((CWnd*)b, 1);
         // Source 0 enables the nine controls of one set and disables those at +1000 and +916.
         // Source 1 reverses both sets. Any other value leaves every control as it was, but the
         // page is still marked modified.
         switch (*(int*)((byte*)b + 1084))
         {
             case 0:
-                gjh((CWnd*)((byte*)b + 280), 1);
-                gjh((CWnd*)((byte*)b + 368), 1);
-                gjh((CWnd*)((byte*)b + 1176), 1);
-                gjh((CWnd*)((byte*)b + 468), 1);
-                gjh((CWnd*)((byte*)b + 556), 1);
-                gjh((CWnd*)((byte*)b + 644), 1);
-                gjh((CWnd*)((byte*)b + 1088), 1);
-                gjh((CWnd*)((byte*)b + 740), 1);
-                gjh((CWnd*)((byte*)b + 828), 1);
-                gjh((CWnd*)((byte*)b + 1000), 0);
-                gjh((CWnd*)((byte*)b + 916), 0);
+                Wnd_EnableWindow((CWnd*)((byte*)b + 280), 1);
+                Wnd_EnableWindow((CWnd*)((byte*)b + 368), 1);
+                Wnd_EnableWindow((CWnd*)((byte*)b + 1176), 1);
+                Wnd_EnableWindow((CWnd*)((byte*)b + 468), 1);
+                Wnd_EnableWindow((CWnd*)((byte*)b + 556), 1);
+                Wnd_EnableWindow((CWnd*)((byte*)b + 644), 1);
+                Wnd_EnableWindow((CWnd*)((byte*)b + 1088), 1);
+                Wnd_EnableWindow((CWnd*)((byte*)b + 740), 1);
+                Wnd_EnableWindow((CWnd*)((byte*)b + 828), 1);
+                Wnd_EnableWindow((CWnd*)((byte*)b + 1000), 0);
+                Wnd_EnableWindow((CWnd*)((byte*)b + 916), 0);
                 break;
             case 1:
-                gjh((CWnd*)((byte*)b + 280), 0);
-                gjh((CWnd*)((byte*)b + 368), 0);
-                gjh((CWnd*)((byte*)b + 1176), 0);
-                gjh((CWnd*)((byte*)b + 468), 0);
-                gjh((CWnd*)((byte*)b + 556), 0);
-                gjh((CWnd*)((byte*)b + 644), 0);
-                gjh((CWnd*)((byte*)b + 1088), 0);
-                gjh((CWnd*)((byte*)b + 740), 0);
-                gjh((CWnd*)((byte*)b + 828), 0);
-                gjh((CWnd*)((byte*)b + 1000), 1);
-                gjh((CWnd*)((byte*)b + 916), 1);
+                Wnd_EnableWindow((CWnd*)((byte*)b + 280), 0);
+                Wnd_EnableWindow((CWnd*)((byte*)b + 368), 0);
+                Wnd_EnableWindow((CWnd*)((byte*)b + 1176), 0);
+                Wnd_EnableWindow((CWnd*)((byte*)b + 468), 0);
+                Wnd_EnableWindow((CWnd*)((byte*)b + 556), 0);
+                Wnd_EnableWindow((CWnd*)((byte*)b + 644), 0);
+                Wnd_EnableWindow((CWnd*)((byte*)b + 1088), 0);
+                Wnd_EnableWindow((CWnd*)((byte*)b + 740), 0);
+                Wnd_EnableWindow((CWnd*)((byte*)b + 828), 0);
+                Wnd_EnableWindow((CWnd*)((byte*)b + 1000), 1);
+                Wnd_EnableWindow((CWnd*)((byte*)b + 916), 1);
                 break;
         }
-        gda((CWnd*)b, 0);
-        gin((CPropertyPage*)b, 1);
+        WndUpdateData((CWnd*)b, 0);
+        PropertyPageSetModified((CPropertyPage*)b, 1);
     }
 
     internal static unsafe int ComboBoxInsertString(CComboBox* b, int nIndex, sbyte* lpszString)
@@ -384,32 +384,32 @@ internal partial class Module1
 
     internal static unsafe CRuntimeClass* PreferencesOptionsGetBaseClass()
     {
-        return gjc();
+        return PropertyPageGetThisClass();
     }
 
     internal static unsafe void PreferencesOptionsDoDataExchange(CDlgPreferencesOptions* b, CDataExchange* pDX)
     {
-        eej((CWnd*)b, pDX);
-        DDX_Text(pDX, 1028, (ATL.ck*)((byte*)b + 136));
+        Wnd_DoDataExchange((CWnd*)b, pDX);
+        DDX_Text(pDX, 1028, (ATL.CStringT*)((byte*)b + 136));
         DDX_Control(pDX, 1026, (CWnd*)((byte*)b + 140));
-        DDX_CBString(pDX, 1026, (ATL.ck*)((byte*)b + 252));
+        DDX_CBString(pDX, 1026, (ATL.CStringT*)((byte*)b + 252));
         DDX_Control(pDX, 1027, (CWnd*)((byte*)b + 256));
-        DDX_CBString(pDX, 1027, (ATL.ck*)((byte*)b + 340));
-        DDX_Text(pDX, 1077, (ATL.ck*)((byte*)b + 344));
-        DDX_Text(pDX, 1029, (ATL.ck*)((byte*)b + 348));
+        DDX_CBString(pDX, 1027, (ATL.CStringT*)((byte*)b + 340));
+        DDX_Text(pDX, 1077, (ATL.CStringT*)((byte*)b + 344));
+        DDX_Text(pDX, 1029, (ATL.CStringT*)((byte*)b + 348));
         DDX_Control(pDX, 1030, (CWnd*)((byte*)b + 352));
-        DDX_CBString(pDX, 1030, (ATL.ck*)((byte*)b + 436));
-        DDX_Text(pDX, 1078, (ATL.ck*)((byte*)b + 440));
+        DDX_CBString(pDX, 1030, (ATL.CStringT*)((byte*)b + 436));
+        DDX_Text(pDX, 1078, (ATL.CStringT*)((byte*)b + 440));
     }
 
     internal static unsafe AFX_MSGMAP* PreferencesOptionsGetMessageMap(CDlgPreferencesOptions* b)
     {
-        return ezp();
+        return PreferencesOptionsGetThisMessageMap();
     }
 
     internal static unsafe int PreferencesOptionsOnInitDialog(CDlgPreferencesOptions* b)
     {
-        return gih((CPropertyPage*)b);
+        return PropertyPageOnInitDialog((CPropertyPage*)b);
     }
 
     internal static unsafe int ComboBoxGetCount(CComboBox* b)
@@ -421,7 +421,7 @@ internal partial class Module1
 
     internal static unsafe void SelectProtocolDoDataExchange(CDlgSelectProtocol* b, CDataExchange* pDX)
     {
-        eej((CWnd*)b, pDX);
+        Wnd_DoDataExchange((CWnd*)b, pDX);
         DDX_Control(pDX, 1154, (CWnd*)((byte*)b + 116));
         DDX_Control(pDX, 1155, (CWnd*)((byte*)b + 200));
         DDX_Control(pDX, 1156, (CWnd*)((byte*)b + 368));
@@ -434,13 +434,13 @@ internal partial class Module1
 
     internal static unsafe AFX_MSGMAP* SelectProtocolGetMessageMap(CDlgSelectProtocol* b)
     {
-        return fae();
+        return SelectProtocolGetThisMessageMap();
     }
 
     internal static unsafe int SelectProtocolOnInitDialog(CDlgSelectProtocol* b)
     {
-        gcp((CDialog*)b);
-        gda((CWnd*)b, 1);
+        DialogOnInitDialog((CDialog*)b);
+        WndUpdateData((CWnd*)b, 1);
         // The mode at +624 picks the starting radio. Mode 0 preselects index 3. Mode 1 disables
         // control 1157, which is index 3 in the 1154 group, and selects index 0 so the disabled
         // choice is never preselected. Any other mode keeps the index already held.
@@ -450,11 +450,11 @@ internal partial class Module1
                 *(int*)((byte*)b + 620) = 3;
                 break;
             case 1:
-                gjh((CWnd*)((byte*)b + 284), 0);
+                Wnd_EnableWindow((CWnd*)((byte*)b + 284), 0);
                 *(int*)((byte*)b + 620) = 0;
                 break;
         }
-        gda((CWnd*)b, 0);
+        WndUpdateData((CWnd*)b, 0);
         // Returning 1 leaves the initial focus to the system.
         return 1;
     }
@@ -465,37 +465,37 @@ internal partial class Module1
 
     internal static unsafe CRuntimeClass* ServiceProviderPropertiesGetBaseClass()
     {
-        return gcy();
+        return DialogGetThisClass();
     }
 
     internal static unsafe void ServiceProviderPropertiesDoDataExchange(CDlgServiceProviderProperties* b, CDataExchange* pDX)
     {
-        eej((CWnd*)b, pDX);
-        DDX_Text(pDX, 1001, (ATL.ck*)((byte*)b + 116));
+        Wnd_DoDataExchange((CWnd*)b, pDX);
+        DDX_Text(pDX, 1001, (ATL.CStringT*)((byte*)b + 116));
         DDX_CBIndex(pDX, 1140, (int*)((byte*)b + 120));
         DDX_Control(pDX, 1153, (CWnd*)((byte*)b + 124));
         DDX_Control(pDX, 1055, (CWnd*)((byte*)b + 208));
         DDX_Control(pDX, 1056, (CWnd*)((byte*)b + 300));
         DDX_Control(pDX, 1030, (CWnd*)((byte*)b + 388));
-        DDX_Text(pDX, 1070, (ATL.ck*)((byte*)b + 472));
+        DDX_Text(pDX, 1070, (ATL.CStringT*)((byte*)b + 472));
     }
 
     internal static unsafe AFX_MSGMAP* ServiceProviderPropertiesGetMessageMap(CDlgServiceProviderProperties* b)
     {
-        return fap();
+        return ServiceProviderPropertiesGetThisMessageMap();
     }
 
     internal static unsafe void ServiceProviderPropertiesUpdateEditButton(CDlgServiceProviderProperties* b)
     {
         // Same rule as for the device dialog: the edit button at +388 is enabled only while the
         // list at +124 reports a value other than -1.
-        if (euf((CListBox*)((byte*)b + 124)) == -1)
+        if (ListBoxGetCurSel((CListBox*)((byte*)b + 124)) == -1)
         {
-            gjh((CWnd*)((byte*)b + 388), 0);
+            Wnd_EnableWindow((CWnd*)((byte*)b + 388), 0);
         }
         else
         {
-            gjh((CWnd*)((byte*)b + 388), 1);
+            Wnd_EnableWindow((CWnd*)((byte*)b + 388), 1);
         }
     }
 
@@ -503,7 +503,7 @@ internal partial class Module1
     {
         // The icon handles at +292 and +296 belong to this dialog and are released when it is
         // destroyed.
-        gjl((CWnd*)b);
+        WndOnDestroy((CWnd*)b);
         DestroyIcon(*(int*)((byte*)b + 292));
         DestroyIcon(*(int*)((byte*)b + 296));
     }
@@ -525,96 +525,96 @@ internal partial class Module1
 
     internal static unsafe CRuntimeClass* SmppPropsGetBaseClass()
     {
-        return gcy();
+        return DialogGetThisClass();
     }
 
     internal static unsafe void SmppPropsDoDataExchange(CDlgSMPPProps* b, CDataExchange* pDX)
     {
-        eej((CWnd*)b, pDX);
-        DDX_Text(pDX, 1006, (ATL.ck*)((byte*)b + 116));
-        DDX_Text(pDX, 1007, (ATL.ck*)((byte*)b + 120));
-        DDX_Text(pDX, 1004, (ATL.ck*)((byte*)b + 124));
-        DDX_Text(pDX, 1009, (ATL.ck*)((byte*)b + 128));
-        DDX_Text(pDX, 1010, (ATL.ck*)((byte*)b + 132));
-        DDX_Text(pDX, 1012, (ATL.ck*)((byte*)b + 136));
+        Wnd_DoDataExchange((CWnd*)b, pDX);
+        DDX_Text(pDX, 1006, (ATL.CStringT*)((byte*)b + 116));
+        DDX_Text(pDX, 1007, (ATL.CStringT*)((byte*)b + 120));
+        DDX_Text(pDX, 1004, (ATL.CStringT*)((byte*)b + 124));
+        DDX_Text(pDX, 1009, (ATL.CStringT*)((byte*)b + 128));
+        DDX_Text(pDX, 1010, (ATL.CStringT*)((byte*)b + 132));
+        DDX_Text(pDX, 1012, (ATL.CStringT*)((byte*)b + 136));
         DDX_Text(pDX, 1037, (int*)((byte*)b + 140));
     }
 
     internal static unsafe AFX_MSGMAP* SmppPropsGetMessageMap(CDlgSMPPProps* b)
     {
-        return fbk();
+        return SmppPropsGetThisMessageMap();
     }
 
     internal static unsafe CRuntimeClass* SmtpPropsGetBaseClass()
     {
-        return gcy();
+        return DialogGetThisClass();
     }
 
     internal static unsafe void SmtpPropsDoDataExchange(CDlgSMTPProps* b, CDataExchange* pDX)
     {
-        eej((CWnd*)b, pDX);
-        DDX_Text(pDX, 1005, (ATL.ck*)((byte*)b + 116));
+        Wnd_DoDataExchange((CWnd*)b, pDX);
+        DDX_Text(pDX, 1005, (ATL.CStringT*)((byte*)b + 116));
         DDX_Text(pDX, 1029, (int*)((byte*)b + 120));
         DDX_Check(pDX, 1033, (int*)((byte*)b + 124));
     }
 
     internal static unsafe AFX_MSGMAP* SmtpPropsGetMessageMap(CDlgSMTPProps* b)
     {
-        return fbt();
+        return SmtpPropsGetThisMessageMap();
     }
 
     internal static unsafe CRuntimeClass* SnppPropsGetBaseClass()
     {
-        return gcy();
+        return DialogGetThisClass();
     }
 
     internal static unsafe void SnppPropsDoDataExchange(CDlgSNPPProps* b, CDataExchange* pDX)
     {
-        eej((CWnd*)b, pDX);
-        DDX_Text(pDX, 1152, (ATL.ck*)((byte*)b + 116));
+        Wnd_DoDataExchange((CWnd*)b, pDX);
+        DDX_Text(pDX, 1152, (ATL.CStringT*)((byte*)b + 116));
         DDX_Text(pDX, 1153, (int*)((byte*)b + 120));
         DDX_Check(pDX, 1019, (int*)((byte*)b + 124));
         DDX_Check(pDX, 1006, (int*)((byte*)b + 128));
         DDX_Text(pDX, 1015, (int*)((byte*)b + 132));
-        DDX_Text(pDX, 1016, (ATL.ck*)((byte*)b + 136));
-        DDX_Text(pDX, 1017, (ATL.ck*)((byte*)b + 140));
+        DDX_Text(pDX, 1016, (ATL.CStringT*)((byte*)b + 136));
+        DDX_Text(pDX, 1017, (ATL.CStringT*)((byte*)b + 140));
         DDX_Text(pDX, 1018, (int*)((byte*)b + 144));
         DDX_Control(pDX, 1015, (CWnd*)((byte*)b + 148));
     }
 
     internal static unsafe AFX_MSGMAP* SnppPropsGetMessageMap(CDlgSNPPProps* b)
     {
-        return fcc();
+        return SnppPropsGetThisMessageMap();
     }
 
     internal static unsafe int SnppPropsOnInitDialog(CDlgSNPPProps* b)
     {
-        gcp((CDialog*)b);
+        DialogOnInitDialog((CDialog*)b);
         SnppPropsUpdateControls(b);
         return 1;
     }
 
     internal static unsafe void SnppPropsUpdateControls(CDlgSNPPProps* b)
     {
-        gda((CWnd*)b, 1);
+        WndUpdateData((CWnd*)b, 1);
         // Control 1015 (+148) is usable only while check 1006 (+128) is set. This runs from init
         // as well, so the first display already matches the stored check.
         if (*(int*)((byte*)b + 128) != 0)
         {
-            gjh((CWnd*)((byte*)b + 148), 1);
+            Wnd_EnableWindow((CWnd*)((byte*)b + 148), 1);
         }
         else
         {
-            gjh((CWnd*)((byte*)b + 148), 0);
+            Wnd_EnableWindow((CWnd*)((byte*)b + 148), 0);
         }
     }
 
     internal static unsafe void TapPropsDoDataExchange(CDlgTAPProps* b, CDataExchange* pDX)
     {
-        eej((CWnd*)b, pDX);
-        DDX_CBString(pDX, 1140, (ATL.ck*)((byte*)b + 116));
-        DDX_Text(pDX, 1074, (ATL.ck*)((byte*)b + 120));
-        DDX_Text(pDX, 1021, (ATL.ck*)((byte*)b + 124));
+        Wnd_DoDataExchange((CWnd*)b, pDX);
+        DDX_CBString(pDX, 1140, (ATL.CStringT*)((byte*)b + 116));
+        DDX_Text(pDX, 1074, (ATL.CStringT*)((byte*)b + 120));
+        DDX_Text(pDX, 1021, (ATL.CStringT*)((byte*)b + 124));
         DDX_Text(pDX, 1022, (int*)((byte*)b + 128));
         DDX_Check(pDX, 1023, (int*)((byte*)b + 132));
         DDX_Text(pDX, 1024, (int*)((byte*)b + 136));
@@ -623,62 +623,62 @@ internal partial class Module1
 
     internal static unsafe AFX_MSGMAP* TapPropsGetMessageMap(CDlgTAPProps* b)
     {
-        return fck();
+        return TapPropsGetThisMessageMap();
     }
 
     internal static unsafe int TapPropsOnInitDialog(CDlgTAPProps* b)
     {
-        gcp((CDialog*)b);
+        DialogOnInitDialog((CDialog*)b);
         TapPropsUpdateControls(b);
         return 1;
     }
 
     internal static unsafe void TapPropsUpdateControls(CDlgTAPProps* b)
     {
-        gda((CWnd*)b, 1);
+        WndUpdateData((CWnd*)b, 1);
         // Control 1024 (+140) is usable only while check 1023 (+132) is set. This is also called
         // from init.
         if (*(int*)((byte*)b + 132) != 0)
         {
-            gjh((CWnd*)((byte*)b + 140), 1);
+            Wnd_EnableWindow((CWnd*)((byte*)b + 140), 1);
         }
         else
         {
-            gjh((CWnd*)((byte*)b + 140), 0);
+            Wnd_EnableWindow((CWnd*)((byte*)b + 140), 0);
         }
     }
 
     internal static unsafe CRuntimeClass* ValidatePasswordGetBaseClass()
     {
-        return gcy();
+        return DialogGetThisClass();
     }
 
     internal static unsafe void ValidatePasswordDoDataExchange(CDlgValidatePassword* b, CDataExchange* pDX)
     {
-        eej((CWnd*)b, pDX);
-        DDX_Text(pDX, 1028, (ATL.ck*)((byte*)b + 116));
+        Wnd_DoDataExchange((CWnd*)b, pDX);
+        DDX_Text(pDX, 1028, (ATL.CStringT*)((byte*)b + 116));
         DDX_Control(pDX, 1028, (CWnd*)((byte*)b + 120));
     }
 
     internal static unsafe AFX_MSGMAP* ValidatePasswordGetMessageMap(CDlgValidatePassword* b)
     {
-        return fcv();
+        return ValidatePasswordGetThisMessageMap();
     }
 
     internal static unsafe CRuntimeClass* ViewDevicesGetBaseClass()
     {
-        return gcy();
+        return DialogGetThisClass();
     }
 
     internal static unsafe void ViewDevicesDoDataExchange(CDlgViewDevices* b, CDataExchange* pDX)
     {
-        eej((CWnd*)b, pDX);
+        Wnd_DoDataExchange((CWnd*)b, pDX);
         DDX_Control(pDX, 1011, (CWnd*)((byte*)b + 120));
     }
 
     internal static unsafe AFX_MSGMAP* ViewDevicesGetMessageMap(CDlgViewDevices* b)
     {
-        return fdg();
+        return ViewDevicesGetThisMessageMap();
     }
 
     internal static unsafe int ViewDevicesGetResult(CDlgViewDevices* b)
@@ -688,12 +688,12 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Bit 0 of flags decides whether the memory is also freed; with flags 0 only fnj runs and the
+    /// Bit 0 of flags decides whether the memory is also freed; with flags 0 only ServiceProviderDestruct runs and the
     /// object stays allocated. The pointer is returned either way.
     /// </summary>
     internal static unsafe void* ServiceProviderDestroy(CServiceProvider* b, uint flags)
     {
-        fnj(b);
+        ServiceProviderDestruct(b);
         if ((flags & 1u) != 0u)
         {
             delete((void*)b);
@@ -709,16 +709,16 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe bool StringIsGreater(ATL.ck* str1, ATL.ck* str2)
+    internal static unsafe bool StringIsGreater(ATL.CStringT* str1, ATL.CStringT* str2)
     {
-        // True only when gai reports str1 ordering after str2; equal strings give false.
-        return gai(str1, fvi((ATL.cj*)str2)) > 0;
+        // True only when StringCompare reports str1 ordering after str2; equal strings give false.
+        return StringCompare(str1, StringGetString((ATL.CSimpleStringT*)str2)) > 0;
     }
 
     internal static unsafe CMenu* MenuGetSubMenu(CMenu* b, int nPos)
     {
         // GetSubMenu yields a null handle when nPos has no popup.
-        return gld(GetSubMenu(*(int*)((byte*)b + 4), nPos));
+        return MenuFromHandle(GetSubMenu(*(int*)((byte*)b + 4), nPos));
     }
 
     internal static unsafe uint MenuEnableMenuItem(CMenu* b, uint nIDEnableItem, uint nEnable)
@@ -730,7 +730,7 @@ internal partial class Module1
     {
         // Resource type 4 is RT_MENU. The module holding the menu is looked up first, so the menu
         // can come from a resource module other than the executable.
-        return gle(b, LoadMenuA(AfxFindResourceHandle((ushort)nIDResource, 4), (ushort)nIDResource));
+        return MenuAttach(b, LoadMenuA(AfxFindResourceHandle((ushort)nIDResource, 4), (ushort)nIDResource));
     }
 
     internal static unsafe HWND__* WndGetSafeHwnd(CWnd* b)
@@ -776,24 +776,24 @@ internal partial class Module1
 
     internal static unsafe CRuntimeClass* WctpPropsGetBaseClass()
     {
-        return gcy();
+        return DialogGetThisClass();
     }
 
     internal static unsafe void WctpPropsDoDataExchange(CDlgWCTPProps* b, CDataExchange* pDX)
     {
-        eej((CWnd*)b, pDX);
-        DDX_Text(pDX, 1013, (ATL.ck*)((byte*)b + 116));
+        Wnd_DoDataExchange((CWnd*)b, pDX);
+        DDX_Text(pDX, 1013, (ATL.CStringT*)((byte*)b + 116));
         DDX_Text(pDX, 1012, (int*)((byte*)b + 120));
         DDX_Check(pDX, 1011, (int*)((byte*)b + 124));
-        DDX_Text(pDX, 1008, (ATL.ck*)((byte*)b + 128));
-        DDX_Text(pDX, 1009, (ATL.ck*)((byte*)b + 132));
-        DDX_Text(pDX, 1010, (ATL.ck*)((byte*)b + 136));
+        DDX_Text(pDX, 1008, (ATL.CStringT*)((byte*)b + 128));
+        DDX_Text(pDX, 1009, (ATL.CStringT*)((byte*)b + 132));
+        DDX_Text(pDX, 1010, (ATL.CStringT*)((byte*)b + 136));
         DDX_Text(pDX, 1014, (int*)((byte*)b + 140));
     }
 
     internal static unsafe AFX_MSGMAP* WctpPropsGetMessageMap(CDlgWCTPProps* b)
     {
-        return fer();
+        return WctpPropsGetThisMessageMap();
     }
 
     internal static unsafe Guid GroupToGuid(CGroup* b, _GUID* guid)
@@ -810,32 +810,32 @@ internal partial class Module1
     {
         // Membership is a direct search of this group's own device list at +48; nested groups are
         // not searched.
-        return gac(*(int*)((byte*)b + 48), (void*)pDevice, 0) != null ? 1 : 0;
+        return PtrListFind(*(int*)((byte*)b + 48), (void*)pDevice, 0) != null ? 1 : 0;
     }
 
     internal static unsafe int GroupContainsGroup(CGroup* b, CGroup* pGroup)
     {
         // Searches only the direct child-group list at +52.
-        return gac(*(int*)((byte*)b + 52), (void*)pGroup, 0) != null ? 1 : 0;
+        return PtrListFind(*(int*)((byte*)b + 52), (void*)pGroup, 0) != null ? 1 : 0;
     }
 
     internal static unsafe void GroupRemoveDevice(CGroup* b, CDevice* pDevice)
     {
         // Removes only the first matching entry. A device that is not in the list is ignored.
-        __POSITION* position = gac(*(int*)((byte*)b + 48), (void*)pDevice, 0);
+        __POSITION* position = PtrListFind(*(int*)((byte*)b + 48), (void*)pDevice, 0);
         if (position != null)
         {
-            gaa(*(int*)((byte*)b + 48), position);
+            PtrListRemoveAt(*(int*)((byte*)b + 48), position);
         }
     }
 
     internal static unsafe void GroupRemoveGroup(CGroup* b, CGroup* pGroup)
     {
         // Removes only the first matching entry. An absent group is ignored.
-        __POSITION* position = gac(*(int*)((byte*)b + 52), (void*)pGroup, 0);
+        __POSITION* position = PtrListFind(*(int*)((byte*)b + 52), (void*)pGroup, 0);
         if (position != null)
         {
-            gaa(*(int*)((byte*)b + 52), position);
+            PtrListRemoveAt(*(int*)((byte*)b + 52), position);
         }
     }
 
@@ -843,28 +843,28 @@ internal partial class Module1
     {
         // Adds the device only if it is not already in the list at +48, so repeated adds leave one
         // entry.
-        if (gac(*(int*)((byte*)b + 48), (void*)pDevice, 0) == null)
+        if (PtrListFind(*(int*)((byte*)b + 48), (void*)pDevice, 0) == null)
         {
-            gab(*(int*)((byte*)b + 48), (void*)pDevice);
+            PtrListAddTail(*(int*)((byte*)b + 48), (void*)pDevice);
         }
     }
 
-    internal static unsafe void GroupAddDeviceGuid(CGroup* b, ATL.ck* csGUID)
+    internal static unsafe void GroupAddDeviceGuid(CGroup* b, ATL.CStringT* csGUID)
     {
         // The GUID string is added to the list at +40 only when it is not already there; a
         // duplicate is ignored.
-        if (gbj(*(int*)((byte*)b + 40), fvi((ATL.cj*)csGUID), 0) == null)
+        if (StringListFind(*(int*)((byte*)b + 40), StringGetString((ATL.CSimpleStringT*)csGUID), 0) == null)
         {
-            gaq(*(int*)((byte*)b + 40), csGUID);
+            StringListAddTail(*(int*)((byte*)b + 40), csGUID);
         }
     }
 
-    internal static unsafe void GroupAddGroupGuid(CGroup* b, ATL.ck* csGUID)
+    internal static unsafe void GroupAddGroupGuid(CGroup* b, ATL.CStringT* csGUID)
     {
         // Same duplicate rule for group GUID strings in the list at +44.
-        if (gbj(*(int*)((byte*)b + 44), fvi((ATL.cj*)csGUID), 0) == null)
+        if (StringListFind(*(int*)((byte*)b + 44), StringGetString((ATL.CSimpleStringT*)csGUID), 0) == null)
         {
-            gaq(*(int*)((byte*)b + 44), csGUID);
+            StringListAddTail(*(int*)((byte*)b + 44), csGUID);
         }
     }
 

@@ -13,37 +13,37 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>
-    /// The loop ends only when ekd returns null, so each fgd call must take that element out of the
+    /// The loop ends only when PtrList_GetHeadPosition returns null, so each GroupListDeleteGroup call must take that element out of the
     /// list, or this never returns.
     /// </summary>
     internal static unsafe void ClearGroupList(CGroupList* groupList)
     {
-        while (ekd((CPtrList*)groupList) != null)
+        while (PtrList_GetHeadPosition((CPtrList*)groupList) != null)
         {
-            fgd(groupList, *(int*)enh((CPtrList*)groupList));
+            GroupListDeleteGroup(groupList, *(int*)PtrListGetHead((CPtrList*)groupList));
         }
     }
 
     internal static unsafe CRuntimeClass* GetMainRuntimeClass()
     {
-        CRuntimeClass* runtimeClass = gpm();
+        CRuntimeClass* runtimeClass = FrameWndGetThisClass();
         return runtimeClass;
     }
 
     internal static unsafe AFX_MSGMAP* GetMainFrameMessageMap(CMainFrame* frame)
     {
-        AFX_MSGMAP* messageMap = fgw();
+        AFX_MSGMAP* messageMap = MainFrameGetThisMessageMap();
         return messageMap;
     }
 
     internal static unsafe int PreCreateMainFrame(CMainFrame* frame, tagCREATESTRUCTA* cs)
     {
         int result;
-        // Window creation goes ahead only if gom succeeds. Returning 0 makes MFC cancel creation.
+        // Window creation goes ahead only if FrameWndPreCreateWindow succeeds. Returning 0 makes MFC cancel creation.
         // On success, the extended style at offset 44 of CREATESTRUCTA loses WS_EX_CLIENTEDGE
         // (0x200). The class name at offset 40 becomes a freshly registered class with no cursor,
         // brush or icon.
-        if (gom((CFrameWnd*)frame, cs) == 0)
+        if (FrameWndPreCreateWindow((CFrameWnd*)frame, cs) == 0)
         {
             result = 0;
         }
@@ -58,15 +58,15 @@ internal static unsafe partial class Module1
 
     internal static unsafe void ClearMainFrameState(CMainFrame* frame, CWnd* pOldWnd)
     {
-        gcz(*(int*)((nint)frame + 236));
+        WndSetFocus(*(int*)((nint)frame + 236));
     }
 
     internal static unsafe void OnDeviceCommand(CMainFrame* frame, uint nID, int lParam)
     {
         // The device list at offset 1256 is updated before the command reaches the frame's own
         // handling.
-        eln((CDeviceList*)((nint)frame + 1256));
-        gof((CFrameWnd*)frame, nID, lParam);
+        DeviceList_CloseEnum((CDeviceList*)((nint)frame + 1256));
+        FrameWndOnSysCommand((CFrameWnd*)frame, nID, lParam);
     }
 
     internal static unsafe void PostCustomMessage(CMainFrame* frame)
@@ -153,7 +153,7 @@ internal static unsafe partial class Module1
 
     internal static unsafe int CreateFont(CFont* font, int nHeight, int nWidth, int nEscapement, int nOrientation, int nWeight, byte bItalic, byte bUnderline, byte cStrikeOut, byte nCharSet, byte nOutPrecision, byte nClipPrecision, byte nQuality, byte nPitchAndFamily, sbyte* lpszFacename)
     {
-        int result = fva((CGdiObject*)font, (void*)CreateFontA(nHeight, nWidth, nEscapement, nOrientation, nWeight, bItalic, bUnderline, cStrikeOut, nCharSet, nOutPrecision, nClipPrecision, nQuality, nPitchAndFamily, lpszFacename));
+        int result = GdiObjectAttach((CGdiObject*)font, (void*)CreateFontA(nHeight, nWidth, nEscapement, nOrientation, nWeight, bItalic, bUnderline, cStrikeOut, nCharSet, nOutPrecision, nClipPrecision, nQuality, nPitchAndFamily, lpszFacename));
         return result;
     }
 
@@ -189,7 +189,7 @@ internal static unsafe partial class Module1
 
     internal static unsafe AFX_MSGMAP* GetAppMessageMap(CPageMasterApp* app)
     {
-        AFX_MSGMAP* messageMap = fjy();
+        AFX_MSGMAP* messageMap = PageMasterAppGetThisMessageMap();
         return messageMap;
     }
 
@@ -202,7 +202,7 @@ internal static unsafe partial class Module1
 
     internal static unsafe int InitializeApp(CPageMasterApp* app)
     {
-        int result = gqw((CWinAppEx*)app);
+        int result = WinAppExInitInstance((CWinAppEx*)app);
         return result;
     }
 
@@ -258,10 +258,10 @@ internal static unsafe partial class Module1
     internal static unsafe void RemoveServiceEntry(CPMEXServiceList* serviceList, ServicelistStru* entry)
     {
         // If the entry is not in the list, it is still released below.
-        __POSITION* position = gac((CPtrList*)serviceList, (void*)entry, 0);
+        __POSITION* position = PtrListFind((CPtrList*)serviceList, (void*)entry, 0);
         if (position != null)
         {
-            gaa((CPtrList*)serviceList, position);
+            PtrListRemoveAt((CPtrList*)serviceList, position);
         }
         // The short at the start of the entry is its number. The list's value at offset 32 drops
         // to any removed number of 1 or more that is below it, and ClearServiceList puts it back
@@ -277,7 +277,7 @@ internal static unsafe partial class Module1
             ATL.ObjectHandle* field = (ATL.ObjectHandle*)*(int*)((nint)entry + offset);
             if (field != null)
             {
-                egu(field, 1u);
+                String_DeletingDestructor(field, 1u);
             }
         }
         // The entry is released with free, so it must come from malloc or a related allocator.
@@ -286,16 +286,16 @@ internal static unsafe partial class Module1
 
     internal static unsafe void ClearServiceList(CPMEXServiceList* serviceList)
     {
-        // The loop ends only because gca takes out the element it returns.
+        // The loop ends only because PtrListRemoveHead takes out the element it returns.
         while (IsListEmpty((CPtrList*)serviceList) == 0)
         {
-            ServicelistStru* entry = (ServicelistStru*)gca((CPtrList*)serviceList);
+            ServicelistStru* entry = (ServicelistStru*)PtrListRemoveHead((CPtrList*)serviceList);
             for (int offset = 8; offset <= 36; offset += 4)
             {
                 ATL.ObjectHandle* field = (ATL.ObjectHandle*)*(int*)((nint)entry + offset);
                 if (field != null)
                 {
-                    egu(field, 1u);
+                    String_DeletingDestructor(field, 1u);
                 }
             }
             free((void*)entry);
@@ -325,11 +325,11 @@ internal static unsafe partial class Module1
         CoCreateGuid((_GUID*)((nint)server + 4));
         *(int*)server = 0;
         ATL.ObjectHandle* handle = (ATL.ObjectHandle*)@new(4u);
-        *(int*)((nint)server + 20) = handle != null ? (int)fvf(handle) : 0;
+        *(int*)((nint)server + 20) = handle != null ? (int)StringConstruct(handle) : 0;
         handle = (ATL.ObjectHandle*)@new(4u);
-        *(int*)((nint)server + 28) = handle != null ? (int)fvf(handle) : 0;
+        *(int*)((nint)server + 28) = handle != null ? (int)StringConstruct(handle) : 0;
         handle = (ATL.ObjectHandle*)@new(4u);
-        *(int*)((nint)server + 24) = handle != null ? (int)fvf(handle) : 0;
+        *(int*)((nint)server + 24) = handle != null ? (int)StringConstruct(handle) : 0;
         *(sbyte*)((nint)server + 32) = 0;
         return server;
     }
@@ -339,17 +339,17 @@ internal static unsafe partial class Module1
         ATL.ObjectHandle* handle = (ATL.ObjectHandle*)*(int*)((nint)server + 20);
         if (handle != null)
         {
-            egu(handle, 1u);
+            String_DeletingDestructor(handle, 1u);
         }
         handle = (ATL.ObjectHandle*)*(int*)((nint)server + 24);
         if (handle != null)
         {
-            egu(handle, 1u);
+            String_DeletingDestructor(handle, 1u);
         }
         handle = (ATL.ObjectHandle*)*(int*)((nint)server + 28);
         if (handle != null)
         {
-            egu(handle, 1u);
+            String_DeletingDestructor(handle, 1u);
         }
     }
 
@@ -368,22 +368,22 @@ internal static unsafe partial class Module1
         switch (*(int*)server)
         {
             case 0:
-                fly(server);
+                ServerStartKind0(server);
                 break;
             case 1:
-                flz(server);
+                ServerStartKind1(server);
                 break;
             case 2:
-                fma(server);
+                ServerStartKind2(server);
                 break;
             case 3:
-                fmb(server);
+                ServerStartKind3(server);
                 break;
             case 4:
-                fmc(server);
+                ServerStartKind4(server);
                 break;
             case 5:
-                fmd(server);
+                ServerStartKind5(server);
                 break;
         }
     }
@@ -395,22 +395,22 @@ internal static unsafe partial class Module1
         switch (*(int*)server)
         {
             case 0:
-                fme(server);
+                ServerStopKind0(server);
                 break;
             case 1:
-                fmf(server);
+                ServerStopKind1(server);
                 break;
             case 2:
-                fmg(server);
+                ServerStopKind2(server);
                 break;
             case 3:
-                fmh(server);
+                ServerStopKind3(server);
                 break;
             case 4:
-                fmi(server);
+                ServerStopKind4(server);
                 break;
             case 5:
-                fmj(server);
+                ServerStopKind5(server);
                 break;
         }
     }
@@ -423,10 +423,10 @@ internal static unsafe partial class Module1
 
     internal static unsafe void RemoveServer(CServerList* serverList, CServer* pServer)
     {
-        __POSITION* position = gac((CPtrList*)serverList, (void*)pServer, 0);
+        __POSITION* position = PtrListFind((CPtrList*)serverList, (void*)pServer, 0);
         if (position != null)
         {
-            gaa((CPtrList*)serverList, position);
+            PtrListRemoveAt((CPtrList*)serverList, position);
         }
         // The server is released even when it was not found in the list.
         if (pServer != null)
@@ -450,16 +450,16 @@ internal static unsafe partial class Module1
     internal static unsafe void ClearServerList(CServerList* serverList)
     {
         // This terminates only because RemoveServer takes out the head element it is given.
-        while (ekd((CPtrList*)serverList) != null)
+        while (PtrList_GetHeadPosition((CPtrList*)serverList) != null)
         {
-            RemoveServer(serverList, (CServer*)*(int*)enh((CPtrList*)serverList));
+            RemoveServer(serverList, (CServer*)*(int*)PtrListGetHead((CPtrList*)serverList));
         }
     }
 
     internal static unsafe void ResetServerList(CServerList* serverList)
     {
-        fna(serverList);
-        fnb(serverList);
+        ClearServerList(serverList);
+        ServerListAddDefaultServer(serverList);
     }
 
     internal static unsafe __POSITION* GetHeadPosition(CPtrList* list)
@@ -492,63 +492,63 @@ internal static unsafe partial class Module1
 
     internal static unsafe void RemoveServiceProvider(CServiceProviderList* providerList, CServiceProvider* pServiceProvider)
     {
-        __POSITION* position = gac((CPtrList*)providerList, (void*)pServiceProvider, 0);
+        __POSITION* position = PtrListFind((CPtrList*)providerList, (void*)pServiceProvider, 0);
         if (position != null)
         {
-            gaa((CPtrList*)providerList, position);
+            PtrListRemoveAt((CPtrList*)providerList, position);
         }
-        // fod runs only when offset 28 is 0 and offset 32 is 5, and always before the provider is
+        // ServiceProviderDeleteFromStore runs only when offset 28 is 0 and offset 32 is 5, and always before the provider is
         // freed.
         if (*(int*)((nint)providerList + 28) == 0 && *(int*)((nint)providerList + 32) == 5)
         {
-            fod(pServiceProvider);
+            ServiceProviderDeleteFromStore(pServiceProvider);
         }
         if (pServiceProvider != null)
         {
-            fds(pServiceProvider, 1u);
+            ServiceProviderDestroy(pServiceProvider, 1u);
         }
     }
 
     internal static unsafe void ReleaseServiceProvider(CServiceProviderList* providerList, CServiceProvider* pServiceProvider)
     {
-        __POSITION* position = gac((CPtrList*)providerList, (void*)pServiceProvider, 0);
+        __POSITION* position = PtrListFind((CPtrList*)providerList, (void*)pServiceProvider, 0);
         if (position != null)
         {
-            gaa((CPtrList*)providerList, position);
+            PtrListRemoveAt((CPtrList*)providerList, position);
         }
         if (pServiceProvider != null)
         {
-            fds(pServiceProvider, 1u);
+            ServiceProviderDestroy(pServiceProvider, 1u);
         }
     }
 
     internal static unsafe void ClearServiceProviderList(CServiceProviderList* providerList)
     {
-        while (ekd((CPtrList*)providerList) != null)
+        while (PtrList_GetHeadPosition((CPtrList*)providerList) != null)
         {
-            // Clearing goes through ReleaseServiceProvider, so the fod step in
+            // Clearing goes through ReleaseServiceProvider, so the ServiceProviderDeleteFromStore step in
             // RemoveServiceProvider never runs here.
-            ReleaseServiceProvider(providerList, (CServiceProvider*)*(int*)enh((CPtrList*)providerList));
+            ReleaseServiceProvider(providerList, (CServiceProvider*)*(int*)PtrListGetHead((CPtrList*)providerList));
         }
     }
 
     internal static unsafe CRuntimeClass* GetSplashRuntimeClass()
     {
-        CRuntimeClass* runtimeClass = grq();
+        CRuntimeClass* runtimeClass = WndGetThisClass();
         return runtimeClass;
     }
 
     internal static unsafe void SetSplashText(CSplashScreenEx* splash, sbyte* szText)
     {
-        fzy((ATL.ObjectHandle*)((nint)splash + 120), szText);
+        StringAssign((ATL.ObjectHandle*)((nint)splash + 120), szText);
         // Text and colour changes repaint at once. A format change shows only on the next paint.
-        efe((CWnd*)splash, 0, 0, 261u);
+        Wnd_RedrawWindow((CWnd*)splash, 0, 0, 261u);
     }
 
     internal static unsafe void SetSplashTextColor(CSplashScreenEx* splash, uint crTextColor)
     {
         *(int*)((nint)splash + 160) = (int)crTextColor;
-        efe((CWnd*)splash, 0, 0, 261u);
+        Wnd_RedrawWindow((CWnd*)splash, 0, 0, 261u);
     }
 
     internal static unsafe void SetSplashTextFormat(CSplashScreenEx* splash, uint uTextFormat)
@@ -558,7 +558,7 @@ internal static unsafe partial class Module1
 
     internal static unsafe AFX_MSGMAP* GetSplashMessageMap(CSplashScreenEx* splash)
     {
-        AFX_MSGMAP* messageMap = fqa();
+        AFX_MSGMAP* messageMap = SplashScreenExGetThisMessageMap();
         return messageMap;
     }
 
@@ -574,8 +574,8 @@ internal static unsafe partial class Module1
     {
         int result;
         // wParam carries the DC handle to draw into.
-        CDC* dc = fvb(wParam);
-        fpy(splash, dc);
+        CDC* dc = DCFromHandle(wParam);
+        SplashScreenExDrawWindow(splash, dc);
         result = 1;
         return result;
     }
@@ -585,17 +585,17 @@ internal static unsafe partial class Module1
         int result;
         int message = *(int*)((nint)pMsg + 4);
         // When bit 32 at offset 112 is set, any key press (WM_KEYDOWN, WM_SYSKEYDOWN) or mouse
-        // button press, in the client or non-client area, goes to fpw. Returning 1 keeps that
+        // button press, in the client or non-client area, goes to SplashScreenExHide. Returning 1 keeps that
         // message from being dispatched further.
         if ((*(int*)((nint)splash + 112) & 32) != 0
             && (message == 256 || message == 260 || message == 513 || message == 516 || message == 519 || message == 161 || message == 164 || message == 167))
         {
-            fpw(splash);
+            SplashScreenExHide(splash);
             result = 1;
         }
         else
         {
-            result = fsh((CWnd*)splash, pMsg);
+            result = WndPreTranslateMessage((CWnd*)splash, pMsg);
         }
         return result;
     }
@@ -605,7 +605,7 @@ internal static unsafe partial class Module1
         // Timer 0 is killed whatever nIDEvent is, so the splash timer fires only once and must use
         // id 0.
         KillWindowTimer((CWnd*)splash, 0u);
-        fpw(splash);
+        SplashScreenExHide(splash);
     }
 
     internal static unsafe int KillWindowTimer(CWnd* window, uint nIDEvent)
@@ -642,7 +642,7 @@ internal static unsafe partial class Module1
 
     internal static unsafe CDC* GetWindowDC(CWnd* window)
     {
-        CDC* dc = fvb(GetDC(*(int*)((nint)window + 32)));
+        CDC* dc = DCFromHandle(GetDC(*(int*)((nint)window + 32)));
         return dc;
     }
 
@@ -664,19 +664,19 @@ internal static unsafe partial class Module1
 
     internal static unsafe int CreateCompatibleMemoryDC(CDC* dc, CDC* pDC)
     {
-        int result = gnz(dc, CreateCompatibleDC(GetDCHandle(pDC)));
+        int result = DCAttach(dc, CreateCompatibleDC(GetDCHandle(pDC)));
         return result;
     }
 
     internal static unsafe CFont* FromFontHandle(HFONT__* hFont)
     {
-        CFont* font = (CFont*)fuy((void*)hFont);
+        CFont* font = (CFont*)GdiObjectFromHandle((void*)hFont);
         return font;
     }
 
     internal static unsafe int CreateFontIndirect(CFont* font, tagLOGFONTA* lpLogFont)
     {
-        int result = fva((CGdiObject*)font, (void*)CreateFontIndirectA(lpLogFont));
+        int result = GdiObjectAttach((CGdiObject*)font, (void*)CreateFontIndirectA(lpLogFont));
         return result;
     }
 
@@ -718,13 +718,13 @@ internal static unsafe partial class Module1
 
     internal static unsafe ATL.COleDateTime* SetDateTime(ATL.COleDateTime* dateTime, int nYear, int nMonth, int nDay, int nHour, int nMin, int nSec)
     {
-        frb(dateTime, nYear, nMonth, nDay, nHour, nMin, nSec);
+        OleDateTimeSetDateTime(dateTime, nYear, nMonth, nDay, nHour, nMin, nSec);
         return dateTime;
     }
 
     internal static unsafe int SetFromSystemTime(ATL.COleDateTime* dateTime, _SYSTEMTIME* systimeSrc)
     {
-        int result = fqy(systimeSrc, (double*)dateTime);
+        int result = ConvertSystemTimeToVariantTime(systimeSrc, (double*)dateTime);
         return result;
     }
 
@@ -737,16 +737,16 @@ internal static unsafe partial class Module1
     {
         // The same string always yields the same message id across processes. A return of 0 means
         // registration failed.
-        eas = RegisterWindowMessageA(ecb);
+        CustomMessageA = RegisterWindowMessageA(CustomMessageNameA);
     }
 
     internal static unsafe void RegisterCustomMessageB()
     {
-        eao = RegisterWindowMessageA(ebg);
+        CustomMessageB = RegisterWindowMessageA(CustomMessageNameB);
     }
 
     internal static unsafe void RegisterCustomMessageC()
     {
-        eau = RegisterWindowMessageA(ebe);
+        CustomMessageC = RegisterWindowMessageA(CustomMessageNameC);
     }
 }

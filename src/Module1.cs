@@ -76,9 +76,9 @@ internal unsafe partial class Module1
     internal static bool NeedsInitialization()
     {
         int num;
-        // Initialization is needed when ech holds and kk is still false, or when eci holds, km is
+        // Initialization is needed when DefaultDomainHasPerProcess holds and DefaultDomainInitializedPerProcess is still false, or when DefaultDomainHasNative holds, DefaultDomainInitializedNative is
         // false and native startup has not begun.
-        if ((Module1.ech() && !Module1.kk) || (Module1.eci() && !Module1.km && Module1.__native_startup_state == __enative_startup_state.__uninitialized))
+        if ((Module1.DefaultDomainHasPerProcess() && !Module1.DefaultDomainInitializedPerProcess) || (Module1.DefaultDomainHasNative() && !Module1.DefaultDomainInitializedNative && Module1.__native_startup_state == __enative_startup_state.__uninitialized))
         {
             num = 1;
         }
@@ -91,50 +91,50 @@ internal unsafe partial class Module1
 
     internal static void ResetDomainInitializedFlag()
     {
-        Module1.kc = 0;
+        Module1.DomainInitialized = 0;
     }
 
     internal static void ResetUninitializedFlag()
     {
-        Module1.js = 0;
+        Module1.DomainUninitialized = 0;
     }
 
     internal static void ResetDefaultDomainFlag()
     {
-        Module1.jx = false;
+        Module1.IsDefaultDomain = false;
     }
 
     internal static void ResetFirstProgressState()
     {
-        Module1.kf = Progress.State.NotStarted;
+        Module1.VtablesProgress = Progress.State.NotStarted;
     }
 
     internal static void ResetSecondProgressState()
     {
-        Module1.ka = Progress.State.NotStarted;
+        Module1.NativeProgress = Progress.State.NotStarted;
     }
 
     internal static void ResetThirdProgressState()
     {
-        Module1.ki = Progress.State.NotStarted;
+        Module1.PerProcessProgress = Progress.State.NotStarted;
     }
 
     internal static void ResetFourthProgressState()
     {
-        Module1.jv = Progress.State.NotStarted;
+        Module1.PerAppDomainProgress = Progress.State.NotStarted;
     }
 
     internal static void InitializeDefaultAppDomain(Module1.LanguageSupport* pmodule)
     {
         Module1.SetManagedPointer((Module1.ManagedPointer*)pmodule, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-        Module1.eck();
+        Module1.CallBackInDefaultDomain();
     }
 
     [DebuggerStepThrough]
     internal static void InitializeUninitializer(Module1.LanguageSupport* pmodule)
     {
         Module1.SetManagedPointer((Module1.ManagedPointer*)pmodule, "The C++ module failed to load during registration for the unload events.\n");
-        Module1.frt(new EventHandler(Module1.DomainUnload));
+        Module1.AddUnloadHandler(new EventHandler(Module1.DomainUnload));
     }
 
     internal static void UninitializeAppDomain()
@@ -147,16 +147,16 @@ internal unsafe partial class Module1
         // Exit callbacks run first; the flags are reset afterwards so a later reload starts from a
         // clean state.
         Module1._exit_callback();
-        Module1.kk = false;
-        // _cexit and the native startup reset happen only when kq was set, and kq is cleared so
+        Module1.DefaultDomainInitializedPerProcess = false;
+        // _cexit and the native startup reset happen only when NativeInitializedByModule was set, and NativeInitializedByModule is cleared so
         // they cannot run twice.
-        if (Module1.kq)
+        if (Module1.NativeInitializedByModule)
         {
             Module1._cexit();
             Module1.__native_startup_state = __enative_startup_state.__uninitialized;
-            Module1.kq = false;
+            Module1.NativeInitializedByModule = false;
         }
-        Module1.km = false;
+        Module1.DefaultDomainInitializedNative = false;
         int result = 0;
         return result;
     }
@@ -167,19 +167,19 @@ internal unsafe partial class Module1
     {
         // The domain-initialized flag gates everything, so an unload event that arrives before
         // initialization completed does nothing.
-        if (Module1.kc != 0)
+        if (Module1.DomainInitialized != 0)
         {
             // Interlocked.Exchange makes this body run at most once per domain, even if the unload
             // event and Cleanup race or the event fires twice.
-            if (Interlocked.Exchange(ref Module1.js, 1) == 0)
+            if (Interlocked.Exchange(ref Module1.DomainUninitialized, 1) == 0)
             {
                 // The decrement must happen before UninitializeAppDomain so the last domain is
-                // known, but edb runs only after the per-domain exit callbacks have finished.
-                bool flag = Interlocked.Decrement(ref Module1.kn) == 0;
+                // known, but UninitializeDefaultDomain runs only after the per-domain exit callbacks have finished.
+                bool flag = Interlocked.Decrement(ref Module1.InitializedDomainCount) == 0;
                 Module1.UninitializeAppDomain();
                 if (flag)
                 {
-                    Module1.edb();
+                    Module1.UninitializeDefaultDomain();
                 }
             }
         }
@@ -191,12 +191,12 @@ internal unsafe partial class Module1
     {
         try
         {
-            // kn counts initialized domains; only the domain that brings it to zero also runs edb
+            // InitializedDomainCount counts initialized domains; only the domain that brings it to zero also runs UninitializeDefaultDomain
             // after its own exit callbacks.
-            if (Interlocked.Decrement(ref Module1.kn) == 0)
+            if (Interlocked.Decrement(ref Module1.InitializedDomainCount) == 0)
             {
                 Module1.UninitializeAppDomain();
-                Module1.edb();
+                Module1.UninitializeDefaultDomain();
             }
             else
             {
@@ -207,11 +207,11 @@ internal unsafe partial class Module1
         {
             // Any failure during cleanup is reported together with the exception that triggered
             // the cleanup, so the original cause is kept.
-            Module1.frs(innerException, cause);
+            Module1.ThrowNestedModuleLoadException(innerException, cause);
         }
         catch
         {
-            Module1.frs(innerException, null);
+            Module1.ThrowNestedModuleLoadException(innerException, null);
         }
     }
 
@@ -233,14 +233,14 @@ internal unsafe partial class Module1
             }
             finally
             {
-                Interlocked.Increment(ref Module1.kn);
+                Interlocked.Increment(ref Module1.InitializedDomainCount);
                 flag = true;
             }
-            Module1.ecy(pmodule);
+            Module1.RunLoadStages(pmodule);
         }
         catch (Exception ex)
         {
-            // Cleanup runs only when kn was incremented, so a failure before the increment does
+            // Cleanup runs only when InitializedDomainCount was incremented, so a failure before the increment does
             // not unbalance the domain count.
             if (flag)
             {
@@ -248,7 +248,7 @@ internal unsafe partial class Module1
             }
             // The message stored by SetManagedPointer names the stage that failed and is passed on
             // with the exception.
-            Module1.frq(Module1.GetManagedPointer((Module1.ManagedPointer*)pmodule), ex);
+            Module1.ThrowModuleLoadException(Module1.GetManagedPointer((Module1.ManagedPointer*)pmodule), ex);
         }
         catch
         {
@@ -256,7 +256,7 @@ internal unsafe partial class Module1
             {
                 Module1.Cleanup(pmodule, null);
             }
-            Module1.frq(Module1.GetManagedPointer((Module1.ManagedPointer*)pmodule), null);
+            Module1.ThrowModuleLoadException(Module1.GetManagedPointer((Module1.ManagedPointer*)pmodule), null);
         }
     }
 
@@ -311,10 +311,10 @@ internal unsafe partial class Module1
     [DebuggerStepThrough]
     internal static ValueType GetLockHandle()
     {
-        // kx holds a GCHandle as a raw pointer; null means no lock object has been created yet.
-        if (Module1.kx != null)
+        // LockHandle holds a GCHandle as a raw pointer; null means no lock object has been created yet.
+        if (Module1.LockHandle != null)
         {
-            IntPtr value = new IntPtr(Module1.kx);
+            IntPtr value = new IntPtr(Module1.LockHandle);
             return (ValueType)GCHandle.FromIntPtr(value);
         }
         return null;
@@ -324,7 +324,7 @@ internal unsafe partial class Module1
     internal static bool IsLockInitialized()
     {
         int num;
-        if (Module1.edo() == null)
+        if (Module1.GetLockObject() == null)
         {
             num = 0;
         }
@@ -343,11 +343,11 @@ internal unsafe partial class Module1
         if (!Module1.IsLockInitialized())
         {
             object obj = new object();
-            Module1.kx = null;
-            Module1.edn(obj);
-            Module1.ky = 0;
+            Module1.LockHandle = null;
+            Module1.AllocateLockHandle(obj);
+            Module1.LockReferenceCount = 0;
         }
-        Module1.ky++;
+        Module1.LockReferenceCount++;
     }
 
     [DebuggerStepThrough]
@@ -358,7 +358,7 @@ internal unsafe partial class Module1
         bool result = false;
         if (Module1.IsLockInitialized())
         {
-            Monitor.Enter(Module1.edo());
+            Monitor.Enter(Module1.GetLockObject());
             result = true;
         }
         return result;
@@ -370,7 +370,7 @@ internal unsafe partial class Module1
         bool result = false;
         if (Module1.IsLockInitialized())
         {
-            Monitor.Exit(Module1.edo());
+            Monitor.Exit(Module1.GetLockObject());
             result = true;
         }
         return result;
@@ -386,12 +386,12 @@ internal unsafe partial class Module1
     [DebuggerStepThrough]
     internal static void RemoveLockReference()
     {
-        // The lock object is released by edp only when the last reference is removed; a call
+        // The lock object is released by FreeLockHandle only when the last reference is removed; a call
         // without a matching AddLockReference drives the count negative.
-        Module1.ky--;
-        if (Module1.ky == 0)
+        Module1.LockReferenceCount--;
+        if (Module1.LockReferenceCount == 0)
         {
-            Module1.edp();
+            Module1.FreeLockHandle();
         }
     }
 
@@ -407,9 +407,9 @@ internal unsafe partial class Module1
             IntPtr ptr = Marshal.AllocHGlobal(128);
             // The stored pointer is encoded with _encode_pointer, so it must be decoded before
             // use.
-            Module1.kv = (delegate*<void>*)Module1._encode_pointer(ptr.ToPointer());
-            Module1.kw = Module1.kv;
-            Module1.ku = 32u;
+            Module1.__onexitbegin_m = (delegate*<void>*)Module1._encode_pointer(ptr.ToPointer());
+            Module1.__onexitend_m = Module1.__onexitbegin_m;
+            Module1.__exit_list_size = 32u;
             result = 1;
         }
         return result;
@@ -448,14 +448,14 @@ internal unsafe partial class Module1
 
     internal static AFX_MSGMAP* ChildView_GetMessageMap(CChildView* @this)
     {
-        return Module1.eec();
+        return Module1.ChildViewGetThisMessageMap();
     }
 
     internal static int ChildView_PreCreateWindow(CChildView* @this, tagCREATESTRUCTA* cs)
     {
         int result;
         // If the base PreCreateWindow fails, creation is aborted before any style is changed.
-        if (Module1.fut((CWnd*)@this, cs) == 0)
+        if (Module1.WndPreCreateWindow((CWnd*)@this, cs) == 0)
         {
             result = 0;
         }
@@ -513,12 +513,12 @@ internal unsafe partial class Module1
 
     internal static void Wnd_OnSize(CWnd* @this, uint nType, int cx, int cy)
     {
-        Module1.fuo((CWnd*)@this);
+        Module1.WndDefault((CWnd*)@this);
     }
 
     internal static int Wnd_OnCreate(CWnd* @this, tagCREATESTRUCTA* lpCreateStruct)
     {
-        return Module1.fuo((CWnd*)@this);
+        return Module1.WndDefault((CWnd*)@this);
     }
 
     internal static void* OperatorNew(uint nSize)
@@ -538,7 +538,7 @@ internal unsafe partial class Module1
 
     internal static AFX_MSGMAP* ColoredCheckBox_GetMessageMap(CColoredCheckBox* @this)
     {
-        return Module1.eew();
+        return Module1.ColoredCheckBoxGetThisMessageMap();
     }
 
     internal static void ColoredCheckBox_OnMouseMove(CColoredCheckBox* @this, uint nFlags, CPoint point)
@@ -590,12 +590,12 @@ internal unsafe partial class Module1
 
     internal static void Wnd_OnLButtonDown(CWnd* @this, uint nFlags, CPoint point)
     {
-        Module1.fuo((CWnd*)@this);
+        Module1.WndDefault((CWnd*)@this);
     }
 
     internal static void Wnd_OnMouseMove(CWnd* @this, uint nFlags, CPoint point)
     {
-        Module1.fuo((CWnd*)@this);
+        Module1.WndDefault((CWnd*)@this);
     }
 
     internal static int Wnd_RedrawWindow(CWnd* @this, tagRECT* lpRectUpdate, CRgn* prgnUpdate, uint flags)
@@ -606,7 +606,7 @@ internal unsafe partial class Module1
 
     internal static CBitmap* Bitmap_FromHandle(HBITMAP__* hBitmap)
     {
-        return (CBitmap*)Module1.fuy((void*)hBitmap);
+        return (CBitmap*)Module1.GdiObjectFromHandle((void*)hBitmap);
     }
 
     internal static void* GdiObject_GetSafeHandle(CGdiObject* @this)
@@ -625,7 +625,7 @@ internal unsafe partial class Module1
 
     internal static CBitmap* DC_SelectBitmap(CDC* @this, CBitmap* pBitmap)
     {
-        return (CBitmap*)Module1.fuz(@this->m_hDC, Module1.GdiObject_GetSafeHandle((CGdiObject*)pBitmap));
+        return (CBitmap*)Module1.DCSelectGdiObject(@this->m_hDC, Module1.GdiObject_GetSafeHandle((CGdiObject*)pBitmap));
     }
 
     internal static int GetObject(void* h, int c, void* pv)
@@ -645,7 +645,7 @@ internal unsafe partial class Module1
 
     internal static int Bitmap_LoadBitmap(CBitmap* @this, uint nIDResource)
     {
-        return Module1.fva((CGdiObject*)@this, (void*)Module1.LoadBitmapA(Module1.AfxFindResourceHandle((ushort)nIDResource, 2), (ushort)nIDResource));
+        return Module1.GdiObjectAttach((CGdiObject*)@this, (void*)Module1.LoadBitmapA(Module1.AfxFindResourceHandle((ushort)nIDResource, 2), (ushort)nIDResource));
     }
 
     internal static CObject* Object_Construct(CObject* @this)
@@ -669,12 +669,12 @@ internal unsafe partial class Module1
 
     internal static CRuntimeClass* GetBaseClass()
     {
-        return Module1.fvr();
+        return Module1.EditGetThisClass();
     }
 
     internal static AFX_MSGMAP* CtrlFind_GetMessageMap(CCtrlFind* @this)
     {
-        return Module1.egf();
+        return Module1.CtrlFindGetThisMessageMap();
     }
 
     internal static void CtrlFind_OnKeyDown(CCtrlFind* @this, uint nChar, uint nRepCnt, uint nFlags)
@@ -684,7 +684,7 @@ internal unsafe partial class Module1
 
     internal static void Wnd_OnKeyDown(CWnd* @this, uint nChar, uint nRepCnt, uint nFlags)
     {
-        Module1.fuo((CWnd*)@this);
+        Module1.WndDefault((CWnd*)@this);
     }
 
     internal static void CtrlToolbarEdit_OnChange(CCtrlToolbarEdit* @this)
@@ -694,9 +694,9 @@ internal unsafe partial class Module1
         Module1.PostMessageA(Module1.g_hMainWindow, 273u, 50389284u, 0);
     }
 
-    internal static void* String_DeletingDestructor(ATL.ck* @this, uint c)
+    internal static void* String_DeletingDestructor(ATL.CStringT* @this, uint c)
     {
-        Module1.fvg(@this);
+        Module1.StringDestruct(@this);
         // Bit 1 of c asks for the memory to be freed as well; without it only the destructor runs.
         if ((c & 1u) != 0u)
         {
@@ -710,7 +710,7 @@ internal unsafe partial class Module1
         int num = 0;
         try
         {
-            num = DirectoryEntry.Exists("LDAP://" + new string(Module1.fvi((ATL.cj*)((byte*)@this + 20)))) ? 1 : 0;
+            num = DirectoryEntry.Exists("LDAP://" + new string(Module1.StringGetString((ATL.CSimpleStringT*)((byte*)@this + 20)))) ? 1 : 0;
         }
         catch (DirectoryServicesCOMException ex)
         {
@@ -725,7 +725,7 @@ internal unsafe partial class Module1
         {
             // The blob is read as 14 string pointers; null entries are skipped, and the blob
             // itself is freed even if every entry is null.
-            ATL.ck** strings = (ATL.ck**)pBlob;
+            ATL.CStringT** strings = (ATL.CStringT**)pBlob;
             for (int i = 0; i < 14; i++)
             {
                 if (strings[i] != null)
@@ -741,9 +741,9 @@ internal unsafe partial class Module1
     {
         // A group is added only if it is not already in the list, so duplicates are ignored; the
         // field at offset 320 is set only when the list really changed.
-        if (Module1.gac(*(int*)((byte*)@this + 276), (void*)pGroup, 0) == null)
+        if (Module1.PtrListFind(*(int*)((byte*)@this + 276), (void*)pGroup, 0) == null)
         {
-            Module1.gab(*(int*)((byte*)@this + 276), (void*)pGroup);
+            Module1.PtrListAddTail(*(int*)((byte*)@this + 276), (void*)pGroup);
             *(int*)((byte*)@this + 320) = 1;
         }
     }
@@ -751,10 +751,10 @@ internal unsafe partial class Module1
     internal static void Device_RemoveGroup(CDevice* @this, CGroup* pGroup)
     {
         // Removing a group that is not in the list does nothing and leaves the changed flag alone.
-        __POSITION* ptr = Module1.gac(*(int*)((byte*)@this + 276), (void*)pGroup, 0);
+        __POSITION* ptr = Module1.PtrListFind(*(int*)((byte*)@this + 276), (void*)pGroup, 0);
         if (ptr != null)
         {
-            Module1.gaa(*(int*)((byte*)@this + 276), ptr);
+            Module1.PtrListRemoveAt(*(int*)((byte*)@this + 276), ptr);
             *(int*)((byte*)@this + 320) = 1;
         }
     }
@@ -767,10 +767,10 @@ internal unsafe partial class Module1
         return result;
     }
 
-    internal static bool StringNotEquals(ATL.ck* str1, sbyte* psz2)
+    internal static bool StringNotEquals(ATL.CStringT* str1, sbyte* psz2)
     {
         int num;
-        if (Module1.gai(str1, psz2) != 0)
+        if (Module1.StringCompare(str1, psz2) != 0)
         {
             num = 1;
         }
@@ -782,22 +782,22 @@ internal unsafe partial class Module1
         return result;
     }
 
-    internal static be* FieldPtr_Construct(be* @this, Field* pInterface, bool fAddRef)
+    internal static FieldPtr* FieldPtr_Construct(FieldPtr* @this, Field* pInterface, bool fAddRef)
     {
         @this->m_pInterface = pInterface;
         if (fAddRef)
         {
-            Module1.ejq((be*)((byte*)@this));
+            Module1.FieldPtrAddRef((FieldPtr*)((byte*)@this));
         }
         return @this;
     }
 
-    internal static void FieldPtr_Destruct(be* @this)
+    internal static void FieldPtr_Destruct(FieldPtr* @this)
     {
-        Module1.ejp((be*)((byte*)@this));
+        Module1.FieldPtrRelease((FieldPtr*)((byte*)@this));
     }
 
-    internal static Field* FieldPtr_Get(be* @this)
+    internal static Field* FieldPtr_Get(FieldPtr* @this)
     {
         if (@this->m_pInterface == null)
         {
@@ -808,7 +808,7 @@ internal unsafe partial class Module1
         return m_pInterface;
     }
 
-    internal static _Recordset* RecordsetPtr_Get(bg* @this)
+    internal static _Recordset* RecordsetPtr_Get(_RecordsetPtr* @this)
     {
         if (@this->m_pInterface == null)
         {
@@ -818,22 +818,22 @@ internal unsafe partial class Module1
         return m_pInterface;
     }
 
-    internal static bh* FieldsPtr_Construct(bh* @this, Fields* pInterface, bool fAddRef)
+    internal static FieldsPtr* FieldsPtr_Construct(FieldsPtr* @this, Fields* pInterface, bool fAddRef)
     {
         @this->m_pInterface = pInterface;
         if (fAddRef)
         {
-            Module1.ejs((bh*)((byte*)@this));
+            Module1.FieldsPtrAddRef((FieldsPtr*)((byte*)@this));
         }
         return @this;
     }
 
-    internal static void FieldsPtr_Destruct(bh* @this)
+    internal static void FieldsPtr_Destruct(FieldsPtr* @this)
     {
-        Module1.ejr((bh*)((byte*)@this));
+        Module1.FieldsPtrRelease((FieldsPtr*)((byte*)@this));
     }
 
-    internal static Fields* FieldsPtr_Get(bh* @this)
+    internal static Fields* FieldsPtr_Get(FieldsPtr* @this)
     {
         if (@this->m_pInterface == null)
         {
@@ -879,7 +879,7 @@ internal unsafe partial class Module1
         return result;
     }
 
-    internal static ATL.ck* StringList_GetAt(CStringList* @this, __POSITION* position)
+    internal static ATL.CStringT* StringList_GetAt(CStringList* @this, __POSITION* position)
     {
         CStringList.CNode* ptr = (CStringList.CNode*)position;
         if (ptr == null)
@@ -888,7 +888,7 @@ internal unsafe partial class Module1
             // the node, after the next and previous links.
             Module1.AfxThrowInvalidArgException();
         }
-        return (ATL.ck*)((byte*)ptr + 8);
+        return (ATL.CStringT*)((byte*)ptr + 8);
     }
 
     internal static sbyte* AfxGetAppName()
@@ -904,7 +904,7 @@ internal unsafe partial class Module1
     internal static _variant_t* Variant_Construct(_variant_t* @this, sbyte* pSrc)
     {
         @this->vt = 8;
-        @this->bstrVal = Module1.fzz(pSrc);
+        @this->bstrVal = Module1.ConvertStringToBSTR(pSrc);
         return @this;
     }
 
@@ -921,7 +921,7 @@ internal unsafe partial class Module1
         return @this;
     }
 
-    internal static ATL.ck* StringList_GetNext(CStringList* @this, __POSITION** rPosition)
+    internal static ATL.CStringT* StringList_GetNext(CStringList* @this, __POSITION** rPosition)
     {
         // The position is moved to the next node before the current value is returned, so the last
         // call leaves it null and ends iteration.
@@ -931,7 +931,7 @@ internal unsafe partial class Module1
             Module1.AfxThrowInvalidArgException();
         }
         *(int*)rPosition = (int)ptr->pNext;
-        return (ATL.ck*)((byte*)ptr + 8);
+        return (ATL.CStringT*)((byte*)ptr + 8);
     }
 
     internal static __POSITION* StringList_GetHeadPosition(CStringList* @this)
@@ -963,10 +963,10 @@ internal unsafe partial class Module1
         return m_nCount;
     }
 
-    internal static bool StringEquals(ATL.ck* str1, ATL.ck* str2)
+    internal static bool StringEquals(ATL.CStringT* str1, ATL.CStringT* str2)
     {
         int num;
-        if (Module1.gai(str1, Module1.fvi((ATL.cj*)str2)) == 0)
+        if (Module1.StringCompare(str1, Module1.StringGetString((ATL.CSimpleStringT*)str2)) == 0)
         {
             num = 1;
         }
@@ -978,10 +978,10 @@ internal unsafe partial class Module1
         return result;
     }
 
-    internal static bool StringEquals(ATL.ck* str1, sbyte* psz2)
+    internal static bool StringEquals(ATL.CStringT* str1, sbyte* psz2)
     {
         int num;
-        if (Module1.gai(str1, psz2) == 0)
+        if (Module1.StringCompare(str1, psz2) == 0)
         {
             num = 1;
         }
@@ -1039,18 +1039,18 @@ internal unsafe partial class Module1
         // The link is kept on both sides: the device records the group and the group records the
         // device. Doing only one leaves the lists out of step.
         Module1.Device_AddGroup(pDevice, pGroup);
-        Module1.fff(pGroup, pDevice);
+        Module1.GroupAddDevice(pGroup, pDevice);
     }
 
     internal static void DeviceList_RemoveFromGroup(CDeviceList* @this, CDevice* pDevice, CGroup* pGroup)
     {
         Module1.Device_RemoveGroup(pDevice, pGroup);
-        Module1.ffd(pGroup, pDevice);
+        Module1.GroupRemoveDevice(pGroup, pDevice);
     }
 
     internal static void* Device_DeletingDestructor(CDevice* @this, uint c)
     {
-        Module1.egt(@this);
+        Module1.DeviceDestruct(@this);
         if ((c & 1u) != 0u)
         {
             Module1.delete(@this);
@@ -1060,17 +1060,17 @@ internal unsafe partial class Module1
 
     internal static void DeviceList_RemoveAll(CDeviceList* @this)
     {
-        // Each pass removes the head element through elb, so the loop ends only if elb really
+        // Each pass removes the head element through DeviceListDeleteDevice, so the loop ends only if DeviceListDeleteDevice really
         // takes it out of the list.
         while (Module1.PtrList_GetHeadPosition((CPtrList*)((byte*)@this)) != null)
         {
-            Module1.elb(@this, *(int*)Module1.enh((CPtrList*)((byte*)@this)));
+            Module1.DeviceListDeleteDevice(@this, *(int*)Module1.PtrListGetHead((CPtrList*)((byte*)@this)));
         }
     }
 
     internal static void* Group_DeletingDestructor(CGroup* @this, uint c)
     {
-        Module1.fet(@this);
+        Module1.GroupDestruct(@this);
         if ((c & 1u) != 0u)
         {
             Module1.delete(@this);
@@ -1081,36 +1081,36 @@ internal unsafe partial class Module1
     internal static void DeviceList_CloseEnum(CDeviceList* @this)
     {
         // How an enumeration is closed depends on how it was opened; modes 2 to 5 own a query
-        // handle that must be released with fgk.
+        // handle that must be released with CloseQueryHandle.
         switch (@this->m_dwEnumMode)
         {
             case 0u:
-                Module1.elp(@this);
+                Module1.DeviceListCloseEnumMode0(@this);
                 @this->m_bEOF = 0;
                 break;
             case 1u:
-                Module1.elq(@this, (ATL.ck*)((byte*)@this + 52));
+                Module1.DeviceListCloseEnumMode1(@this, (ATL.CStringT*)((byte*)@this + 52));
                 @this->m_bEOF = 0;
                 break;
             case 2u:
             case 3u:
-                Module1.fgk(@this->m_dwQueryHandle);
+                Module1.CloseQueryHandle(@this->m_dwQueryHandle);
                 break;
             case 4u:
                 // In modes 4 and 5 the extra step runs only when the enumeration did not reach the
                 // end.
                 if (@this->m_bEOF == 0)
                 {
-                    Module1.elr(@this);
+                    Module1.DeviceListAbortEnumMode4(@this);
                 }
-                Module1.fgk(@this->m_dwQueryHandle);
+                Module1.CloseQueryHandle(@this->m_dwQueryHandle);
                 break;
             case 5u:
                 if (@this->m_bEOF == 0)
                 {
-                    Module1.els(@this);
+                    Module1.DeviceListAbortEnumMode5(@this);
                 }
-                Module1.fgk(@this->m_dwQueryHandle);
+                Module1.CloseQueryHandle(@this->m_dwQueryHandle);
                 @this->m_bEOF = 0;
                 break;
         }
@@ -1123,28 +1123,28 @@ internal unsafe partial class Module1
         switch (@this->m_dwEnumMode)
         {
             case 0u:
-                Module1.elp(@this);
+                Module1.DeviceListCloseEnumMode0(@this);
                 @this->m_bEOF = 0;
                 break;
             case 1u:
-                Module1.elq(@this, (ATL.ck*)((byte*)@this + 52));
+                Module1.DeviceListCloseEnumMode1(@this, (ATL.CStringT*)((byte*)@this + 52));
                 @this->m_bEOF = 0;
                 break;
             case 2u:
             case 3u:
-                Module1.fgk(@this->m_dwQueryHandle);
+                Module1.CloseQueryHandle(@this->m_dwQueryHandle);
                 break;
             case 4u:
                 if (@this->m_bEOF == 0)
                 {
-                    // Returns 0 only when mode 4 ended early and eis reported success; every other
+                    // Returns 0 only when mode 4 ended early and DeviceAbortEnumMode4 reported success; every other
                     // case returns 1.
-                    flag = (Module1.eis(pDevice) != 0);
+                    flag = (Module1.DeviceAbortEnumMode4(pDevice) != 0);
                 }
-                Module1.fgk(@this->m_dwQueryHandle);
+                Module1.CloseQueryHandle(@this->m_dwQueryHandle);
                 break;
             case 5u:
-                Module1.ejf(pDevice);
+                Module1.DeviceCloseEnumMode5(pDevice);
                 @this->m_bEOF = 0;
                 break;
         }
@@ -1161,13 +1161,13 @@ internal unsafe partial class Module1
 
     internal static CGroup* DeviceList_GetGroup(CDeviceList* @this, int bLocal)
     {
-        return Module1.fgg(@this->m_dwQueryHandle, bLocal);
+        return Module1.GetQueryGroup(@this->m_dwQueryHandle, bLocal);
     }
 
-    internal static bf* ConnectionPtr_Construct(bf* @this, sbyte* str, IUnknown* pOuter, uint dwClsContext)
+    internal static _ConnectionPtr* ConnectionPtr_Construct(_ConnectionPtr* @this, sbyte* str, IUnknown* pOuter, uint dwClsContext)
     {
         @this->m_pInterface = null;
-        int num = Module1.eml(@this, str, pOuter, dwClsContext);
+        int num = Module1.ConnectionPtrCreateInstance(@this, str, pOuter, dwClsContext);
         // E_NOINTERFACE is tolerated here and leaves the pointer null; any other failure HRESULT
         // raises a COM error.
         if (num < 0 && num != -2147467262)
@@ -1177,18 +1177,18 @@ internal unsafe partial class Module1
         return @this;
     }
 
-    internal static void ConnectionPtr_Destruct(bf* @this)
+    internal static void ConnectionPtr_Destruct(_ConnectionPtr* @this)
     {
-        Module1.emm(@this);
+        Module1.ConnectionPtrRelease(@this);
     }
 
-    internal static _Connection* ConnectionPtr_GetInterface(bf* @this)
+    internal static _Connection* ConnectionPtr_GetInterface(_ConnectionPtr* @this)
     {
         _Connection* m_pInterface = @this->m_pInterface;
         return m_pInterface;
     }
 
-    internal static _Connection* ConnectionPtr_Get(bf* @this)
+    internal static _Connection* ConnectionPtr_Get(_ConnectionPtr* @this)
     {
         if (@this->m_pInterface == null)
         {

@@ -15,12 +15,12 @@ internal partial struct _bstr_t
     [SpecialName]
     public static unsafe void AssignFrom(_bstr_t* target, _bstr_t* source)
     {
-        Module1.enb(target, source);
+        Module1.BstrCopyConstruct(target, source);
     }
 
     [SpecialName]
     public static unsafe void ReleaseString(_bstr_t* target)
     {
-        Module1.enq(target);
+        Module1.BstrDestruct(target);
     }
 }

@@ -28,7 +28,7 @@ internal static unsafe partial class Module1
         }
     }
 
-    internal static string CStringText(void* s) => new string(fvi((ATL.cj*)s));
+    internal static string CStringText(void* s) => new string(StringGetString((ATL.CSimpleStringT*)s));
 
     internal static void CStringSet(void* s, string text)
     {
@@ -39,31 +39,31 @@ internal static unsafe partial class Module1
         }
     }
 
-    internal static ATL.ObjectHandle* fvf(ATL.ObjectHandle* b)
+    internal static ATL.ObjectHandle* StringConstruct(ATL.ObjectHandle* b)
     {
         *(int*)b = 0;
         return b;
     }
 
-    internal static ATL.ObjectHandle* fvf(ATL.ObjectHandle* b, ATL.ObjectHandle* src)
+    internal static ATL.ObjectHandle* StringConstruct(ATL.ObjectHandle* b, ATL.ObjectHandle* src)
     {
         *(int*)b = 0;
         CStringCopyText(b, (sbyte*)*(int*)src);
         return b;
     }
 
-    internal static void fvg(ATL.ObjectHandle* b) => CStringCopyText(b, null);
+    internal static void StringDestruct(ATL.ObjectHandle* b) => CStringCopyText(b, null);
 
-    internal static void fvg(ATL.ck* b) => CStringCopyText(b, null);
+    internal static void StringDestruct(ATL.CStringT* b) => CStringCopyText(b, null);
 
-    internal static void fzy(ATL.ObjectHandle* b, sbyte* s) => CStringCopyText(b, s);
+    internal static void StringAssign(ATL.ObjectHandle* b, sbyte* s) => CStringCopyText(b, s);
 
-    internal static void fzy(ATL.ck* b, ATL.ck* s) => CStringCopyText(b, (sbyte*)*(int*)s);
+    internal static void StringAssign(ATL.CStringT* b, ATL.CStringT* s) => CStringCopyText(b, (sbyte*)*(int*)s);
 
-    internal static void fzy(int b, ATL.ck* s) => fzy((ATL.ck*)b, s);
+    internal static void StringAssign(int b, ATL.CStringT* s) => StringAssign((ATL.CStringT*)b, s);
 
     // The text is never null: an empty string gets its own one-byte buffer, freed with the string.
-    internal static sbyte* fvi(ATL.cj* b)
+    internal static sbyte* StringGetString(ATL.CSimpleStringT* b)
     {
         if (*(int*)b == 0)
         {
@@ -72,11 +72,9 @@ internal static unsafe partial class Module1
         return (sbyte*)*(int*)b;
     }
 
-    internal static sbyte* gav(ATL.cj* b) => fvi(b);
-
-    internal static int gai(ATL.ck* b, sbyte* s)
+    internal static int StringCompare(ATL.CStringT* b, sbyte* s)
     {
-        byte* text = (byte*)fvi((ATL.cj*)b);
+        byte* text = (byte*)StringGetString((ATL.CSimpleStringT*)b);
         int i = 0;
         while (text[i] != 0 && text[i] == (byte)s[i])
         {
@@ -95,7 +93,7 @@ internal static unsafe partial class Module1
     }
 
     // CPtrList::RemoveAt (also the node half of CStringList's; the caller destroys a node's string).
-    internal static void gaa(CPtrList* b, __POSITION* position)
+    internal static void PtrListRemoveAt(CPtrList* b, __POSITION* position)
     {
         int node = (int)position;
         int next = *(int*)node;
@@ -120,10 +118,10 @@ internal static unsafe partial class Module1
         delete((void*)node);
     }
 
-    internal static void gaa(int b, __POSITION* position) => gaa((CPtrList*)b, position);
+    internal static void PtrListRemoveAt(int b, __POSITION* position) => PtrListRemoveAt((CPtrList*)b, position);
 
     // CPtrList::AddTail: a node {next, previous, data} from the heap.
-    internal static __POSITION* gab(int b, void* newElement)
+    internal static __POSITION* PtrListAddTail(int b, void* newElement)
     {
         int node = (int)@new(12u);
         int tail = *(int*)(b + 8);
@@ -143,7 +141,7 @@ internal static unsafe partial class Module1
     }
 
     // CPtrList::Find, from the head or after the node startAfter.
-    internal static __POSITION* gac(CPtrList* b, void* searchValue, int startAfter)
+    internal static __POSITION* PtrListFind(CPtrList* b, void* searchValue, int startAfter)
     {
         int node = startAfter == 0 ? *(int*)((int)b + 4) : *(int*)startAfter;
         while (node != 0 && *(int*)(node + 8) != (int)searchValue)
@@ -153,10 +151,10 @@ internal static unsafe partial class Module1
         return (__POSITION*)node;
     }
 
-    internal static __POSITION* gac(int b, void* searchValue, int startAfter) => gac((CPtrList*)b, searchValue, startAfter);
+    internal static __POSITION* PtrListFind(int b, void* searchValue, int startAfter) => PtrListFind((CPtrList*)b, searchValue, startAfter);
 
     // CPtrList::RemoveHead: returns the element of the head node it takes out.
-    internal static void* gca(CPtrList* b)
+    internal static void* PtrListRemoveHead(CPtrList* b)
     {
         int head = *(int*)((int)b + 4);
         if (head == 0)
@@ -164,23 +162,23 @@ internal static unsafe partial class Module1
             AfxThrowInvalidArgException();
         }
         void* element = (void*)*(int*)(head + 8);
-        gaa(b, (__POSITION*)head);
+        PtrListRemoveAt(b, (__POSITION*)head);
         return element;
     }
 
     // CStringList::AddTail: the node holds its own copy of the string at +8.
-    internal static __POSITION* gaq(int b, ATL.ck* newElement)
+    internal static __POSITION* StringListAddTail(int b, ATL.CStringT* newElement)
     {
-        __POSITION* position = gab(b, null);
-        fvf((ATL.ObjectHandle*)((int)position + 8), (ATL.ObjectHandle*)newElement);
+        __POSITION* position = PtrListAddTail(b, null);
+        StringConstruct((ATL.ObjectHandle*)((int)position + 8), (ATL.ObjectHandle*)newElement);
         return position;
     }
 
     // CStringList::Find by text, from the head or after the node startAfter.
-    internal static __POSITION* gbj(int b, sbyte* searchValue, int startAfter)
+    internal static __POSITION* StringListFind(int b, sbyte* searchValue, int startAfter)
     {
         int node = startAfter == 0 ? *(int*)(b + 4) : *(int*)startAfter;
-        while (node != 0 && gai((ATL.ck*)(node + 8), searchValue) != 0)
+        while (node != 0 && StringCompare((ATL.CStringT*)(node + 8), searchValue) != 0)
         {
             node = *(int*)node;
         }
@@ -188,7 +186,7 @@ internal static unsafe partial class Module1
     }
 
     // CWordArray::SetAtGrow: data at +4, size at +8, allocated room at +12.
-    internal static void gbl(CWordArray* b, int nIndex, ushort newElement)
+    internal static void WordArraySetAtGrow(CWordArray* b, int nIndex, ushort newElement)
     {
         if (nIndex < 0)
         {
@@ -226,9 +224,9 @@ internal static unsafe partial class Module1
             int head = *(int*)(list + 4);
             if (stringList)
             {
-                fvg((ATL.ck*)(head + 8));
+                StringDestruct((ATL.CStringT*)(head + 8));
             }
-            gaa((CPtrList*)list, (__POSITION*)head);
+            PtrListRemoveAt((CPtrList*)list, (__POSITION*)head);
         }
         delete((void*)list);
     }

@@ -1,11 +1,11 @@
-// Stand-in for ATL's native types: CString (ck, cj, ObjectHandle: one pointer to its text), CComBSTR, times.
+// Stand-in for ATL's native types: CString (CStringT, CSimpleStringT, ObjectHandle: one pointer to its text), CComBSTR, times.
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
 namespace ATL
 {
-    [StructLayout(LayoutKind.Sequential, Size = 4)] [NativeCppClass] internal struct ck { }
-    [StructLayout(LayoutKind.Sequential, Size = 4)] [NativeCppClass] internal struct cj { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] [NativeCppClass] internal struct CStringT { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] [NativeCppClass] internal struct CSimpleStringT { }
     [StructLayout(LayoutKind.Sequential, Size = 4)] [NativeCppClass] internal struct IAtlStringMgr { }
     [StructLayout(LayoutKind.Sequential, Size = 4)] [NativeCppClass] internal struct CComBSTR { }
     [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct CTime { }

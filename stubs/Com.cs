@@ -32,7 +32,7 @@ internal static unsafe partial class Module1
     }
 
     // _com_util::ConvertStringToBSTR: the ANSI text as a new BSTR.
-    internal static char* fzz(sbyte* text)
+    internal static char* ConvertStringToBSTR(sbyte* text)
     {
         if (text == null)
         {
@@ -45,8 +45,8 @@ internal static unsafe partial class Module1
         }
     }
 
-    // _com_util::ConvertBSTRToString: a new ANSI buffer (freed by fux) holding the BSTR's text.
-    internal static sbyte* gbx(int bstr)
+    // _com_util::ConvertBSTRToString: a new ANSI buffer (freed by DeleteArray) holding the BSTR's text.
+    internal static sbyte* ConvertBSTRToString(int bstr)
     {
         if (bstr == 0)
         {
@@ -58,7 +58,7 @@ internal static unsafe partial class Module1
         return narrow;
     }
 
-    internal static void fux(int narrow) => delete((void*)narrow);
+    internal static void DeleteArray(int narrow) => delete((void*)narrow);
 
     // ---- VARIANT: vt at +0, the value at +8 ----
     internal static void VariantInit(tagVARIANT* v) => v->vt = 0;
@@ -137,14 +137,14 @@ internal static unsafe partial class Module1
     }
 
     // SYSTEMTIME: wYear, wMonth, wDayOfWeek, wDay, wHour, wMinute, wSecond, wMilliseconds.
-    internal static int fqy(_SYSTEMTIME* st, double* date)
+    internal static int ConvertSystemTimeToVariantTime(_SYSTEMTIME* st, double* date)
     {
         ushort* w = (ushort*)st;
         return ToOleDate(w[0], w[1], w[3], w[4], w[5], w[6], date) ? 1 : 0;
     }
 
     // COleDateTime::SetDateTime: the date at +0, the status at +8 (0 valid, 1 invalid).
-    internal static int frb(ATL.COleDateTime* dateTime, int nYear, int nMonth, int nDay, int nHour, int nMin, int nSec)
+    internal static int OleDateTimeSetDateTime(ATL.COleDateTime* dateTime, int nYear, int nMonth, int nDay, int nHour, int nMin, int nSec)
     {
         int status = ToOleDate(nYear, nMonth, nDay, nHour, nMin, nSec, (double*)dateTime) ? 0 : 1;
         *(int*)((byte*)dateTime + 8) = status;
@@ -167,9 +167,9 @@ internal static unsafe partial class Module1
         return slot;
     }
 
-    internal static _GUID* emr() => InterfaceId(ref connectionId, "00000550-0000-0010-8000-00AA006D2EA4");
+    internal static _GUID* UuidOfConnection() => InterfaceId(ref connectionId, "00000550-0000-0010-8000-00AA006D2EA4");
 
-    internal static _GUID* ems() => InterfaceId(ref recordsetId, "00000556-0000-0010-8000-00AA006D2EA4");
+    internal static _GUID* UuidOfRecordset() => InterfaceId(ref recordsetId, "00000556-0000-0010-8000-00AA006D2EA4");
 
     private static int CreateComObject(void** slot, sbyte* progId, _GUID* iid)
     {
@@ -201,19 +201,19 @@ internal static unsafe partial class Module1
         }
     }
 
-    internal static int eml(bf* b, sbyte* str, IUnknown* pOuter, uint dwClsContext) => CreateComObject((void**)&b->m_pInterface, str, emr());
+    internal static int ConnectionPtrCreateInstance(_ConnectionPtr* b, sbyte* str, IUnknown* pOuter, uint dwClsContext) => CreateComObject((void**)&b->m_pInterface, str, UuidOfConnection());
 
-    internal static int emn(bg* b, sbyte* str, IUnknown* pOuter, uint dwClsContext) => CreateComObject((void**)&b->m_pInterface, str, ems());
+    internal static int RecordsetPtrCreateInstance(_RecordsetPtr* b, sbyte* str, IUnknown* pOuter, uint dwClsContext) => CreateComObject((void**)&b->m_pInterface, str, UuidOfRecordset());
 
-    internal static void ejq(be* b) => AddRefComObject(b->m_pInterface);
+    internal static void FieldPtrAddRef(FieldPtr* b) => AddRefComObject(b->m_pInterface);
 
-    internal static void ejp(be* b) => ReleaseComObject(b->m_pInterface);
+    internal static void FieldPtrRelease(FieldPtr* b) => ReleaseComObject(b->m_pInterface);
 
-    internal static void ejs(bh* b) => AddRefComObject(b->m_pInterface);
+    internal static void FieldsPtrAddRef(FieldsPtr* b) => AddRefComObject(b->m_pInterface);
 
-    internal static void ejr(bh* b) => ReleaseComObject(b->m_pInterface);
+    internal static void FieldsPtrRelease(FieldsPtr* b) => ReleaseComObject(b->m_pInterface);
 
-    internal static void emm(bf* b) => ReleaseComObject(b->m_pInterface);
+    internal static void ConnectionPtrRelease(_ConnectionPtr* b) => ReleaseComObject(b->m_pInterface);
 
-    internal static void emo(bg* b) => ReleaseComObject(b->m_pInterface);
+    internal static void RecordsetPtrRelease(_RecordsetPtr* b) => ReleaseComObject(b->m_pInterface);
 }

@@ -20,10 +20,10 @@ internal unsafe struct _variant_t
     [FieldOffset(0)] internal ushort vt;
     [FieldOffset(8)] internal char* bstrVal;
 }
-[StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal unsafe struct be { internal Field* m_pInterface; }
-[StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal unsafe struct bf { internal _Connection* m_pInterface; }
-[StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal unsafe struct bg { internal _Recordset* m_pInterface; }
-[StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal unsafe struct bh { internal Fields* m_pInterface; }
+[StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal unsafe struct FieldPtr { internal Field* m_pInterface; }
+[StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal unsafe struct _ConnectionPtr { internal _Connection* m_pInterface; }
+[StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal unsafe struct _RecordsetPtr { internal _Recordset* m_pInterface; }
+[StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal unsafe struct FieldsPtr { internal Fields* m_pInterface; }
 
 internal partial struct _bstr_t
 {

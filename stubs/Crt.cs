@@ -185,42 +185,42 @@ internal static unsafe partial class Module1
     internal static uint __native_dllmain_reason = uint.MaxValue;
     internal static uint __native_vcclrit_reason = uint.MaxValue;
     internal static __enative_startup_state __native_startup_state;
-    internal static bool kk;   // default domain: per-process part initialised
-    internal static bool km;   // default domain: native part initialised
-    internal static bool kq;   // native part initialised by this module (so _cexit runs on unload)
-    internal static bool jx;   // this is the default domain
-    internal static int kc;    // this domain is initialised
-    internal static int js;    // this domain is uninitialised
-    internal static int kn;    // initialised domains
-    internal static int ky;    // lock references
-    internal static void* kx;  // the lock's GCHandle
-    internal static Progress.State kf, ka, ki, jv; // vtables, native, per process, per domain
+    internal static bool DefaultDomainInitializedPerProcess;
+    internal static bool DefaultDomainInitializedNative;
+    internal static bool NativeInitializedByModule; // so _cexit runs on unload
+    internal static bool IsDefaultDomain;
+    internal static int DomainInitialized;
+    internal static int DomainUninitialized;
+    internal static int InitializedDomainCount;
+    internal static int LockReferenceCount;
+    internal static void* LockHandle; // a GCHandle
+    internal static Progress.State VtablesProgress, NativeProgress, PerProcessProgress, PerAppDomainProgress;
     // Exit lists of delegate*<void> entries, typed void*: Mono 6.8 aborts on a delegate*<void>* field.
-    internal static void* kv, kw;
-    internal static uint ku;
+    internal static void* __onexitbegin_m, __onexitend_m;
+    internal static uint __exit_list_size;
     internal static void* __onexitbegin_app_domain, __onexitend_app_domain;
     internal static uint __exit_list_size_app_domain;
 
     // The program's module has native globals (its application object) and process-wide state.
-    internal static bool ech() => true;
+    internal static bool DefaultDomainHasPerProcess() => true;
 
-    internal static bool eci() => true;
+    internal static bool DefaultDomainHasNative() => true;
 
     // Calls back into the default domain; this runtime has only that one, so the call runs here.
-    internal static void eck() => DoNothing(null);
+    internal static void CallBackInDefaultDomain() => DoNothing(null);
 
-    internal static void ecy(LanguageSupport* pmodule)
+    internal static void RunLoadStages(LanguageSupport* pmodule)
     {
-        jx = AppDomain.CurrentDomain.IsDefaultAppDomain();
+        IsDefaultDomain = AppDomain.CurrentDomain.IsDefaultAppDomain();
         SetManagedPointer((ManagedPointer*)pmodule, "The C++ module failed to load during vtable initialization.\n");
-        kf = Progress.State.Started;
-        kf = Progress.State.Finished; // no vtable fix-ups in managed code
-        if (jx && NeedsInitialization())
+        VtablesProgress = Progress.State.Started;
+        VtablesProgress = Progress.State.Finished; // no vtable fix-ups in managed code
+        if (IsDefaultDomain && NeedsInitialization())
         {
             InitializeDefaultAppDomain(pmodule);
         }
         SetManagedPointer((ManagedPointer*)pmodule, "The C++ module failed to load during native initialization.\n");
-        km = true;
+        DefaultDomainInitializedNative = true;
         if (!IsSafeForManagedCode())
         {
             throw new InvalidOperationException("Managed code cannot run while the loader lock is held (inside DllMain).");
@@ -228,36 +228,36 @@ internal static unsafe partial class Module1
         if (__native_startup_state == __enative_startup_state.__uninitialized)
         {
             __native_startup_state = __enative_startup_state.__initializing;
-            ka = Progress.State.Started; // the program's native initialisers are not in this build
+            NativeProgress = Progress.State.Started; // the program's native initialisers are not in this build
             __native_startup_state = __enative_startup_state.__initialized;
-            kq = true;
-            ka = Progress.State.Finished;
+            NativeInitializedByModule = true;
+            NativeProgress = Progress.State.Finished;
         }
         SetManagedPointer((ManagedPointer*)pmodule, "The C++ module failed to load during process initialization.\n");
-        ki = Progress.State.Started;
+        PerProcessProgress = Progress.State.Started;
         _initatexit_m();
-        ki = Progress.State.Finished;
-        kk = true;
+        PerProcessProgress = Progress.State.Finished;
+        DefaultDomainInitializedPerProcess = true;
         SetManagedPointer((ManagedPointer*)pmodule, "The C++ module failed to load during appdomain initialization.\n");
-        jv = Progress.State.Started;
+        PerAppDomainProgress = Progress.State.Started;
         _initatexit_app_domain();
-        jv = Progress.State.Finished;
-        kc = 1;
+        PerAppDomainProgress = Progress.State.Finished;
+        DomainInitialized = 1;
         InitializeUninitializer(pmodule);
     }
 
-    internal static void frt(EventHandler handler)
+    internal static void AddUnloadHandler(EventHandler handler)
     {
         AppDomain.CurrentDomain.DomainUnload += handler;
         AppDomain.CurrentDomain.ProcessExit += handler;
     }
 
-    internal static void frq(string message, Exception cause) => throw new ModuleLoadException(message, cause);
+    internal static void ThrowModuleLoadException(string message, Exception cause) => throw new ModuleLoadException(message, cause);
 
-    internal static void frs(Exception innerException, Exception cause) =>
+    internal static void ThrowNestedModuleLoadException(Exception innerException, Exception cause) =>
         throw new ModuleLoadException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, cause);
 
-    internal static void _exit_callback() => RunExitList(ref kv, ref kw, ref ku);
+    internal static void _exit_callback() => RunExitList(ref __onexitbegin_m, ref __onexitend_m, ref __exit_list_size);
 
     internal static void _app_exit_callback() => RunExitList(ref __onexitbegin_app_domain, ref __onexitend_app_domain, ref __exit_list_size_app_domain);
 
@@ -291,14 +291,14 @@ internal static unsafe partial class Module1
         }
     }
 
-    internal static void edn(object lockObject) => kx = GCHandle.ToIntPtr(GCHandle.Alloc(lockObject)).ToPointer();
+    internal static void AllocateLockHandle(object lockObject) => LockHandle = GCHandle.ToIntPtr(GCHandle.Alloc(lockObject)).ToPointer();
 
-    internal static void edp()
+    internal static void FreeLockHandle()
     {
-        if (kx != null)
+        if (LockHandle != null)
         {
-            GCHandle.FromIntPtr((IntPtr)kx).Free();
-            kx = null;
+            GCHandle.FromIntPtr((IntPtr)LockHandle).Free();
+            LockHandle = null;
         }
     }
 }

@@ -123,51 +123,51 @@ internal static unsafe partial class Module1
         return (CRuntimeClass*)block;
     }
 
-    internal static CRuntimeClass* gcy() => RuntimeClass("CDialog");
+    internal static CRuntimeClass* DialogGetThisClass() => RuntimeClass("CDialog");
 
-    internal static CRuntimeClass* gjc() => RuntimeClass("CPropertyPage");
+    internal static CRuntimeClass* PropertyPageGetThisClass() => RuntimeClass("CPropertyPage");
 
-    internal static CRuntimeClass* gib() => RuntimeClass("CPropertySheet");
+    internal static CRuntimeClass* PropertySheetGetThisClass() => RuntimeClass("CPropertySheet");
 
-    internal static CRuntimeClass* gpm() => RuntimeClass("CFrameWnd");
+    internal static CRuntimeClass* FrameWndGetThisClass() => RuntimeClass("CFrameWnd");
 
-    internal static CRuntimeClass* grq() => RuntimeClass("CWnd");
+    internal static CRuntimeClass* WndGetThisClass() => RuntimeClass("CWnd");
 
-    internal static CRuntimeClass* fvr() => RuntimeClass("CEdit");
+    internal static CRuntimeClass* EditGetThisClass() => RuntimeClass("CEdit");
 
     // ---- windows ----
     /// <summary>CWnd::FromHandle: the window's own CWnd, else a temporary one.</summary>
-    internal static CWnd* gje(int hWnd)
+    internal static CWnd* WndFromHandle(int hWnd)
     {
         Window window = FindWindow(hWnd);
         return window != null && window.Object != 0 ? (CWnd*)window.Object : (CWnd*)TemporaryObject(hWnd, 84u, 32);
     }
 
     /// <summary>CWnd::SetFocus: returns the window that had the focus.</summary>
-    internal static CWnd* gcz(CWnd* b) => gje(SetFocus(b->m_hWnd));
+    internal static CWnd* WndSetFocus(CWnd* b) => WndFromHandle(SetFocus(b->m_hWnd));
 
-    internal static CWnd* gcz(int b) => gcz((CWnd*)b);
+    internal static CWnd* WndSetFocus(int b) => WndSetFocus((CWnd*)b);
 
     /// <summary>CWnd::MessageBox: a null caption is the application's name.</summary>
-    internal static int gji(CWnd* b, sbyte* lpszText, sbyte* lpszCaption, uint nType)
+    internal static int WndMessageBox(CWnd* b, sbyte* lpszText, sbyte* lpszCaption, uint nType)
     {
         return MessageBox((HWND__*)b->m_hWnd, lpszText, lpszCaption != null ? lpszCaption : AfxGetAppName(), nType);
     }
 
     // CWnd::Default: DefWindowProc's answer for the messages routed here (create, size, keys, mouse) is 0.
-    internal static int fuo(CWnd* b) => 0;
+    internal static int WndDefault(CWnd* b) => 0;
 
     // CWnd::PreTranslateMessage: no default processing.
-    internal static int fsh(CWnd* b, tagMSG* pMsg) => 0;
+    internal static int WndPreTranslateMessage(CWnd* b, tagMSG* pMsg) => 0;
 
     // CWnd::OnDestroy: Default().
-    internal static void gjl(CWnd* b) => fuo(b);
+    internal static void WndOnDestroy(CWnd* b) => WndDefault(b);
 
     // CWnd::OnSysCommand: Default() carries the command on.
-    internal static void gof(CFrameWnd* b, uint nID, int lParam) => fuo((CWnd*)b);
+    internal static void FrameWndOnSysCommand(CFrameWnd* b, uint nID, int lParam) => WndDefault((CWnd*)b);
 
     /// <summary>CWnd::PreCreateWindow: the default child class, and a child's id is its CWnd.</summary>
-    internal static int fut(CWnd* b, tagCREATESTRUCTA* cs)
+    internal static int WndPreCreateWindow(CWnd* b, tagCREATESTRUCTA* cs)
     {
         if (cs->lpszClass == 0)
         {
@@ -182,7 +182,7 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>CFrameWnd::PreCreateWindow: the frame class, FWS_PREFIXTITLE with FWS_ADDTOTITLE, WS_EX_CLIENTEDGE.</summary>
-    internal static int gom(CFrameWnd* b, tagCREATESTRUCTA* cs)
+    internal static int FrameWndPreCreateWindow(CFrameWnd* b, tagCREATESTRUCTA* cs)
     {
         if (cs->lpszClass == 0)
         {
@@ -197,14 +197,14 @@ internal static unsafe partial class Module1
     }
 
     // CWinApp::InitInstance: nothing to set up here, success.
-    internal static int gqw(CWinAppEx* b) => 1;
+    internal static int WinAppExInitInstance(CWinAppEx* b) => 1;
 
     // ---- dialogs and property pages ----
     /// <summary>
     /// CWnd::UpdateData: runs the DoDataExchange registered for the window in the direction bSave;
     /// 0 when a value fails or the CWnd has no window to exchange with.
     /// </summary>
-    internal static int gda(CWnd* b, int bSaveAndValidate)
+    internal static int WndUpdateData(CWnd* b, int bSaveAndValidate)
     {
         Window window = FindWindow(b->m_hWnd);
         if (window == null || window.DoDataExchange == null)
@@ -230,13 +230,13 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>CDialog::OnInitDialog: the members go to the controls (UpdateData(FALSE)).</summary>
-    internal static int gcp(CDialog* b) => gda((CWnd*)b, 0) != 0 ? 1 : 0;
+    internal static int DialogOnInitDialog(CDialog* b) => WndUpdateData((CWnd*)b, 0) != 0 ? 1 : 0;
 
     // CPropertyPage's OnInitDialog is CDialog's.
-    internal static int gih(CPropertyPage* b) => gcp((CDialog*)b);
+    internal static int PropertyPageOnInitDialog(CPropertyPage* b) => DialogOnInitDialog((CDialog*)b);
 
     /// <summary>CPropertyPage::SetModified: recorded on the page, read by IsModified.</summary>
-    internal static void gin(CPropertyPage* b, int bChanged)
+    internal static void PropertyPageSetModified(CPropertyPage* b, int bChanged)
     {
         if (bChanged != 0)
         {
@@ -251,19 +251,19 @@ internal static unsafe partial class Module1
     internal static bool IsModified(void* page) => modifiedPages.Contains((int)page);
 
     // CPropertyPage::OnOK: nothing of its own.
-    internal static void gip(CPropertyPage* b)
+    internal static void PropertyPageOnOK(CPropertyPage* b)
     {
     }
 
-    // CPropertyPage::OnApply (the first commit's PreferencesDatabaseOnApply calls it the base apply): OnOK, then TRUE.
-    internal static int gii(CPropertyPage* b)
+    // CPropertyPage::OnApply (PreferencesDatabaseOnApply calls it the base apply): OnOK, then TRUE.
+    internal static int PropertyPageOnApply(CPropertyPage* b)
     {
-        gip(b);
+        PropertyPageOnOK(b);
         return 1;
     }
 
     // CPropertyPage::OnKillActive: the controls go to the members (UpdateData(TRUE)).
-    internal static int gio(CPropertyPage* b) => gda((CWnd*)b, 1);
+    internal static int PropertyPageOnKillActive(CPropertyPage* b) => WndUpdateData((CWnd*)b, 1);
 
     // ---- dialog data exchange: the dialog's control of that id and the member, in the exchange's direction ----
     private static Window DialogControl(CDataExchange* pDX, int nIDC, string kind)
@@ -273,7 +273,7 @@ internal static unsafe partial class Module1
         return control;
     }
 
-    internal static void DDX_Text(CDataExchange* pDX, int nIDC, ATL.ck* value)
+    internal static void DDX_Text(CDataExchange* pDX, int nIDC, ATL.CStringT* value)
     {
         Window control = DialogControl(pDX, nIDC, "Text");
         if (pDX->m_bSaveAndValidate != 0)
@@ -363,14 +363,14 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>Saves the selected item's text (the window text when none); loads by selecting the item that starts with it, else as window text.</summary>
-    internal static void DDX_CBString(CDataExchange* pDX, int nIDC, ATL.ck* value)
+    internal static void DDX_CBString(CDataExchange* pDX, int nIDC, ATL.CStringT* value)
     {
         Window control = DialogControl(pDX, nIDC, "Combo");
         if (pDX->m_bSaveAndValidate != 0)
         {
             CStringSet(value, control.Selection >= 0 ? control.Items[control.Selection] : control.Text);
         }
-        else if (SendMessage(control.Handle, 333u, uint.MaxValue, fvi((ATL.cj*)value)) == -1)
+        else if (SendMessage(control.Handle, 333u, uint.MaxValue, StringGetString((ATL.CSimpleStringT*)value)) == -1)
         {
             control.Text = CStringText(value);
             control.Selection = -1;
@@ -390,7 +390,7 @@ internal static unsafe partial class Module1
 
     // ---- GDI wrappers ----
     /// <summary>CGdiObject::Attach.</summary>
-    internal static int fva(CGdiObject* b, void* hObject)
+    internal static int GdiObjectAttach(CGdiObject* b, void* hObject)
     {
         if (hObject == null)
         {
@@ -401,13 +401,13 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>CGdiObject::FromHandle: a temporary object holding the handle.</summary>
-    internal static CGdiObject* fuy(void* h) => (CGdiObject*)TemporaryObject((int)h, 12u, 4);
+    internal static CGdiObject* GdiObjectFromHandle(void* h) => (CGdiObject*)TemporaryObject((int)h, 12u, 4);
 
     /// <summary>CDC::SelectGdiObject: selects the object and returns the one it replaces.</summary>
-    internal static CGdiObject* fuz(int hDC, void* h) => fuy((void*)SelectObject(hDC, (int)h));
+    internal static CGdiObject* DCSelectGdiObject(int hDC, void* h) => GdiObjectFromHandle((void*)SelectObject(hDC, (int)h));
 
     /// <summary>CDC::FromHandle: a temporary CDC whose output (+4) and attribute (+8) DC are the handle.</summary>
-    internal static CDC* fvb(int hDC)
+    internal static CDC* DCFromHandle(int hDC)
     {
         int dc = TemporaryObject(hDC, 16u, 4);
         if (dc != 0)
@@ -417,10 +417,10 @@ internal static unsafe partial class Module1
         return (CDC*)dc;
     }
 
-    internal static CDC* fvb(uint hDC) => fvb((int)hDC);
+    internal static CDC* DCFromHandle(uint hDC) => DCFromHandle((int)hDC);
 
     /// <summary>CDC::Attach: the handle becomes both the output (+4) and the attribute (+8) DC.</summary>
-    internal static int gnz(CDC* b, int hDC)
+    internal static int DCAttach(CDC* b, int hDC)
     {
         if (hDC == 0)
         {
@@ -432,10 +432,10 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>CMenu::FromHandle: a temporary CMenu (its handle at +4).</summary>
-    internal static CMenu* gld(int hMenu) => (CMenu*)TemporaryObject(hMenu, 8u, 4);
+    internal static CMenu* MenuFromHandle(int hMenu) => (CMenu*)TemporaryObject(hMenu, 8u, 4);
 
     /// <summary>CMenu::Attach.</summary>
-    internal static int gle(CMenu* b, int hMenu)
+    internal static int MenuAttach(CMenu* b, int hMenu)
     {
         if (hMenu == 0)
         {
@@ -449,7 +449,7 @@ internal static unsafe partial class Module1
     /// CBitmapButton::LoadBitmaps: its four CBitmaps follow the CButton (+84, +96, +108, +120); the
     /// first must load, the others load when given and the result says whether all did.
     /// </summary>
-    internal static int euo(CBitmapButton* b, ushort lpszBitmapResource, ushort lpszBitmapResourceSel, ushort lpszBitmapResourceFocus, ushort lpszBitmapResourceDisabled)
+    internal static int BitmapButtonLoadBitmaps(CBitmapButton* b, ushort lpszBitmapResource, ushort lpszBitmapResourceSel, ushort lpszBitmapResourceFocus, ushort lpszBitmapResourceDisabled)
     {
         if (Bitmap_LoadBitmap((CBitmap*)((byte*)b + 84), lpszBitmapResource) == 0)
         {

@@ -3,38 +3,38 @@ using System.Collections.Generic;
 
 internal static unsafe partial class Module1
 {
-    // What the store and the servers were told, oldest first ("elp", "fgk 7", "start 2", ...).
+    // What the store and the servers were told, oldest first ("DeviceListCloseEnumMode0", "CloseQueryHandle 7", "start 2", ...).
     internal static readonly List<string> Store = new List<string>();
 
     // The group each query handle names in the store (none unless one was put there).
     internal static readonly Dictionary<int, int> StoreQueryGroups = new Dictionary<int, int>();
 
-    internal static void elp(CDeviceList* b) => Store.Add("elp");
+    internal static void DeviceListCloseEnumMode0(CDeviceList* b) => Store.Add("DeviceListCloseEnumMode0");
 
-    internal static void elq(CDeviceList* b, ATL.ck* name) => Store.Add("elq " + CStringText(name));
+    internal static void DeviceListCloseEnumMode1(CDeviceList* b, ATL.CStringT* name) => Store.Add("DeviceListCloseEnumMode1 " + CStringText(name));
 
-    internal static void elr(CDeviceList* b) => Store.Add("elr");
+    internal static void DeviceListAbortEnumMode4(CDeviceList* b) => Store.Add("DeviceListAbortEnumMode4");
 
-    internal static void els(CDeviceList* b) => Store.Add("els");
+    internal static void DeviceListAbortEnumMode5(CDeviceList* b) => Store.Add("DeviceListAbortEnumMode5");
 
     // The store closes the device's own walk and reports success.
-    internal static int eis(CDevice* device)
+    internal static int DeviceAbortEnumMode4(CDevice* device)
     {
-        Store.Add("eis " + (int)device);
+        Store.Add("DeviceAbortEnumMode4 " + (int)device);
         return 1;
     }
 
-    internal static void ejf(CDevice* device) => Store.Add("ejf " + (int)device);
+    internal static void DeviceCloseEnumMode5(CDevice* device) => Store.Add("DeviceCloseEnumMode5 " + (int)device);
 
-    internal static void fgk(int queryHandle) => Store.Add("fgk " + queryHandle);
+    internal static void CloseQueryHandle(int queryHandle) => Store.Add("CloseQueryHandle " + queryHandle);
 
-    internal static CGroup* fgg(int queryHandle, int bLocal)
+    internal static CGroup* GetQueryGroup(int queryHandle, int bLocal)
     {
         StoreQueryGroups.TryGetValue(queryHandle, out int group);
         return (CGroup*)group;
     }
 
-    internal static void fod(CServiceProvider* provider) => Store.Add("fod " + (int)provider);
+    internal static void ServiceProviderDeleteFromStore(CServiceProvider* provider) => Store.Add("ServiceProviderDeleteFromStore " + (int)provider);
 
     // A server's start and stop for each kind: the running flag at +32 and a record.
     private static void StoreServer(CServer* server, int kind, bool start)
@@ -43,16 +43,16 @@ internal static unsafe partial class Module1
         Store.Add((start ? "start " : "stop ") + kind);
     }
 
-    internal static void fly(CServer* server) => StoreServer(server, 0, true);
-    internal static void flz(CServer* server) => StoreServer(server, 1, true);
-    internal static void fma(CServer* server) => StoreServer(server, 2, true);
-    internal static void fmb(CServer* server) => StoreServer(server, 3, true);
-    internal static void fmc(CServer* server) => StoreServer(server, 4, true);
-    internal static void fmd(CServer* server) => StoreServer(server, 5, true);
-    internal static void fme(CServer* server) => StoreServer(server, 0, false);
-    internal static void fmf(CServer* server) => StoreServer(server, 1, false);
-    internal static void fmg(CServer* server) => StoreServer(server, 2, false);
-    internal static void fmh(CServer* server) => StoreServer(server, 3, false);
-    internal static void fmi(CServer* server) => StoreServer(server, 4, false);
-    internal static void fmj(CServer* server) => StoreServer(server, 5, false);
+    internal static void ServerStartKind0(CServer* server) => StoreServer(server, 0, true);
+    internal static void ServerStartKind1(CServer* server) => StoreServer(server, 1, true);
+    internal static void ServerStartKind2(CServer* server) => StoreServer(server, 2, true);
+    internal static void ServerStartKind3(CServer* server) => StoreServer(server, 3, true);
+    internal static void ServerStartKind4(CServer* server) => StoreServer(server, 4, true);
+    internal static void ServerStartKind5(CServer* server) => StoreServer(server, 5, true);
+    internal static void ServerStopKind0(CServer* server) => StoreServer(server, 0, false);
+    internal static void ServerStopKind1(CServer* server) => StoreServer(server, 1, false);
+    internal static void ServerStopKind2(CServer* server) => StoreServer(server, 2, false);
+    internal static void ServerStopKind3(CServer* server) => StoreServer(server, 3, false);
+    internal static void ServerStopKind4(CServer* server) => StoreServer(server, 4, false);
+    internal static void ServerStopKind5(CServer* server) => StoreServer(server, 5, false);
 }

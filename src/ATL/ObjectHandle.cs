@@ -17,13 +17,13 @@ namespace ATL
         [SpecialName]
         public static unsafe void CopyFrom(ObjectHandle* target, ObjectHandle* source)
         {
-            Module1.fvf(target, source);
+            Module1.StringConstruct(target, source);
         }
 
         [SpecialName]
         public static unsafe void ReleaseHandle(ObjectHandle* target)
         {
-            Module1.fvg(target);
+            Module1.StringDestruct(target);
         }
     }
 }

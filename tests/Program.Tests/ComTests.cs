@@ -13,20 +13,20 @@ public unsafe class ComTests
         return p;
     }
 
-    [Fact] // job 3
+    [Fact]
     public void BstrCopySharesTheDataAndTheLastReleaseFreesIt()
     {
         sbyte* text = Ansi("pager");
         int live = Module1.HeapLiveBlocks();
-        var data = Module1.eng((_bstr_t.Data_t*)Module1.enr(12), text);
+        var data = Module1.BstrDataConstruct((_bstr_t.Data_t*)Module1.OperatorNew(12), text);
         var first = (_bstr_t*)Module1.@new(4);
         var second = (_bstr_t*)Module1.@new(4);
         *(int*)first = (int)data;
         _bstr_t.AssignFrom(second, first);
         Assert.Equal(2, *(int*)((byte*)data + 8));
-        Assert.Equal("pager", new string(Module1.enk(second)));
-        sbyte* narrow = Module1.end(data);
-        Assert.True(narrow == Module1.end(data));
+        Assert.Equal("pager", new string(Module1.BstrToWideString(second)));
+        sbyte* narrow = Module1.BstrDataGetString(data);
+        Assert.True(narrow == Module1.BstrDataGetString(data));
         Assert.Equal("pager", new string(narrow));
         _bstr_t.ReleaseString(first);
         Assert.Equal((0, 1), (*(int*)first, *(int*)((byte*)data + 8)));
@@ -72,13 +72,13 @@ public unsafe class ComTests
     public void SmartPointersAndWin32CodesRaiseTheirHResults()
     {
         var empty = (IntPtr)Module1.@new(8);
-        Assert.Equal(unchecked((int)0x80004003), Assert.Throws<COMException>(() => Module1.FieldPtr_Get((be*)empty)).ErrorCode);
+        Assert.Equal(unchecked((int)0x80004003), Assert.Throws<COMException>(() => Module1.FieldPtr_Get((FieldPtr*)empty)).ErrorCode);
         Assert.Equal(unchecked((int)0x80070005), Assert.Throws<COMException>(() => Module1.CheckHResult(Module1.HRESULT_FROM_WIN32(5))).ErrorCode);
         sbyte* progId = Ansi("ADODB.Connection");
         int live = Module1.HeapLiveBlocks();
-        Module1.ConnectionPtr_Construct((bf*)empty, progId, null, 1);
-        Assert.True(Module1.ConnectionPtr_Get((bf*)empty) != null);
-        Module1.ConnectionPtr_Destruct((bf*)empty);
+        Module1.ConnectionPtr_Construct((_ConnectionPtr*)empty, progId, null, 1);
+        Assert.True(Module1.ConnectionPtr_Get((_ConnectionPtr*)empty) != null);
+        Module1.ConnectionPtr_Destruct((_ConnectionPtr*)empty);
         Assert.Equal(live, Module1.HeapLiveBlocks());
         Module1.delete(progId);
         Module1.delete((void*)empty);

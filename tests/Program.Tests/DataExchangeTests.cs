@@ -19,7 +19,7 @@ public unsafe class DataExchangeTests
 
     static int At(CWnd* dialog, int offset) => *(int*)((byte*)dialog + offset);
 
-    [Fact] // job 12
+    [Fact]
     public void EveryBoundMemberReachesItsControlAndComesBack()
     {
         // Every dialog's DoDataExchange (Mono's reflection aborts on some other names' signatures).
@@ -34,7 +34,7 @@ public unsafe class DataExchangeTests
         {
             var dialog = (CWnd*)address;
             int h = dialog->m_hWnd;
-            Assert.Equal(1, Module1.gda(dialog, 0));
+            Assert.Equal(1, Module1.WndUpdateData(dialog, 0));
             var controls = Module1.Windows.Values.Where(w => w.Parent == h).ToList();
             foreach (Window c in controls) // typed: the id, a check, the second item
             {
@@ -47,9 +47,9 @@ public unsafe class DataExchangeTests
                     c.Selection = 1;
                 }
             }
-            Assert.Equal(1, Module1.gda(dialog, 1));
+            Assert.Equal(1, Module1.WndUpdateData(dialog, 1));
             controls.ForEach(c => (c.Text, c.Check, c.Selection) = ("", 0, -1));
-            Assert.Equal(1, Module1.gda(dialog, 0));
+            Assert.Equal(1, Module1.WndUpdateData(dialog, 0));
             foreach (Window c in controls.Where(c => c.Kind != null && c.Kind != "Radio"))
             {
                 Assert.Equal((c.Kind == "Text" ? c.Id.ToString() : "", c.Kind == "Check" ? 1 : 0, c.Kind == "Combo" ? 1 : -1), (c.Text, c.Check, c.Selection));
@@ -71,32 +71,32 @@ public unsafe class DataExchangeTests
     {
         CWnd* device = Open("DevicePropertiesDoDataExchange");
         *(int*)((byte*)device + 1276) = 2;
-        Module1.gda(device, 0); // the radio group 1016..1018 stops at edit 1019
+        Module1.WndUpdateData(device, 0); // the radio group 1016..1018 stops at edit 1019
         Assert.Equal((0, 0, 1, 0), (Control(device, 1016).Check, Control(device, 1017).Check, Control(device, 1018).Check, Control(device, 1019).Check));
         (Control(device, 1017).Check, Control(device, 1018).Check) = (1, 0);
-        Module1.gda(device, 1);
+        Module1.WndUpdateData(device, 1);
         int checkedOne = At(device, 1276);
         Control(device, 1017).Check = 0;
-        Module1.gda(device, 1); // none checked
+        Module1.WndUpdateData(device, 1); // none checked
         Assert.Equal((1, -1), (checkedOne, At(device, 1276)));
         Control(device, 1104).Text = " 12x";
-        Assert.Equal(0, Module1.gda(device, 1)); // not an int: the exchange fails on it
+        Assert.Equal(0, Module1.WndUpdateData(device, 1)); // not an int: the exchange fails on it
         Assert.Equal((0, Control(device, 1104).Handle), (At(device, 1268), Module1.GetFocus()));
         Control(device, 1104).Text = " -12 ";
-        Assert.Equal((1, -12), (Module1.gda(device, 1), At(device, 1268)));
+        Assert.Equal((1, -12), (Module1.WndUpdateData(device, 1), At(device, 1268)));
 
         CWnd* options = Open("PreferencesOptionsDoDataExchange");
         Module1.CStringSet((byte*)options + 252, "B");
         Window combo = Control(options, 1026);
         combo.Items.AddRange(new[] { "alpha", "beta" });
         combo.ItemData.AddRange(new[] { 0, 0 });
-        Module1.gda(options, 0); // selects the item that starts with the text
+        Module1.WndUpdateData(options, 0); // selects the item that starts with the text
         int selected = combo.Selection;
         Module1.CStringSet((byte*)options + 252, "zeta");
-        Module1.gda(options, 0); // no such item: the window text, nothing selected
+        Module1.WndUpdateData(options, 0); // no such item: the window text, nothing selected
         Assert.Equal((1, "zeta", -1), (selected, combo.Text, combo.Selection));
         combo.Text = "gamma";
-        Module1.gda(options, 1);
+        Module1.WndUpdateData(options, 1);
         Assert.Equal("gamma", Module1.CStringText((byte*)options + 252));
     }
 }

@@ -10,7 +10,7 @@ public unsafe class DataTests
     static int Count(int list) => At((void*)list, 12);
     static string Steps => string.Join(",", Module1.Store);
 
-    [Fact] // job 4
+    [Fact]
     public void MembershipLinksBothSidesOnce()
     {
         int live = Live;
@@ -29,7 +29,7 @@ public unsafe class DataTests
         Assert.Equal(0, At(d, 320));
         foreach (string text in new[] { "a", "b", "a" })
         {
-            ATL.ck* s = New<ATL.ck>();
+            ATL.CStringT* s = New<ATL.CStringT>();
             Module1.CStringSet(s, text);
             Module1.GroupAddDeviceGuid(g, s);
             Module1.GroupAddGroupGuid(g, s);
@@ -47,21 +47,21 @@ public unsafe class DataTests
         Assert.Equal(live, Live);
     }
 
-    [Theory] // job 6: forDevice picks CloseEnumForDevice; D stands for the device's address
-    [InlineData(false, 0u, 1, "elp", 0, 0)]
-    [InlineData(false, 1u, 1, "elq dir", 0, 0)]
-    [InlineData(false, 2u, 1, "fgk 7", 1, 0)]
-    [InlineData(false, 3u, 0, "fgk 7", 0, 0)]
-    [InlineData(false, 4u, 0, "elr,fgk 7", 0, 0)]
-    [InlineData(false, 4u, 1, "fgk 7", 1, 0)]
-    [InlineData(false, 5u, 0, "els,fgk 7", 0, 0)]
-    [InlineData(false, 5u, 1, "fgk 7", 0, 0)]
-    [InlineData(true, 0u, 1, "elp", 0, 1)]
-    [InlineData(true, 1u, 1, "elq dir", 0, 1)]
-    [InlineData(true, 3u, 1, "fgk 7", 1, 1)]
-    [InlineData(true, 4u, 0, "eis D,fgk 7", 0, 0)]
-    [InlineData(true, 4u, 1, "fgk 7", 1, 1)]
-    [InlineData(true, 5u, 1, "ejf D", 0, 1)]
+    [Theory] // forDevice picks CloseEnumForDevice; D stands for the device's address
+    [InlineData(false, 0u, 1, "DeviceListCloseEnumMode0", 0, 0)]
+    [InlineData(false, 1u, 1, "DeviceListCloseEnumMode1 dir", 0, 0)]
+    [InlineData(false, 2u, 1, "CloseQueryHandle 7", 1, 0)]
+    [InlineData(false, 3u, 0, "CloseQueryHandle 7", 0, 0)]
+    [InlineData(false, 4u, 0, "DeviceListAbortEnumMode4,CloseQueryHandle 7", 0, 0)]
+    [InlineData(false, 4u, 1, "CloseQueryHandle 7", 1, 0)]
+    [InlineData(false, 5u, 0, "DeviceListAbortEnumMode5,CloseQueryHandle 7", 0, 0)]
+    [InlineData(false, 5u, 1, "CloseQueryHandle 7", 0, 0)]
+    [InlineData(true, 0u, 1, "DeviceListCloseEnumMode0", 0, 1)]
+    [InlineData(true, 1u, 1, "DeviceListCloseEnumMode1 dir", 0, 1)]
+    [InlineData(true, 3u, 1, "CloseQueryHandle 7", 1, 1)]
+    [InlineData(true, 4u, 0, "DeviceAbortEnumMode4 D,CloseQueryHandle 7", 0, 0)]
+    [InlineData(true, 4u, 1, "CloseQueryHandle 7", 1, 1)]
+    [InlineData(true, 5u, 1, "DeviceCloseEnumMode5 D", 0, 1)]
     public void CloseEnumTakesItsModesSteps(bool forDevice, uint mode, int eof, string steps, int eofAfter, int result)
     {
         CDeviceList* list = New<CDeviceList>();
@@ -71,21 +71,21 @@ public unsafe class DataTests
         Module1.Store.Clear();
         int r = forDevice ? Module1.DeviceList_CloseEnumForDevice(list, d) : 0;
         if (!forDevice) Module1.DeviceList_CloseEnum(list);
-        Assert.Equal((steps.Replace("D", ((int)d).ToString()), eofAfter, result), (Steps, list->m_bEOF, r));
+        Assert.Equal((steps.Replace(" D", " " + (int)d), eofAfter, result), (Steps, list->m_bEOF, r));
     }
 
-    [Fact] // job 6
+    [Fact]
     public void RemoveAllDeletesEachDevice()
     {
         CDeviceList* list = New<CDeviceList>();
         int live = Live;
-        for (int i = 0; i < 2; i++) Module1.gab((int)list, Module1.Device_Construct(New<CDevice>()));
+        for (int i = 0; i < 2; i++) Module1.PtrListAddTail((int)list, Module1.Device_Construct(New<CDevice>()));
         Module1.DeviceList_RemoveAll(list);
         Assert.Equal((0, live), (Count((int)list), Live));
         Assert.True(Module1.DeviceList_GetGroup(list, 1) == null);
     }
 
-    [Fact] // job 7
+    [Fact]
     public void NewServerIsFreshKindZeroWithEmptyStrings()
     {
         int live = Live;
@@ -98,7 +98,7 @@ public unsafe class DataTests
         Assert.Equal(live, Live);
     }
 
-    [Theory] // job 7
+    [Theory]
     [InlineData(0, "start 0,stop 0")]
     [InlineData(1, "start 1,stop 1")]
     [InlineData(2, "start 2,stop 2")]
@@ -118,27 +118,27 @@ public unsafe class DataTests
         Assert.Equal((steps, 0), (Steps, (int)*((byte*)s + 32)));
     }
 
-    [Fact] // job 7
+    [Fact]
     public void ServerListRemoveClearReset()
     {
         CServerList* list = New<CServerList>();
         int live = Live;
         CServer* listed = Module1.InitServer(New<CServer>());
-        Module1.gab((int)list, listed);
+        Module1.PtrListAddTail((int)list, listed);
         int withOne = Live;
         Module1.RemoveServer(list, Module1.InitServer(New<CServer>()));
         Assert.Equal((1, withOne), (Count((int)list), Live));
         CServer* other = Module1.InitServer(New<CServer>());
-        Module1.gab((int)list, other);
+        Module1.PtrListAddTail((int)list, other);
         (*(int*)listed, *(int*)other) = (2, 3);
         Module1.ResetServerList(list);
-        CServer* fresh = (CServer*)*(int*)Module1.enh((CPtrList*)list);
+        CServer* fresh = (CServer*)*(int*)Module1.PtrListGetHead((CPtrList*)list);
         Assert.Equal((1, withOne, 0), (Count((int)list), Live, At(fresh, 0)));
         Module1.ClearServerList(list);
         Assert.Equal((0, live), (Count((int)list), Live));
     }
 
-    [Theory] // job 8
+    [Theory]
     [InlineData(0, 5, true)]
     [InlineData(1, 5, false)]
     [InlineData(0, 4, false)]
@@ -148,13 +148,13 @@ public unsafe class DataTests
         (*(int*)((int)list + 28), *(int*)((int)list + 32)) = (at28, at32);
         int live = Live;
         CServiceProvider* p = New<CServiceProvider>();
-        Module1.gab((int)list, p);
+        Module1.PtrListAddTail((int)list, p);
         Module1.Store.Clear();
         Module1.RemoveServiceProvider(list, p);
-        Assert.Equal((told ? "fod " + (int)p : "", 0, live), (Steps, Count((int)list), Live));
-        for (int i = 0; i < 2; i++) Module1.gab((int)list, New<CServiceProvider>());
+        Assert.Equal((told ? "ServiceProviderDeleteFromStore " + (int)p : "", 0, live), (Steps, Count((int)list), Live));
+        for (int i = 0; i < 2; i++) Module1.PtrListAddTail((int)list, New<CServiceProvider>());
         Module1.ClearServiceProviderList(list);
-        Assert.Equal((told ? "fod " + (int)p : "", 0, live), (Steps, Count((int)list), Live));
+        Assert.Equal((told ? "ServiceProviderDeleteFromStore " + (int)p : "", 0, live), (Steps, Count((int)list), Live));
     }
 
     static ServicelistStru* Entry(short number)
@@ -170,7 +170,7 @@ public unsafe class DataTests
         return e;
     }
 
-    [Theory] // job 9
+    [Theory]
     [InlineData(3, 3)]
     [InlineData(5, 5)]
     [InlineData(7, 5)]
@@ -181,12 +181,12 @@ public unsafe class DataTests
         *(int*)((int)list + 32) = 5;
         int live = Live;
         ServicelistStru* e = Entry(number);
-        Module1.gab((int)list, e);
+        Module1.PtrListAddTail((int)list, e);
         Module1.RemoveServiceEntry(list, e);
         Assert.Equal((next, 0, live), (At(list, 32), Count((int)list), Live));
     }
 
-    [Fact] // job 9
+    [Fact]
     public void ClearServiceAndGroupListsFreeEach()
     {
         CPMEXServiceList* services = New<CPMEXServiceList>();
@@ -195,8 +195,8 @@ public unsafe class DataTests
         int live = Live;
         for (short i = 1; i <= 2; i++)
         {
-            Module1.gab((int)services, Entry(i));
-            Module1.gab((int)groups, Module1.Group_Construct(New<CGroup>()));
+            Module1.PtrListAddTail((int)services, Entry(i));
+            Module1.PtrListAddTail((int)groups, Module1.Group_Construct(New<CGroup>()));
         }
         Module1.ClearServiceList(services);
         Module1.ClearGroupList(groups);
@@ -209,7 +209,7 @@ public unsafe class DataTests
         CPtrList* list = New<CPtrList>();
         for (int i = 1; i <= 3; i++)
         {
-            Module1.gab((int)list, (void*)i);
+            Module1.PtrListAddTail((int)list, (void*)i);
         }
         __POSITION* position = Module1.GetHeadPosition(list);
         int[] seen = new int[3];

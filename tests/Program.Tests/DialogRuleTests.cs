@@ -3,7 +3,7 @@ using System.Reflection;
 using Xunit;
 using static Module1;
 
-// Job 13: each dialog gets its window with its DoDataExchange and OnInitDialog, as MFC runs it.
+// Each dialog gets its window with its DoDataExchange and OnInitDialog, as MFC runs it.
 // Helpers stay non-generic: Mono aborts on function-pointer calls inside generic methods.
 public unsafe class DialogRuleTests
 {
@@ -11,22 +11,22 @@ public unsafe class DialogRuleTests
     {
         CWnd* d = (CWnd*)@new((uint)size);
         CreateWindowFor(d, 0, 0, (delegate*<CWnd*, CDataExchange*, void>)Fn(dde));
-        if (init) gcp((CDialog*)d);
+        if (init) DialogOnInitDialog((CDialog*)d);
         return d;
     }
     static void* Fn(string name) => (void*)typeof(Module1).GetMethod(name, BindingFlags.Static | BindingFlags.NonPublic).MethodHandle.GetFunctionPointer();
     static Window Item(void* d, int id) => Windows[GetDlgItem(((CWnd*)d)->m_hWnd, id)];
     static bool[] On(void* d, params int[] ids) => ids.Select(id => Item(d, id).Enabled).ToArray();
-    static string Text(void* o, int at) => new string(fvi((ATL.cj*)((int)o + at)));
+    static string Text(void* o, int at) => new string(StringGetString((ATL.CSimpleStringT*)((int)o + at)));
     static void Pick(void* d, int at)
     {
         var item = (sbyte*)@new(2u); // list messages carry 32-bit pointers
         *item = 65;
-        euc((CListBox*)((int)d + at), eum((CListBox*)((int)d + at), item));
+        ListBoxSetCurSel((CListBox*)((int)d + at), ListBoxAddString((CListBox*)((int)d + at), item));
     }
     static void* DeviceProps() => Dialog(sizeof(CDlgPMSVV2DeviceProperties), "DevicePropertiesDoDataExchange");
     static void* Database() => Dialog(sizeof(CDlgPreferencesDatabase), "PreferencesDatabaseDoDataExchange");
-    static void* Messaging() => Dialog(sizeof(CDlgDevicePropsTextMessaging), "esy");
+    static void* Messaging() => Dialog(sizeof(CDlgDevicePropsTextMessaging), "DevicePropsTextMessagingDoDataExchange");
 
     [Theory, InlineData("secret", true), InlineData("Secret", false)]
     public void PasswordOkOnlyWhenConfirmationMatches(string typed, bool ok)
@@ -118,8 +118,8 @@ public unsafe class DialogRuleTests
         var d = (CDlgDevicePropsTextMessaging*)Messaging();
         if (on == 1) Pick(d, 1696);
         Item(d, 1035).Check = on;
-        etl(d);
-        etq(d);
+        DevicePropsTextMessagingOnListSelChange(d);
+        DevicePropsTextMessagingOnOptionsCheck(d);
         Assert.All(On(d, 1030, 1055, 1056, 1036, 1037, 1038), e => Assert.Equal(on == 1, e));
         Assert.True(IsModified(d));
     }
@@ -127,8 +127,8 @@ public unsafe class DialogRuleTests
     [Fact]
     public void AddServerFocusesTheName()
     {
-        var d = (CDlgAddServer*)Dialog(sizeof(CDlgAddServer), "eos", false);
-        Assert.Equal((0, Item(d, 1028).Handle), (eow(d), FocusWindow));
+        var d = (CDlgAddServer*)Dialog(sizeof(CDlgAddServer), "AddServerDoDataExchange", false);
+        Assert.Equal((0, Item(d, 1028).Handle), (AddServerOnInitDialog(d), FocusWindow));
     }
 
     // A page with its device: each control typed "v<id>" and checked, then the page's handler.
@@ -143,10 +143,10 @@ public unsafe class DialogRuleTests
     static string[] Strings(CDevice* device, int at, int n) => Enumerable.Range(0, n).Select(i => Text(device, at + 4 * i)).ToArray();
 
     [Theory] // Address, General, Organization (control 1074 to +172), Telephones: OK saves, edits mark modified
-    [InlineData(24, "eqg", "eql", "eqn", 1060, 1061, 1062, 1065, 1063)]
-    [InlineData(44, "ere", "eri", "erk", 1028, 1029, 1034, 1001, 1036, 1038, 1039, 1040, 1042, 1030)]
-    [InlineData(160, "ers", "erw", "ery", 1071, 1072, 1073, 1074)]
-    [InlineData(136, "esk", "eso", "esq", 1003, 1066, 1067, 1068, 1069, 1070)]
+    [InlineData(24, "DevicePropsAddressDoDataExchange", "DevicePropsAddressOnOK", "DevicePropsAddressOnEditChange", 1060, 1061, 1062, 1065, 1063)]
+    [InlineData(44, "DevicePropsGeneralDoDataExchange", "DevicePropsGeneralOnOK", "DevicePropsGeneralOnEditChange", 1028, 1029, 1034, 1001, 1036, 1038, 1039, 1040, 1042, 1030)]
+    [InlineData(160, "DevicePropsOrganizationDoDataExchange", "DevicePropsOrganizationOnOK", "DevicePropsOrganizationOnEditChange", 1071, 1072, 1073, 1074)]
+    [InlineData(136, "DevicePropsTelephonesDoDataExchange", "DevicePropsTelephonesOnOK", "DevicePropsTelephonesOnEditChange", 1003, 1066, 1067, 1068, 1069, 1070)]
     public void PagesSaveIntoTheirDevice(int at, string dde, string ok, string edit, params int[] ids)
     {
         void* d = Dialog(sizeof(CDlgDevicePropsAddress), dde); // the largest of the four pages
@@ -158,17 +158,17 @@ public unsafe class DialogRuleTests
     [Fact]
     public void ApplySavesAndMessagingPageSaves()
     {
-        var o = (CDlgDevicePropsOrganization*)Dialog(sizeof(CDlgDevicePropsOrganization), "ers");
-        CDevice* device = Saved(o, "erw");
+        var o = (CDlgDevicePropsOrganization*)Dialog(sizeof(CDlgDevicePropsOrganization), "DevicePropsOrganizationDoDataExchange");
+        CDevice* device = Saved(o, "DevicePropsOrganizationOnOK");
         Item(o, 1074).Text = "applied";
-        Assert.Equal((1, "applied"), (erx(o), Text(device, 172)));
+        Assert.Equal((1, "applied"), (DevicePropsOrganizationOnKillActive(o), Text(device, 172)));
         int[] texts = { 1007, 1008, 1009, 1011, 1012, 1010, 1104, 1021, 1020, 1022, 1031, 1033, 1024, 1023, 1026, 1032, 1034, 1013 };
         int[] ints = { 1148, 1035, 1036, 1037, 1038, 1044, 1006, 1146, 1000, 1028 }; // 1028: radio, index 0
         var m = (CDlgDevicePropsTextMessaging*)Messaging();
-        device = Saved(m, "ete", texts.Concat(ints).ToArray());
+        device = Saved(m, "DevicePropsTextMessagingOnOK", texts.Concat(ints).ToArray());
         Assert.Equal(texts.Select(id => "v" + id), Strings(device, 176, 18));
         Assert.Equal(new[] { 1, 1, 1, 1, 1, 1, 1, 1, 1, 0 }, Enumerable.Range(0, 10).Select(i => *(int*)((int)device + 84 + 4 * i)));
-        eth(m);
+        DevicePropsTextMessagingOnEditChange(m);
         Assert.True(IsModified(m));
     }
 }

@@ -5,7 +5,7 @@ using System.Net.Sockets;
 using System.Text;
 using Xunit;
 
-// Job 5: Device_Exists against Debian's slapd, loaded from Data/devices.ldif.
+// Device_Exists against Debian's slapd, loaded from Data/devices.ldif.
 public unsafe class DirectoryTests
 {
     static Process Run(string file, string arguments) =>
@@ -16,7 +16,7 @@ public unsafe class DirectoryTests
         CDevice* d = Module1.Device_Construct((CDevice*)Module1.@new(324u));
         fixed (byte* name = Encoding.ASCII.GetBytes($"127.0.0.1:{port}/{cn},dc=example,dc=com\0"))
         {
-            Module1.fzy((ATL.ObjectHandle*)((int)d + 20), (sbyte*)name);
+            Module1.StringAssign((ATL.ObjectHandle*)((int)d + 20), (sbyte*)name);
         }
         int result = Module1.Device_Exists(d);
         Module1.Device_DeletingDestructor(d, 1u);

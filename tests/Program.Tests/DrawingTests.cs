@@ -14,7 +14,7 @@ public unsafe class DrawingTests
 
     static int At(void* p, int offset) => *(int*)((byte*)p + offset);
 
-    [Theory] // job 15: output calls take the DC at +4, attribute queries the one at +8
+    [Theory] // output calls take the DC at +4, attribute queries the one at +8
     [InlineData(true)]
     [InlineData(false)]
     public void EachCallTakesItsOwnDCHandle(bool outputOnly)
@@ -78,11 +78,11 @@ public unsafe class DrawingTests
 
         CWnd* frame = New<CWnd>();
         Window window = Module1.Windows[Module1.CreateWindowFor(frame, 0, 0, null)];
-        HICON__* big = Module1.epr(null, 128), other = Module1.epr(null, 129);
+        HICON__* big = Module1.WinAppLoadIcon(null, 128), other = Module1.WinAppLoadIcon(null, 129);
         Assert.True(Module1.SetWindowIcon(frame, big, 1) == null && Module1.SetWindowIcon(frame, other, 1) == big);
         CImageList* images = New<CImageList>();
         *(int*)((byte*)images + 4) = 77;
-        Assert.Equal((0, 1, (int)other, 0), (Module1.epq(images, big), Module1.epq(images, other), window.BigIcon, window.SmallIcon));
+        Assert.Equal((0, 1, (int)other, 0), (Module1.ImageListAdd(images, big), Module1.ImageListAdd(images, other), window.BigIcon, window.SmallIcon));
         Assert.Equal(new[] { (int)big, (int)other }, Module1.ImageLists[77]);
 
         CMenu* menu = New<CMenu>();

@@ -1,7 +1,7 @@
 using Xunit;
 using static Module1;
 
-// Jobs 14 and 16.
+// The main frame, the application and the start.
 public unsafe class MainFrameTests
 {
     static void* New(int size) => @new((uint)size);
@@ -30,7 +30,7 @@ public unsafe class MainFrameTests
         Assert.Equal(1, InitializeApp((CPageMasterApp*)New(sizeof(CPageMasterApp))));
     }
 
-    // The first commit reads the int at the frame's +236 and focuses the window it points to.
+    // ClearMainFrameState reads the int at the frame's +236 and focuses the window it points to.
     [Fact]
     public void FocusGoesToTheView()
     {
@@ -48,7 +48,7 @@ public unsafe class MainFrameTests
         (walk->m_dwEnumMode, walk->m_dwQueryHandle) = (5u, 9);
         Store.Clear();
         OnDeviceCommand((CMainFrame*)frame, 61536u, 0);
-        Assert.Equal(new[] { "els", "fgk 9" }, Store);
+        Assert.Equal(new[] { "DeviceListAbortEnumMode5", "CloseQueryHandle 9" }, Store);
     }
 
     [Fact]
@@ -66,14 +66,14 @@ public unsafe class MainFrameTests
     [Fact]
     public void SameNameRegistersSameMessage()
     {
-        ecb = ebg = (sbyte*)New(2);
-        ebe = (sbyte*)New(2);
-        (*ecb, *ebe) = (65, 66);
+        CustomMessageNameA = CustomMessageNameB = (sbyte*)New(2);
+        CustomMessageNameC = (sbyte*)New(2);
+        (*CustomMessageNameA, *CustomMessageNameC) = (65, 66);
         RegisterCustomMessageA();
         RegisterCustomMessageB();
         RegisterCustomMessageC();
-        ecb = ebg = ebe = null;
-        Assert.True(eas >= 0xC000u && eas == eao && eau != eas);
+        CustomMessageNameA = CustomMessageNameB = CustomMessageNameC = null;
+        Assert.True(CustomMessageA >= 0xC000u && CustomMessageA == CustomMessageB && CustomMessageC != CustomMessageA);
     }
 
     [Fact]
@@ -82,8 +82,8 @@ public unsafe class MainFrameTests
         Assert.Equal(0, Main());
         Window main = Windows[g_hMainWindow];
         Assert.Equal(g_hMainWindow, ((CWnd*)main.Object)->m_hWnd);
-        Assert.True(AfxGetApp() != null && AfxGetInstanceHandle() != null && kc == 1);
+        Assert.True(AfxGetApp() != null && AfxGetInstanceHandle() != null && DomainInitialized == 1);
         Assert.Equal("Program", new string(AfxGetAppName()));
-        Assert.Equal(0u, eas); // the names are hidden data: nothing registered
+        Assert.Equal(0u, CustomMessageA); // the names are hidden data: nothing registered
     }
 }

@@ -28,7 +28,7 @@ public unsafe class ModuleLoadTests
         Module1.ResetFourthProgressState();
     }
 
-    [Fact] // job 2
+    [Fact]
     public void LoadRunsTheStagesAndUnloadRunsTheExitListsOnce()
     {
         Unload();
@@ -37,16 +37,16 @@ public unsafe class ModuleLoadTests
         try
         {
             Module1.Initialize(module);
-            Assert.Equal((1, 1, false), (Module1.kn, Module1.kc, Module1.NeedsInitialization()));
-            Assert.All(new[] { Module1.kf, Module1.ka, Module1.ki, Module1.jv }, s => Assert.Equal(Progress.State.Finished, s));
-            Assert.Equal(2, Module1.ky); // one lock, referenced by both exit lists
-            Register(ref Module1.kw, &First);
+            Assert.Equal((1, 1, false), (Module1.InitializedDomainCount, Module1.DomainInitialized, Module1.NeedsInitialization()));
+            Assert.All(new[] { Module1.VtablesProgress, Module1.NativeProgress, Module1.PerProcessProgress, Module1.PerAppDomainProgress }, s => Assert.Equal(Progress.State.Finished, s));
+            Assert.Equal(2, Module1.LockReferenceCount); // one lock, referenced by both exit lists
+            Register(ref Module1.__onexitend_m, &First);
             Register(ref Module1.__onexitend_app_domain, &Second);
             Register(ref Module1.__onexitend_app_domain, &Third);
             Module1.DomainUnload(null, EventArgs.Empty);
             Module1.DomainUnload(null, EventArgs.Empty);
             Assert.Equal("third second first", string.Join(" ", Log));
-            Assert.Equal((0, true, true), (Module1.kn, Module1.kx == null, Module1.NeedsInitialization()));
+            Assert.Equal((0, true, true), (Module1.InitializedDomainCount, Module1.LockHandle == null, Module1.NeedsInitialization()));
         }
         finally
         {
@@ -67,7 +67,7 @@ public unsafe class ModuleLoadTests
             var e = Assert.Throws<ModuleLoadException>(() => Module1.Initialize((Module1.LanguageSupport*)module));
             Assert.Equal("The C++ module failed to load during native initialization.\n", e.Message);
             Assert.IsType<InvalidOperationException>(e.InnerException);
-            Assert.Equal(0, Module1.kn); // the cleanup took the domain back off the count
+            Assert.Equal(0, Module1.InitializedDomainCount); // the cleanup took the domain back off the count
         }
         finally
         {

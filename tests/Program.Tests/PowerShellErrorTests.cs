@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using AldaLio;
 using Xunit;
 
-// Job 1: the dialog opens with its message, icon and image and answers Retry, Cancel and Enter.
+// The dialog opens with its message, icon and image and answers Retry, Cancel and Enter.
 public class PowerShellErrorTests
 {
     private static DialogResult Show(string message, Action<FrmPowerShellError> whenShown, out bool doNotShow)

@@ -2,7 +2,7 @@ using System.Linq;
 using Xunit;
 using static Module1;
 
-// Jobs 10 and 11.
+// The splash screen and the coloured check boxes.
 public unsafe class SplashAndCheckBoxTests
 {
     static CWnd* Windowed(int size)
@@ -59,9 +59,9 @@ public unsafe class SplashAndCheckBoxTests
         Assert.Equal((1, 0), (over->m_nCheckState, passed->m_nCheckState));
         ColoredCheckBox_OnLButtonDown(box, 1u, default);
         Assert.Equal((0, 0), (box->m_nCheckState, m_ccbGlobalState));
-        efa(passed, 1);
-        efa(passed, 1);
-        Assert.Equal((2, 1, 1), (Win(box).Redraws, Win(passed).Redraws, efb(passed)));
+        ColoredCheckBox_SetCheck(passed, 1);
+        ColoredCheckBox_SetCheck(passed, 1);
+        Assert.Equal((2, 1, 1), (Win(box).Redraws, Win(passed).Redraws, ColoredCheckBox_GetCheck(passed)));
     }
 
     [Fact]
@@ -74,7 +74,7 @@ public unsafe class SplashAndCheckBoxTests
             foreach (int b in boxes.Skip(1)) ((CColoredCheckBox*)b)->m_nCheckState = 1;
             for (int all = 1; all >= 0; all--)
             {
-                if (row == 2096) etf(page); else etg(page);
+                if (row == 2096) DevicePropsTextMessagingToggleFirstHourRow(page); else DevicePropsTextMessagingToggleSecondHourRow(page);
                 Assert.All(boxes, b => Assert.Equal(all, ((CColoredCheckBox*)b)->m_nCheckState));
             }
         }

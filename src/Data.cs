@@ -24,55 +24,55 @@ internal static unsafe partial class Module1
 {
     private static bool IsDeviceString(int offset) => offset >= 20 && offset <= 80 || offset >= 136 && offset <= 244;
 
-    internal static CDevice* Device_Construct(CDevice* b)
+    internal static CDevice* Device_Construct(CDevice* @this)
     {
         for (int offset = 20; offset <= 244; offset += 4)
         {
             if (IsDeviceString(offset))
             {
-                StringConstruct((ATL.ObjectHandle*)((int)b + offset));
+                StringConstruct((ATL.ObjectHandle*)((int)@this + offset));
             }
         }
-        *(int*)((int)b + 276) = (int)@new(28u);
-        *(int*)((int)b + 320) = 0;
-        return b;
+        *(int*)((int)@this + 276) = (int)@new(28u);
+        *(int*)((int)@this + 320) = 0;
+        return @this;
     }
 
-    internal static void DeviceDestruct(CDevice* b)
+    internal static void DeviceDestruct(CDevice* @this)
     {
         for (int offset = 20; offset <= 244; offset += 4)
         {
             if (IsDeviceString(offset))
             {
-                StringDestruct((ATL.ObjectHandle*)((int)b + offset));
+                StringDestruct((ATL.ObjectHandle*)((int)@this + offset));
             }
         }
-        DeletePtrList(*(int*)((int)b + 276), false);
+        DeletePtrList(*(int*)((int)@this + 276), false);
     }
 
-    internal static CGroup* Group_Construct(CGroup* b)
+    internal static CGroup* Group_Construct(CGroup* @this)
     {
         for (int offset = 40; offset <= 52; offset += 4)
         {
-            *(int*)((int)b + offset) = (int)@new(28u);
+            *(int*)((int)@this + offset) = (int)@new(28u);
         }
-        return b;
+        return @this;
     }
 
-    internal static void GroupDestruct(CGroup* b)
+    internal static void GroupDestruct(CGroup* @this)
     {
         for (int offset = 40; offset <= 52; offset += 4)
         {
-            DeletePtrList(*(int*)((int)b + offset), offset < 48);
+            DeletePtrList(*(int*)((int)@this + offset), offset < 48);
         }
     }
 
-    internal static void DeviceListDeleteDevice(CDeviceList* b, int device)
+    internal static void DeviceListDeleteDevice(CDeviceList* @this, int device)
     {
-        __POSITION* position = PtrListFind((CPtrList*)b, (void*)device, 0);
+        __POSITION* position = PtrListFind((CPtrList*)@this, (void*)device, 0);
         if (position != null)
         {
-            PtrListRemoveAt((CPtrList*)b, position);
+            PtrListRemoveAt((CPtrList*)@this, position);
         }
         if (device != 0)
         {
@@ -80,12 +80,12 @@ internal static unsafe partial class Module1
         }
     }
 
-    internal static void GroupListDeleteGroup(CGroupList* b, int group)
+    internal static void GroupListDeleteGroup(CGroupList* @this, int group)
     {
-        __POSITION* position = PtrListFind((CPtrList*)b, (void*)group, 0);
+        __POSITION* position = PtrListFind((CPtrList*)@this, (void*)group, 0);
         if (position != null)
         {
-            PtrListRemoveAt((CPtrList*)b, position);
+            PtrListRemoveAt((CPtrList*)@this, position);
         }
         if (group != 0)
         {
@@ -94,13 +94,13 @@ internal static unsafe partial class Module1
     }
 
     // Puts back the default server: one new server of kind 0, at the tail.
-    internal static void ServerListAddDefaultServer(CServerList* b)
+    internal static void ServerListAddDefaultServer(CServerList* @this)
     {
         CServer* server = (CServer*)@new(36u);
-        PtrListAddTail((int)b, server != null ? InitServer(server) : null);
+        PtrListAddTail((int)@this, server != null ? InitServer(server) : null);
     }
 
-    internal static void ServiceProviderDestruct(CServiceProvider* b)
+    internal static void ServiceProviderDestruct(CServiceProvider* @this)
     {
         // A provider owns nothing (no strings or lists are made for it),
         // so its destructor has nothing to release.

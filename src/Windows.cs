@@ -77,26 +77,26 @@ internal static unsafe partial class Module1
     /// <summary>
     /// Saves the Address page: the five strings that DevicePropsAddressDoDataExchange binds go to the device at +24..+40.
     /// </summary>
-    internal static void DevicePropsAddressSaveToDevice(CDlgDevicePropsAddress* b)
+    internal static void DevicePropsAddressSaveToDevice(CDlgDevicePropsAddress* @this)
     {
-        WndUpdateData((CWnd*)b, 1);
-        StringAssign((int)(*(int*)((int)b + 136)) + 24, (CStringT*)((int)b + 140));
-        StringAssign((int)(*(int*)((int)b + 136)) + 28, (CStringT*)((int)b + 144));
-        StringAssign((int)(*(int*)((int)b + 136)) + 32, (CStringT*)((int)b + 148));
-        StringAssign((int)(*(int*)((int)b + 136)) + 36, (CStringT*)((int)b + 152));
-        StringAssign((int)(*(int*)((int)b + 136)) + 40, (CStringT*)((int)b + 156));
+        WndUpdateData((CWnd*)@this, 1);
+        StringAssign((int)(*(int*)((int)@this + 136)) + 24, (CStringT*)((int)@this + 140));
+        StringAssign((int)(*(int*)((int)@this + 136)) + 28, (CStringT*)((int)@this + 144));
+        StringAssign((int)(*(int*)((int)@this + 136)) + 32, (CStringT*)((int)@this + 148));
+        StringAssign((int)(*(int*)((int)@this + 136)) + 36, (CStringT*)((int)@this + 152));
+        StringAssign((int)(*(int*)((int)@this + 136)) + 40, (CStringT*)((int)@this + 156));
     }
 
     /// <summary>
     /// Saves the General page: the ten strings that DevicePropsGeneralDoDataExchange binds (+140..+176) go to the device at
     /// +44..+80 in the same order.
     /// </summary>
-    internal static void DevicePropsGeneralSaveToDevice(CDlgDevicePropsGeneral* b)
+    internal static void DevicePropsGeneralSaveToDevice(CDlgDevicePropsGeneral* @this)
     {
-        WndUpdateData((CWnd*)b, 1);
+        WndUpdateData((CWnd*)@this, 1);
         for (int i = 0; i < 10; i++)
         {
-            StringAssign((int)(*(int*)((int)b + 136)) + 44 + i * 4, (CStringT*)((int)b + 140 + i * 4));
+            StringAssign((int)(*(int*)((int)@this + 136)) + 44 + i * 4, (CStringT*)((int)@this + 140 + i * 4));
         }
     }
 
@@ -104,37 +104,37 @@ internal static unsafe partial class Module1
     /// Saves the Text Messaging page: the ten ints (checks and radio) that DevicePropsTextMessagingDoDataExchange binds go to the
     /// device at +84..+120 and its eighteen strings to +176..+244, each set in page order.
     /// </summary>
-    internal static void DevicePropsTextMessagingSaveToDevice(CDlgDevicePropsTextMessaging* b)
+    internal static void DevicePropsTextMessagingSaveToDevice(CDlgDevicePropsTextMessaging* @this)
     {
-        WndUpdateData((CWnd*)b, 1);
-        int device = *(int*)((int)b + 136);
+        WndUpdateData((CWnd*)@this, 1);
+        int device = *(int*)((int)@this + 136);
         int[] ints = { 940, 944, 948, 952, 956, 1216, 1220, 1308, 1396, 1440 };
         for (int i = 0; i < ints.Length; i++)
         {
-            *(int*)(device + 84 + i * 4) = *(int*)((int)b + ints[i]);
+            *(int*)(device + 84 + i * 4) = *(int*)((int)@this + ints[i]);
         }
         int[] strings = { 916, 920, 924, 928, 932, 936, 1212, 1400, 1404, 1408, 1412, 1416, 1420, 1424, 1428, 1432, 1436, 6320 };
         for (int i = 0; i < strings.Length; i++)
         {
-            StringAssign(device + 176 + i * 4, (CStringT*)((int)b + strings[i]));
+            StringAssign(device + 176 + i * 4, (CStringT*)((int)@this + strings[i]));
         }
     }
 
     /// <summary>
     /// Hides the splash window.
     /// </summary>
-    internal static void SplashScreenExHide(CSplashScreenEx* b)
+    internal static void SplashScreenExHide(CSplashScreenEx* @this)
     {
-        ShowWindow(*(int*)((int)b + 32), 0);
+        ShowWindow(*(int*)((int)@this + 32), 0);
     }
 
     /// <summary>
     /// Draws the splash text (+120) in its colour (+160) and format (+156) into its text rectangle
     /// (+140, the 16 bytes before the format) on the DC's output handle (+4).
     /// </summary>
-    internal static void SplashScreenExDrawWindow(CSplashScreenEx* b, CDC* pDC)
+    internal static void SplashScreenExDrawWindow(CSplashScreenEx* @this, CDC* pDC)
     {
-        SetTextColor(*(int*)((int)pDC + 4), (uint)*(int*)((int)b + 160));
-        DrawTextA(*(int*)((int)pDC + 4), StringGetString((CSimpleStringT*)((int)b + 120)), -1, (tagRECT*)((int)b + 140), (uint)*(int*)((int)b + 156));
+        SetTextColor(*(int*)((int)pDC + 4), (uint)*(int*)((int)@this + 160));
+        DrawTextA(*(int*)((int)pDC + 4), StringGetString((CSimpleStringT*)((int)@this + 120)), -1, (tagRECT*)((int)@this + 140), (uint)*(int*)((int)@this + 156));
     }
 }

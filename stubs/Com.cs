@@ -201,19 +201,19 @@ internal static unsafe partial class Module1
         }
     }
 
-    internal static int ConnectionPtrCreateInstance(_ConnectionPtr* b, sbyte* str, IUnknown* pOuter, uint dwClsContext) => CreateComObject((void**)&b->m_pInterface, str, UuidOfConnection());
+    internal static int ConnectionPtrCreateInstance(_ConnectionPtr* @this, sbyte* str, IUnknown* pOuter, uint dwClsContext) => CreateComObject((void**)&@this->m_pInterface, str, UuidOfConnection());
 
-    internal static int RecordsetPtrCreateInstance(_RecordsetPtr* b, sbyte* str, IUnknown* pOuter, uint dwClsContext) => CreateComObject((void**)&b->m_pInterface, str, UuidOfRecordset());
+    internal static int RecordsetPtrCreateInstance(_RecordsetPtr* @this, sbyte* str, IUnknown* pOuter, uint dwClsContext) => CreateComObject((void**)&@this->m_pInterface, str, UuidOfRecordset());
 
-    internal static void FieldPtrAddRef(FieldPtr* b) => AddRefComObject(b->m_pInterface);
+    internal static void FieldPtrAddRef(FieldPtr* @this) => AddRefComObject(@this->m_pInterface);
 
-    internal static void FieldPtrRelease(FieldPtr* b) => ReleaseComObject(b->m_pInterface);
+    internal static void FieldPtrRelease(FieldPtr* @this) => ReleaseComObject(@this->m_pInterface);
 
-    internal static void FieldsPtrAddRef(FieldsPtr* b) => AddRefComObject(b->m_pInterface);
+    internal static void FieldsPtrAddRef(FieldsPtr* @this) => AddRefComObject(@this->m_pInterface);
 
-    internal static void FieldsPtrRelease(FieldsPtr* b) => ReleaseComObject(b->m_pInterface);
+    internal static void FieldsPtrRelease(FieldsPtr* @this) => ReleaseComObject(@this->m_pInterface);
 
-    internal static void ConnectionPtrRelease(_ConnectionPtr* b) => ReleaseComObject(b->m_pInterface);
+    internal static void ConnectionPtrRelease(_ConnectionPtr* @this) => ReleaseComObject(@this->m_pInterface);
 
-    internal static void RecordsetPtrRelease(_RecordsetPtr* b) => ReleaseComObject(b->m_pInterface);
+    internal static void RecordsetPtrRelease(_RecordsetPtr* @this) => ReleaseComObject(@this->m_pInterface);
 }

@@ -144,30 +144,30 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>CWnd::SetFocus: returns the window that had the focus.</summary>
-    internal static CWnd* WndSetFocus(CWnd* b) => WndFromHandle(SetFocus(b->m_hWnd));
+    internal static CWnd* WndSetFocus(CWnd* @this) => WndFromHandle(SetFocus(@this->m_hWnd));
 
-    internal static CWnd* WndSetFocus(int b) => WndSetFocus((CWnd*)b);
+    internal static CWnd* WndSetFocus(int @this) => WndSetFocus((CWnd*)@this);
 
     /// <summary>CWnd::MessageBox: a null caption is the application's name.</summary>
-    internal static int WndMessageBox(CWnd* b, sbyte* lpszText, sbyte* lpszCaption, uint nType)
+    internal static int WndMessageBox(CWnd* @this, sbyte* lpszText, sbyte* lpszCaption, uint nType)
     {
-        return MessageBox((HWND__*)b->m_hWnd, lpszText, lpszCaption != null ? lpszCaption : AfxGetAppName(), nType);
+        return MessageBox((HWND__*)@this->m_hWnd, lpszText, lpszCaption != null ? lpszCaption : AfxGetAppName(), nType);
     }
 
     // CWnd::Default: DefWindowProc's answer for the messages routed here (create, size, keys, mouse) is 0.
-    internal static int WndDefault(CWnd* b) => 0;
+    internal static int WndDefault(CWnd* @this) => 0;
 
     // CWnd::PreTranslateMessage: no default processing.
-    internal static int WndPreTranslateMessage(CWnd* b, tagMSG* pMsg) => 0;
+    internal static int WndPreTranslateMessage(CWnd* @this, tagMSG* pMsg) => 0;
 
     // CWnd::OnDestroy: Default().
-    internal static void WndOnDestroy(CWnd* b) => WndDefault(b);
+    internal static void WndOnDestroy(CWnd* @this) => WndDefault(@this);
 
     // CWnd::OnSysCommand: Default() carries the command on.
-    internal static void FrameWndOnSysCommand(CFrameWnd* b, uint nID, int lParam) => WndDefault((CWnd*)b);
+    internal static void FrameWndOnSysCommand(CFrameWnd* @this, uint nID, int lParam) => WndDefault((CWnd*)@this);
 
     /// <summary>CWnd::PreCreateWindow: the default child class, and a child's id is its CWnd.</summary>
-    internal static int WndPreCreateWindow(CWnd* b, tagCREATESTRUCTA* cs)
+    internal static int WndPreCreateWindow(CWnd* @this, tagCREATESTRUCTA* cs)
     {
         if (cs->lpszClass == 0)
         {
@@ -176,13 +176,13 @@ internal static unsafe partial class Module1
         // hMenu (+8) of a child window is its id.
         if (*(int*)((byte*)cs + 8) == 0 && (cs->style & 0x40000000) != 0)
         {
-            *(int*)((byte*)cs + 8) = (int)b;
+            *(int*)((byte*)cs + 8) = (int)@this;
         }
         return 1;
     }
 
     /// <summary>CFrameWnd::PreCreateWindow: the frame class, FWS_PREFIXTITLE with FWS_ADDTOTITLE, WS_EX_CLIENTEDGE.</summary>
-    internal static int FrameWndPreCreateWindow(CFrameWnd* b, tagCREATESTRUCTA* cs)
+    internal static int FrameWndPreCreateWindow(CFrameWnd* @this, tagCREATESTRUCTA* cs)
     {
         if (cs->lpszClass == 0)
         {
@@ -197,26 +197,26 @@ internal static unsafe partial class Module1
     }
 
     // CWinApp::InitInstance: nothing to set up here, success.
-    internal static int WinAppExInitInstance(CWinAppEx* b) => 1;
+    internal static int WinAppExInitInstance(CWinAppEx* @this) => 1;
 
     // ---- dialogs and property pages ----
     /// <summary>
     /// CWnd::UpdateData: runs the DoDataExchange registered for the window in the direction bSave;
     /// 0 when a value fails or the CWnd has no window to exchange with.
     /// </summary>
-    internal static int WndUpdateData(CWnd* b, int bSaveAndValidate)
+    internal static int WndUpdateData(CWnd* @this, int bSaveAndValidate)
     {
-        Window window = FindWindow(b->m_hWnd);
+        Window window = FindWindow(@this->m_hWnd);
         if (window == null || window.DoDataExchange == null)
         {
             return 0;
         }
         CDataExchange* dx = (CDataExchange*)@new(8u);
         dx->m_bSaveAndValidate = bSaveAndValidate;
-        dx->m_pDlgWnd = (int)b;
+        dx->m_pDlgWnd = (int)@this;
         try
         {
-            window.DoDataExchange(b, dx);
+            window.DoDataExchange(@this, dx);
             return 1;
         }
         catch (UserException)
@@ -230,40 +230,40 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>CDialog::OnInitDialog: the members go to the controls (UpdateData(FALSE)).</summary>
-    internal static int DialogOnInitDialog(CDialog* b) => WndUpdateData((CWnd*)b, 0) != 0 ? 1 : 0;
+    internal static int DialogOnInitDialog(CDialog* @this) => WndUpdateData((CWnd*)@this, 0) != 0 ? 1 : 0;
 
     // CPropertyPage's OnInitDialog is CDialog's.
-    internal static int PropertyPageOnInitDialog(CPropertyPage* b) => DialogOnInitDialog((CDialog*)b);
+    internal static int PropertyPageOnInitDialog(CPropertyPage* @this) => DialogOnInitDialog((CDialog*)@this);
 
     /// <summary>CPropertyPage::SetModified: recorded on the page, read by IsModified.</summary>
-    internal static void PropertyPageSetModified(CPropertyPage* b, int bChanged)
+    internal static void PropertyPageSetModified(CPropertyPage* @this, int bChanged)
     {
         if (bChanged != 0)
         {
-            modifiedPages.Add((int)b);
+            modifiedPages.Add((int)@this);
         }
         else
         {
-            modifiedPages.Remove((int)b);
+            modifiedPages.Remove((int)@this);
         }
     }
 
     internal static bool IsModified(void* page) => modifiedPages.Contains((int)page);
 
     // CPropertyPage::OnOK: nothing of its own.
-    internal static void PropertyPageOnOK(CPropertyPage* b)
+    internal static void PropertyPageOnOK(CPropertyPage* @this)
     {
     }
 
     // CPropertyPage::OnApply (PreferencesDatabaseOnApply calls it the base apply): OnOK, then TRUE.
-    internal static int PropertyPageOnApply(CPropertyPage* b)
+    internal static int PropertyPageOnApply(CPropertyPage* @this)
     {
-        PropertyPageOnOK(b);
+        PropertyPageOnOK(@this);
         return 1;
     }
 
     // CPropertyPage::OnKillActive: the controls go to the members (UpdateData(TRUE)).
-    internal static int PropertyPageOnKillActive(CPropertyPage* b) => WndUpdateData((CWnd*)b, 1);
+    internal static int PropertyPageOnKillActive(CPropertyPage* @this) => WndUpdateData((CWnd*)@this, 1);
 
     // ---- dialog data exchange: the dialog's control of that id and the member, in the exchange's direction ----
     private static Window DialogControl(CDataExchange* pDX, int nIDC, string kind)
@@ -390,13 +390,13 @@ internal static unsafe partial class Module1
 
     // ---- GDI wrappers ----
     /// <summary>CGdiObject::Attach.</summary>
-    internal static int GdiObjectAttach(CGdiObject* b, void* hObject)
+    internal static int GdiObjectAttach(CGdiObject* @this, void* hObject)
     {
         if (hObject == null)
         {
             return 0;
         }
-        b->m_hObject = hObject;
+        @this->m_hObject = hObject;
         return 1;
     }
 
@@ -420,14 +420,14 @@ internal static unsafe partial class Module1
     internal static CDC* DCFromHandle(uint hDC) => DCFromHandle((int)hDC);
 
     /// <summary>CDC::Attach: the handle becomes both the output (+4) and the attribute (+8) DC.</summary>
-    internal static int DCAttach(CDC* b, int hDC)
+    internal static int DCAttach(CDC* @this, int hDC)
     {
         if (hDC == 0)
         {
             return 0;
         }
-        *(int*)((byte*)b + 4) = hDC;
-        *(int*)((byte*)b + 8) = hDC;
+        *(int*)((byte*)@this + 4) = hDC;
+        *(int*)((byte*)@this + 8) = hDC;
         return 1;
     }
 
@@ -435,13 +435,13 @@ internal static unsafe partial class Module1
     internal static CMenu* MenuFromHandle(int hMenu) => (CMenu*)TemporaryObject(hMenu, 8u, 4);
 
     /// <summary>CMenu::Attach.</summary>
-    internal static int MenuAttach(CMenu* b, int hMenu)
+    internal static int MenuAttach(CMenu* @this, int hMenu)
     {
         if (hMenu == 0)
         {
             return 0;
         }
-        *(int*)((byte*)b + 4) = hMenu;
+        *(int*)((byte*)@this + 4) = hMenu;
         return 1;
     }
 
@@ -449,9 +449,9 @@ internal static unsafe partial class Module1
     /// CBitmapButton::LoadBitmaps: its four CBitmaps follow the CButton (+84, +96, +108, +120); the
     /// first must load, the others load when given and the result says whether all did.
     /// </summary>
-    internal static int BitmapButtonLoadBitmaps(CBitmapButton* b, ushort lpszBitmapResource, ushort lpszBitmapResourceSel, ushort lpszBitmapResourceFocus, ushort lpszBitmapResourceDisabled)
+    internal static int BitmapButtonLoadBitmaps(CBitmapButton* @this, ushort lpszBitmapResource, ushort lpszBitmapResourceSel, ushort lpszBitmapResourceFocus, ushort lpszBitmapResourceDisabled)
     {
-        if (Bitmap_LoadBitmap((CBitmap*)((byte*)b + 84), lpszBitmapResource) == 0)
+        if (Bitmap_LoadBitmap((CBitmap*)((byte*)@this + 84), lpszBitmapResource) == 0)
         {
             return 0;
         }
@@ -459,7 +459,7 @@ internal static unsafe partial class Module1
         ushort[] others = { lpszBitmapResourceSel, lpszBitmapResourceFocus, lpszBitmapResourceDisabled };
         for (int i = 0; i < 3; i++)
         {
-            if (others[i] != 0 && Bitmap_LoadBitmap((CBitmap*)((byte*)b + 96 + i * 12), others[i]) == 0)
+            if (others[i] != 0 && Bitmap_LoadBitmap((CBitmap*)((byte*)@this + 96 + i * 12), others[i]) == 0)
             {
                 allLoaded = 0;
             }

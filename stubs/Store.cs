@@ -9,13 +9,13 @@ internal static unsafe partial class Module1
     // The group each query handle names in the store (none unless one was put there).
     internal static readonly Dictionary<int, int> StoreQueryGroups = new Dictionary<int, int>();
 
-    internal static void DeviceListCloseEnumMode0(CDeviceList* b) => Store.Add("DeviceListCloseEnumMode0");
+    internal static void DeviceListCloseEnumMode0(CDeviceList* @this) => Store.Add("DeviceListCloseEnumMode0");
 
-    internal static void DeviceListCloseEnumMode1(CDeviceList* b, ATL.CStringT* name) => Store.Add("DeviceListCloseEnumMode1 " + CStringText(name));
+    internal static void DeviceListCloseEnumMode1(CDeviceList* @this, ATL.CStringT* name) => Store.Add("DeviceListCloseEnumMode1 " + CStringText(name));
 
-    internal static void DeviceListAbortEnumMode4(CDeviceList* b) => Store.Add("DeviceListAbortEnumMode4");
+    internal static void DeviceListAbortEnumMode4(CDeviceList* @this) => Store.Add("DeviceListAbortEnumMode4");
 
-    internal static void DeviceListAbortEnumMode5(CDeviceList* b) => Store.Add("DeviceListAbortEnumMode5");
+    internal static void DeviceListAbortEnumMode5(CDeviceList* @this) => Store.Add("DeviceListAbortEnumMode5");
 
     // The store closes the device's own walk and reports success.
     internal static int DeviceAbortEnumMode4(CDevice* device)

@@ -6,20 +6,17 @@ internal partial class Module1
     {
         // Message 334 is CB_SETCURSEL. An index of -1 clears the selection, and the result is
         // CB_ERR when the index is out of range.
-        int result = SendMessage(*(int*)((byte*)@this + 32), 334u, (uint)nSelect, 0);
-        return result;
+        return SendMessage(*(int*)((byte*)@this + 32), 334u, (uint)nSelect, 0);
     }
 
     internal static unsafe HINSTANCE__* AfxGetInstanceHandle()
     {
-        HINSTANCE__* result = (HINSTANCE__*)*(int*)((byte*)AfxGetModuleState() + 8);
-        return result;
+        return (HINSTANCE__*)*(int*)((byte*)AfxGetModuleState() + 8);
     }
 
     internal static unsafe int BitmapButtonLoadBitmaps(CBitmapButton* @this, uint nIDBitmapResource, uint nIDBitmapResourceSel, uint nIDBitmapResourceFocus, uint nIDBitmapResourceDisabled)
     {
-        int result = BitmapButtonLoadBitmaps(@this, (ushort)nIDBitmapResource, (ushort)nIDBitmapResourceSel, (ushort)nIDBitmapResourceFocus, (ushort)nIDBitmapResourceDisabled);
-        return result;
+        return BitmapButtonLoadBitmaps(@this, (ushort)nIDBitmapResource, (ushort)nIDBitmapResourceSel, (ushort)nIDBitmapResourceFocus, (ushort)nIDBitmapResourceDisabled);
     }
 
     internal static unsafe void DtmfPropsDoDataExchange(CDlgDTMFProps* @this, CDataExchange* pDX)
@@ -302,8 +299,7 @@ internal partial class Module1
         // agree when the page is applied.
         WndUpdateData((CWnd*)@this, 1);
         WndUpdateData((CWnd*)@this, 0);
-        int result = PropertyPageOnApply((CPropertyPage*)@this);
-        return result;
+        return PropertyPageOnApply((CPropertyPage*)@this);
     }
 
     internal static unsafe void PreferencesDatabaseOnEditChange(CDlgPreferencesDatabase* @this)
@@ -378,8 +374,7 @@ internal partial class Module1
     internal static unsafe int ComboBoxInsertString(CComboBox* @this, int nIndex, sbyte* lpszString)
     {
         // Message 330 is CB_INSERTSTRING. An index of -1 appends the string at the end.
-        int result = SendMessage(*(int*)((byte*)@this + 32), 330u, (uint)nIndex, lpszString);
-        return result;
+        return SendMessage(*(int*)((byte*)@this + 32), 330u, (uint)nIndex, lpszString);
     }
 
     internal static unsafe CRuntimeClass* PreferencesOptionsGetBaseClass()
@@ -415,8 +410,7 @@ internal partial class Module1
     internal static unsafe int ComboBoxGetCount(CComboBox* @this)
     {
         // Message 326 is CB_GETCOUNT.
-        int result = SendMessage(*(int*)((byte*)@this + 32), 326u, 0u, 0);
-        return result;
+        return SendMessage(*(int*)((byte*)@this + 32), 326u, 0u, 0);
     }
 
     internal static unsafe void SelectProtocolDoDataExchange(CDlgSelectProtocol* @this, CDataExchange* pDX)
@@ -512,15 +506,13 @@ internal partial class Module1
     {
         // Message 409 is LB_GETITEMDATA. The value returned is the 32-bit item data, cast to
         // unsigned.
-        uint result = (uint)SendMessage(*(int*)((byte*)@this + 32), 409u, (uint)nIndex, 0);
-        return result;
+        return (uint)SendMessage(*(int*)((byte*)@this + 32), 409u, (uint)nIndex, 0);
     }
 
     internal static unsafe int ListBoxSetItemData(CListBox* @this, int nIndex, uint dwItemData)
     {
         // Message 410 is LB_SETITEMDATA.
-        int result = SendMessage(*(int*)((byte*)@this + 32), 410u, (uint)nIndex, (int)dwItemData);
-        return result;
+        return SendMessage(*(int*)((byte*)@this + 32), 410u, (uint)nIndex, (int)dwItemData);
     }
 
     internal static unsafe CRuntimeClass* SmppPropsGetBaseClass()

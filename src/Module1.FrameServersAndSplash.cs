@@ -8,8 +8,7 @@ internal static unsafe partial class Module1
     /// </summary>
     internal static unsafe uint FormatMessage(uint dwFlags, void* lpSource, uint dwMessageId, uint dwLanguageId, sbyte* lpBuffer, uint nSize, sbyte** Arguments)
     {
-        uint result = FormatMessageA(dwFlags, lpSource, dwMessageId, dwLanguageId, lpBuffer, nSize, Arguments);
-        return result;
+        return FormatMessageA(dwFlags, lpSource, dwMessageId, dwLanguageId, lpBuffer, nSize, Arguments);
     }
 
     /// <summary>
@@ -26,14 +25,12 @@ internal static unsafe partial class Module1
 
     internal static unsafe CRuntimeClass* GetMainRuntimeClass()
     {
-        CRuntimeClass* runtimeClass = FrameWndGetThisClass();
-        return runtimeClass;
+        return FrameWndGetThisClass();
     }
 
     internal static unsafe AFX_MSGMAP* GetMainFrameMessageMap(CMainFrame* frame)
     {
-        AFX_MSGMAP* messageMap = MainFrameGetThisMessageMap();
-        return messageMap;
+        return MainFrameGetThisMessageMap();
     }
 
     internal static unsafe int PreCreateMainFrame(CMainFrame* frame, tagCREATESTRUCTA* cs)
@@ -79,28 +76,24 @@ internal static unsafe partial class Module1
     {
         // The int at offset 32 of a CWnd is its window handle. The same offset is read wherever a
         // window handle is needed below.
-        int result = PostMessageA(*(int*)((nint)window + 32), message, wParam, lParam);
-        return result;
+        return PostMessageA(*(int*)((nint)window + 32), message, wParam, lParam);
     }
 
     internal static unsafe int EndDocument(CDC* dc)
     {
         // Output calls use the DC handle at offset 4. Attribute queries below use the one at
         // offset 8.
-        int result = EndDoc(*(int*)((nint)dc + 4));
-        return result;
+        return EndDoc(*(int*)((nint)dc + 4));
     }
 
     internal static unsafe int EndPrinterPage(CDC* dc)
     {
-        int result = EndPage(*(int*)((nint)dc + 4));
-        return result;
+        return EndPage(*(int*)((nint)dc + 4));
     }
 
     internal static unsafe tagRECT* ToRectStruct(CRect* rect)
     {
-        tagRECT* result = (tagRECT*)rect;
-        return result;
+        return (tagRECT*)rect;
     }
 
     internal static unsafe void SetRect2(CRect* rect, int x1, int y1, int x2, int y2)
@@ -110,58 +103,49 @@ internal static unsafe partial class Module1
 
     internal static unsafe int EscapeDevice(CDC* dc, int nEscape, int nCount, sbyte* lpszInData, void* lpOutData)
     {
-        int result = Escape(*(int*)((nint)dc + 4), nEscape, nCount, lpszInData, lpOutData);
-        return result;
+        return Escape(*(int*)((nint)dc + 4), nEscape, nCount, lpszInData, lpOutData);
     }
 
     internal static unsafe int StartPrinterPage(CDC* dc)
     {
-        int result = StartPage(*(int*)((nint)dc + 4));
-        return result;
+        return StartPage(*(int*)((nint)dc + 4));
     }
 
     internal static unsafe int StartDocument(CDC* dc, _DOCINFOA* lpDocInfo)
     {
-        int result = StartDocA(*(int*)((nint)dc + 4), lpDocInfo);
-        return result;
+        return StartDocA(*(int*)((nint)dc + 4), lpDocInfo);
     }
 
     internal static unsafe int GetTextMetrics(HDC__* hdc, tagTEXTMETRICA* lptm)
     {
-        int result = GetTextMetricsA(hdc, lptm);
-        return result;
+        return GetTextMetricsA(hdc, lptm);
     }
 
     internal static unsafe int GetDCTextMetrics(CDC* dc, tagTEXTMETRICA* lpMetrics)
     {
         // Text metrics come from the attribute DC at offset 8, not the output DC at offset 4.
-        int result = GetTextMetrics((HDC__*)*(int*)((nint)dc + 8), lpMetrics);
-        return result;
+        return GetTextMetrics((HDC__*)*(int*)((nint)dc + 8), lpMetrics);
     }
 
     internal static unsafe int GetDCTextMetricsCopy(CDC* dc, tagTEXTMETRICA* lpMetrics)
     {
-        int result = GetDCTextMetrics(dc, lpMetrics);
-        return result;
+        return GetDCTextMetrics(dc, lpMetrics);
     }
 
     internal static unsafe int GetDCDeviceCaps(CDC* dc, int nIndex)
     {
-        int result = GetDeviceCaps(*(int*)((nint)dc + 8), nIndex);
-        return result;
+        return GetDeviceCaps(*(int*)((nint)dc + 8), nIndex);
     }
 
     internal static unsafe int CreateFont(CFont* font, int nHeight, int nWidth, int nEscapement, int nOrientation, int nWeight, byte bItalic, byte bUnderline, byte cStrikeOut, byte nCharSet, byte nOutPrecision, byte nClipPrecision, byte nQuality, byte nPitchAndFamily, sbyte* lpszFacename)
     {
-        int result = GdiObjectAttach((CGdiObject*)font, (void*)CreateFontA(nHeight, nWidth, nEscapement, nOrientation, nWeight, bItalic, bUnderline, cStrikeOut, nCharSet, nOutPrecision, nClipPrecision, nQuality, nPitchAndFamily, lpszFacename));
-        return result;
+        return GdiObjectAttach((CGdiObject*)font, (void*)CreateFontA(nHeight, nWidth, nEscapement, nOrientation, nWeight, bItalic, bUnderline, cStrikeOut, nCharSet, nOutPrecision, nClipPrecision, nQuality, nPitchAndFamily, lpszFacename));
     }
 
     internal static unsafe CWinApp* AfxGetApp()
     {
         // The application object pointer is read from offset 4 of the module state.
-        CWinApp* app = (CWinApp*)*(int*)((nint)AfxGetModuleState() + 4);
-        return app;
+        return (CWinApp*)*(int*)((nint)AfxGetModuleState() + 4);
     }
 
     internal static unsafe ATL.CTime* SetTimeValue(ATL.CTime* target, long time)
@@ -174,8 +158,7 @@ internal static unsafe partial class Module1
     {
         // _time64(0) gives the current time as seconds since 1970-01-01 UTC.
         SetTimeValue(target, _time64(0));
-        ATL.CTime* result = target;
-        return result;
+        return target;
     }
 
     internal static unsafe CRect* AssignRect(CRect* rect, int left, int top, int right, int bottom)
@@ -189,8 +172,7 @@ internal static unsafe partial class Module1
 
     internal static unsafe AFX_MSGMAP* GetAppMessageMap(CPageMasterApp* app)
     {
-        AFX_MSGMAP* messageMap = PageMasterAppGetThisMessageMap();
-        return messageMap;
+        return PageMasterAppGetThisMessageMap();
     }
 
     internal static unsafe void PostCloseCommand(CPageMasterApp* app)
@@ -202,8 +184,7 @@ internal static unsafe partial class Module1
 
     internal static unsafe int InitializeApp(CPageMasterApp* app)
     {
-        int result = WinAppExInitInstance((CWinAppEx*)app);
-        return result;
+        return WinAppExInitInstance((CWinAppEx*)app);
     }
 
     internal static unsafe void NoOpAppHookA(CWinAppEx* app)
@@ -224,8 +205,7 @@ internal static unsafe partial class Module1
 
     internal static unsafe int ReturnZeroForWindow(CWinAppEx* app, CWnd* window)
     {
-        int result = 0;
-        return result;
+        return 0;
     }
 
     internal static unsafe void RefreshWindow(CWnd* window)
@@ -237,15 +217,13 @@ internal static unsafe partial class Module1
     {
         // 128 is WM_SETICON. A nonzero bBigIcon sets the large icon and 0 sets the small one. The
         // return value is the icon it replaces.
-        HICON__* previousIcon = (HICON__*)SendMessage(*(int*)((nint)window + 32), 128u, (uint)bBigIcon, (int)hIcon);
-        return previousIcon;
+        return (HICON__*)SendMessage(*(int*)((nint)window + 32), 128u, (uint)bBigIcon, (int)hIcon);
     }
 
     internal static unsafe int SetProgressPosition(CProgressCtrl* progress, int nPos)
     {
         // 1026 is PBM_SETPOS. The return value is the previous position.
-        int result = SendMessage(*(int*)((nint)progress + 32), 1026u, (uint)nPos, 0);
-        return result;
+        return SendMessage(*(int*)((nint)progress + 32), 1026u, (uint)nPos, 0);
     }
 
     internal static unsafe void SetProgressRange(CProgressCtrl* progress, short nLower, short nUpper)
@@ -358,8 +336,7 @@ internal static unsafe partial class Module1
         // Data1, Data2, Data3 and the eight Data4 bytes map one-to-one, so the System.Guid has the
         // same value as the native GUID. The two other copies of this conversion must stay
         // identical to this one.
-        System.Guid result = new System.Guid((uint)(*(int*)guid), *(ushort*)((nint)guid + 4), *(ushort*)((nint)guid + 6), *(byte*)((nint)guid + 8), *(byte*)((nint)guid + 9), *(byte*)((nint)guid + 10), *(byte*)((nint)guid + 11), *(byte*)((nint)guid + 12), *(byte*)((nint)guid + 13), *(byte*)((nint)guid + 14), *(byte*)((nint)guid + 15));
-        return result;
+        return new System.Guid((uint)(*(int*)guid), *(ushort*)((nint)guid + 4), *(ushort*)((nint)guid + 6), *(byte*)((nint)guid + 8), *(byte*)((nint)guid + 9), *(byte*)((nint)guid + 10), *(byte*)((nint)guid + 11), *(byte*)((nint)guid + 12), *(byte*)((nint)guid + 13), *(byte*)((nint)guid + 14), *(byte*)((nint)guid + 15));
     }
 
     internal static unsafe void DispatchServerStart(CServer* server)
@@ -417,8 +394,7 @@ internal static unsafe partial class Module1
 
     internal static unsafe System.Guid ServerListGuidToSystemGuid(CServerList* serverList, _GUID* guid)
     {
-        System.Guid result = new System.Guid((uint)(*(int*)guid), *(ushort*)((nint)guid + 4), *(ushort*)((nint)guid + 6), *(byte*)((nint)guid + 8), *(byte*)((nint)guid + 9), *(byte*)((nint)guid + 10), *(byte*)((nint)guid + 11), *(byte*)((nint)guid + 12), *(byte*)((nint)guid + 13), *(byte*)((nint)guid + 14), *(byte*)((nint)guid + 15));
-        return result;
+        return new System.Guid((uint)(*(int*)guid), *(ushort*)((nint)guid + 4), *(ushort*)((nint)guid + 6), *(byte*)((nint)guid + 8), *(byte*)((nint)guid + 9), *(byte*)((nint)guid + 10), *(byte*)((nint)guid + 11), *(byte*)((nint)guid + 12), *(byte*)((nint)guid + 13), *(byte*)((nint)guid + 14), *(byte*)((nint)guid + 15));
     }
 
     internal static unsafe void RemoveServer(CServerList* serverList, CServer* pServer)
@@ -443,8 +419,7 @@ internal static unsafe partial class Module1
         {
             delete((void*)server);
         }
-        void* result = (void*)server;
-        return result;
+        return (void*)server;
     }
 
     internal static unsafe void ClearServerList(CServerList* serverList)
@@ -464,8 +439,7 @@ internal static unsafe partial class Module1
 
     internal static unsafe __POSITION* GetHeadPosition(CPtrList* list)
     {
-        __POSITION* head = (__POSITION*)*(int*)((nint)list + 4);
-        return head;
+        return (__POSITION*)*(int*)((nint)list + 4);
     }
 
     internal static unsafe void** GetNextElement(CPtrList* list, __POSITION** rPosition)
@@ -480,14 +454,12 @@ internal static unsafe partial class Module1
         *(int*)rPosition = *(int*)node;
         // The position advances to the next link at node offset 0. The return value is the address
         // of the stored pointer at offset 8, so callers can write through it.
-        void** element = (void**)((nint)node + 8);
-        return element;
+        return (void**)((nint)node + 8);
     }
 
     internal static unsafe System.Guid ServiceProviderGuidToSystemGuid(CServiceProvider* provider, _GUID* guid)
     {
-        System.Guid result = new System.Guid((uint)(*(int*)guid), *(ushort*)((nint)guid + 4), *(ushort*)((nint)guid + 6), *(byte*)((nint)guid + 8), *(byte*)((nint)guid + 9), *(byte*)((nint)guid + 10), *(byte*)((nint)guid + 11), *(byte*)((nint)guid + 12), *(byte*)((nint)guid + 13), *(byte*)((nint)guid + 14), *(byte*)((nint)guid + 15));
-        return result;
+        return new System.Guid((uint)(*(int*)guid), *(ushort*)((nint)guid + 4), *(ushort*)((nint)guid + 6), *(byte*)((nint)guid + 8), *(byte*)((nint)guid + 9), *(byte*)((nint)guid + 10), *(byte*)((nint)guid + 11), *(byte*)((nint)guid + 12), *(byte*)((nint)guid + 13), *(byte*)((nint)guid + 14), *(byte*)((nint)guid + 15));
     }
 
     internal static unsafe void RemoveServiceProvider(CServiceProviderList* providerList, CServiceProvider* pServiceProvider)
@@ -534,8 +506,7 @@ internal static unsafe partial class Module1
 
     internal static unsafe CRuntimeClass* GetSplashRuntimeClass()
     {
-        CRuntimeClass* runtimeClass = WndGetThisClass();
-        return runtimeClass;
+        return WndGetThisClass();
     }
 
     internal static unsafe void SetSplashText(CSplashScreenEx* splash, sbyte* szText)
@@ -558,16 +529,14 @@ internal static unsafe partial class Module1
 
     internal static unsafe AFX_MSGMAP* GetSplashMessageMap(CSplashScreenEx* splash)
     {
-        AFX_MSGMAP* messageMap = SplashScreenExGetThisMessageMap();
-        return messageMap;
+        return SplashScreenExGetThisMessageMap();
     }
 
     internal static unsafe int OnEraseBkgnd(CSplashScreenEx* splash, CDC* pDC)
     {
         // Returning nonzero tells Windows the background is already erased. This skips the erase
         // and leaves the area to the splash painting.
-        int result = 1;
-        return result;
+        return 1;
     }
 
     internal static unsafe int OnDrawSplash(CSplashScreenEx* splash, uint wParam, int lParam)
@@ -610,40 +579,34 @@ internal static unsafe partial class Module1
 
     internal static unsafe int KillWindowTimer(CWnd* window, uint nIDEvent)
     {
-        int result = KillTimer(*(int*)((nint)window + 32), nIDEvent);
-        return result;
+        return KillTimer(*(int*)((nint)window + 32), nIDEvent);
     }
 
     internal static unsafe int GetRectWidth(CRect* rect)
     {
         // For left 10 and right 110 the width is 100. It is negative if the rect is not
         // normalised.
-        int width = *(int*)((nint)rect + 8) - *(int*)rect;
-        return width;
+        return *(int*)((nint)rect + 8) - *(int*)rect;
     }
 
     internal static unsafe int GetRectHeight(CRect* rect)
     {
-        int height = *(int*)((nint)rect + 12) - *(int*)((nint)rect + 4);
-        return height;
+        return *(int*)((nint)rect + 12) - *(int*)((nint)rect + 4);
     }
 
     internal static unsafe int BlitBitmap(CDC* dc, int x, int y, int nWidth, int nHeight, CDC* pSrcDC, int xSrc, int ySrc, uint dwRop)
     {
-        int result = BitBlt(*(int*)((nint)dc + 4), x, y, nWidth, nHeight, GetDCHandle(pSrcDC), xSrc, ySrc, dwRop);
-        return result;
+        return BitBlt(*(int*)((nint)dc + 4), x, y, nWidth, nHeight, GetDCHandle(pSrcDC), xSrc, ySrc, dwRop);
     }
 
     internal static unsafe uint GetPixelColor(CDC* dc, int x, int y)
     {
-        uint color = GetPixel(*(int*)((nint)dc + 4), x, y);
-        return color;
+        return GetPixel(*(int*)((nint)dc + 4), x, y);
     }
 
     internal static unsafe CDC* GetWindowDC(CWnd* window)
     {
-        CDC* dc = DCFromHandle(GetDC(*(int*)((nint)window + 32)));
-        return dc;
+        return DCFromHandle(GetDC(*(int*)((nint)window + 32)));
     }
 
     internal static unsafe HDC__* GetDCHandle(CDC* dc)
@@ -664,34 +627,29 @@ internal static unsafe partial class Module1
 
     internal static unsafe int CreateCompatibleMemoryDC(CDC* dc, CDC* pDC)
     {
-        int result = DCAttach(dc, CreateCompatibleDC(GetDCHandle(pDC)));
-        return result;
+        return DCAttach(dc, CreateCompatibleDC(GetDCHandle(pDC)));
     }
 
     internal static unsafe CFont* FromFontHandle(HFONT__* hFont)
     {
-        CFont* font = (CFont*)GdiObjectFromHandle((void*)hFont);
-        return font;
+        return (CFont*)GdiObjectFromHandle((void*)hFont);
     }
 
     internal static unsafe int CreateFontIndirect(CFont* font, tagLOGFONTA* lpLogFont)
     {
-        int result = GdiObjectAttach((CGdiObject*)font, (void*)CreateFontIndirectA(lpLogFont));
-        return result;
+        return GdiObjectAttach((CGdiObject*)font, (void*)CreateFontIndirectA(lpLogFont));
     }
 
     internal static unsafe int GetFontObject(CFont* font, tagLOGFONTA* pLogFont)
     {
         // 60 is sizeof(LOGFONTA). The return value is the number of bytes written, or 0 on
         // failure.
-        int result = GetObject(*(int*)((nint)font + 4), 60, (void*)pLogFont);
-        return result;
+        return GetObject(*(int*)((nint)font + 4), 60, (void*)pLogFont);
     }
 
     internal static unsafe int SetWindowRegion(CWnd* window, HRGN__* hRgn, int bRedraw)
     {
-        int result = SetWindowRgn(*(int*)((nint)window + 32), hRgn, bRedraw);
-        return result;
+        return SetWindowRgn(*(int*)((nint)window + 32), hRgn, bRedraw);
     }
 
     internal static void ThrowOleError(int hr)
@@ -712,8 +670,7 @@ internal static unsafe partial class Module1
     {
         DeleteCriticalSection((_RTL_CRITICAL_SECTION*)section);
         // 0 is S_OK.
-        int result = 0;
-        return result;
+        return 0;
     }
 
     internal static unsafe ATL.COleDateTime* SetDateTime(ATL.COleDateTime* dateTime, int nYear, int nMonth, int nDay, int nHour, int nMin, int nSec)
@@ -724,8 +681,7 @@ internal static unsafe partial class Module1
 
     internal static unsafe int SetFromSystemTime(ATL.COleDateTime* dateTime, _SYSTEMTIME* systimeSrc)
     {
-        int result = ConvertSystemTimeToVariantTime(systimeSrc, (double*)dateTime);
-        return result;
+        return ConvertSystemTimeToVariantTime(systimeSrc, (double*)dateTime);
     }
 
     internal static unsafe ATL.CAtlReleaseManagedClassFactories* GetFactoryManager(ATL.CAtlReleaseManagedClassFactories* factories)

@@ -69,8 +69,7 @@ internal unsafe partial class Module1
     internal static int DoNothing(void* cookie)
     {
         GC.KeepAlive(int.MaxValue);
-        int result = 0;
-        return result;
+        return 0;
     }
 
     internal static bool NeedsInitialization()
@@ -157,8 +156,7 @@ internal unsafe partial class Module1
             Module1.NativeInitializedByModule = false;
         }
         Module1.DefaultDomainInitializedNative = false;
-        int result = 0;
-        return result;
+        return 0;
     }
 
     [PrePrepareMethod]
@@ -584,8 +582,7 @@ internal unsafe partial class Module1
 
     internal static int ColoredCheckBox_GetCheck(CColoredCheckBox* @this)
     {
-        int m_nCheckState = @this->m_nCheckState;
-        return m_nCheckState;
+        return @this->m_nCheckState;
     }
 
     internal static void Wnd_OnLButtonDown(CWnd* @this, uint nFlags, CPoint point)
@@ -600,8 +597,7 @@ internal unsafe partial class Module1
 
     internal static int Wnd_RedrawWindow(CWnd* @this, tagRECT* lpRectUpdate, CRgn* prgnUpdate, uint flags)
     {
-        int result = Module1.RedrawWindow(@this->m_hWnd, lpRectUpdate, (HRGN__*)Module1.GdiObject_GetSafeHandle((CGdiObject*)prgnUpdate), flags);
-        return result;
+        return Module1.RedrawWindow(@this->m_hWnd, lpRectUpdate, (HRGN__*)Module1.GdiObject_GetSafeHandle((CGdiObject*)prgnUpdate), flags);
     }
 
     internal static CBitmap* Bitmap_FromHandle(HBITMAP__* hBitmap)
@@ -763,8 +759,7 @@ internal unsafe partial class Module1
     {
         // The GUID is rebuilt field by field from its 16-byte layout: 4-byte Data1, two 2-byte
         // fields, then 8 single bytes.
-        Guid result = new Guid((uint)(*(int*)guid), *(ushort*)((byte*)guid + 4), *(ushort*)((byte*)guid + 6), *(byte*)((byte*)guid + 8), *(byte*)((byte*)guid + 9), *(byte*)((byte*)guid + 10), *(byte*)((byte*)guid + 11), *(byte*)((byte*)guid + 12), *(byte*)((byte*)guid + 13), *(byte*)((byte*)guid + 14), *(byte*)((byte*)guid + 15));
-        return result;
+        return new Guid((uint)(*(int*)guid), *(ushort*)((byte*)guid + 4), *(ushort*)((byte*)guid + 6), *(byte*)((byte*)guid + 8), *(byte*)((byte*)guid + 9), *(byte*)((byte*)guid + 10), *(byte*)((byte*)guid + 11), *(byte*)((byte*)guid + 12), *(byte*)((byte*)guid + 13), *(byte*)((byte*)guid + 14), *(byte*)((byte*)guid + 15));
     }
 
     internal static bool StringNotEquals(ATL.CStringT* str1, sbyte* psz2)
@@ -778,8 +773,7 @@ internal unsafe partial class Module1
         {
             num = 0;
         }
-        bool result = num != 0;
-        return result;
+        return num != 0;
     }
 
     internal static FieldPtr* FieldPtr_Construct(FieldPtr* @this, Field* pInterface, bool fAddRef)
@@ -804,8 +798,7 @@ internal unsafe partial class Module1
             // A null interface raises E_POINTER as a COM error instead of returning null.
             Module1._com_issue_error(-2147467261);
         }
-        Field* m_pInterface = @this->m_pInterface;
-        return m_pInterface;
+        return @this->m_pInterface;
     }
 
     internal static _Recordset* RecordsetPtr_Get(_RecordsetPtr* @this)
@@ -814,8 +807,7 @@ internal unsafe partial class Module1
         {
             Module1._com_issue_error(-2147467261);
         }
-        _Recordset* m_pInterface = @this->m_pInterface;
-        return m_pInterface;
+        return @this->m_pInterface;
     }
 
     internal static FieldsPtr* FieldsPtr_Construct(FieldsPtr* @this, Fields* pInterface, bool fAddRef)
@@ -839,8 +831,7 @@ internal unsafe partial class Module1
         {
             Module1._com_issue_error(-2147467261);
         }
-        Fields* m_pInterface = @this->m_pInterface;
-        return m_pInterface;
+        return @this->m_pInterface;
     }
 
     internal static int IsEqualGUID(_GUID* rguid1, _GUID* rguid2)
@@ -855,8 +846,7 @@ internal unsafe partial class Module1
         {
             num = 0;
         }
-        int result = num;
-        return result;
+        return num;
     }
 
     internal static int GuidEquals(_GUID* guidOne, _GUID* guidOther)
@@ -875,8 +865,7 @@ internal unsafe partial class Module1
         {
             num = 0;
         }
-        int result = num;
-        return result;
+        return num;
     }
 
     internal static ATL.CStringT* StringList_GetAt(CStringList* @this, __POSITION* position)
@@ -936,8 +925,7 @@ internal unsafe partial class Module1
 
     internal static __POSITION* StringList_GetHeadPosition(CStringList* @this)
     {
-        __POSITION* m_pNodeHead = (__POSITION*)@this->m_pNodeHead;
-        return m_pNodeHead;
+        return (__POSITION*)@this->m_pNodeHead;
     }
 
     internal static void** PtrList_GetNext(CPtrList* @this, __POSITION** rPosition)
@@ -953,14 +941,12 @@ internal unsafe partial class Module1
 
     internal static __POSITION* PtrList_GetHeadPosition(CPtrList* @this)
     {
-        __POSITION* m_pNodeHead = (__POSITION*)@this->m_pNodeHead;
-        return m_pNodeHead;
+        return (__POSITION*)@this->m_pNodeHead;
     }
 
     internal static int StringList_GetCount(CStringList* @this)
     {
-        int m_nCount = @this->m_nCount;
-        return m_nCount;
+        return @this->m_nCount;
     }
 
     internal static bool StringEquals(ATL.CStringT* str1, ATL.CStringT* str2)
@@ -974,8 +960,7 @@ internal unsafe partial class Module1
         {
             num = 0;
         }
-        bool result = num != 0;
-        return result;
+        return num != 0;
     }
 
     internal static bool StringEquals(ATL.CStringT* str1, sbyte* psz2)
@@ -989,8 +974,7 @@ internal unsafe partial class Module1
         {
             num = 0;
         }
-        bool result = num != 0;
-        return result;
+        return num != 0;
     }
 
     internal static ATL.IAtlStringMgr* GetStringManager()
@@ -1030,8 +1014,7 @@ internal unsafe partial class Module1
 
     internal static Guid DeviceList_ToGuid(CDeviceList* @this, _GUID* guid)
     {
-        Guid result = new Guid((uint)(*(int*)guid), *(ushort*)((byte*)guid + 4), *(ushort*)((byte*)guid + 6), *(byte*)((byte*)guid + 8), *(byte*)((byte*)guid + 9), *(byte*)((byte*)guid + 10), *(byte*)((byte*)guid + 11), *(byte*)((byte*)guid + 12), *(byte*)((byte*)guid + 13), *(byte*)((byte*)guid + 14), *(byte*)((byte*)guid + 15));
-        return result;
+        return new Guid((uint)(*(int*)guid), *(ushort*)((byte*)guid + 4), *(ushort*)((byte*)guid + 6), *(byte*)((byte*)guid + 8), *(byte*)((byte*)guid + 9), *(byte*)((byte*)guid + 10), *(byte*)((byte*)guid + 11), *(byte*)((byte*)guid + 12), *(byte*)((byte*)guid + 13), *(byte*)((byte*)guid + 14), *(byte*)((byte*)guid + 15));
     }
 
     internal static void DeviceList_AddToGroup(CDeviceList* @this, CDevice* pDevice, CGroup* pGroup)
@@ -1184,8 +1167,7 @@ internal unsafe partial class Module1
 
     internal static _Connection* ConnectionPtr_GetInterface(_ConnectionPtr* @this)
     {
-        _Connection* m_pInterface = @this->m_pInterface;
-        return m_pInterface;
+        return @this->m_pInterface;
     }
 
     internal static _Connection* ConnectionPtr_Get(_ConnectionPtr* @this)
@@ -1194,7 +1176,6 @@ internal unsafe partial class Module1
         {
             Module1._com_issue_error(-2147467261);
         }
-        _Connection* m_pInterface = @this->m_pInterface;
-        return m_pInterface;
+        return @this->m_pInterface;
     }
 }

@@ -13,54 +13,25 @@ internal unsafe partial class Module1
 {
     internal static bool IsSafeForManagedCode()
     {
-        int num;
-        // A reason of 4294967295 (uint -1) means no native DllMain reason is recorded, which
-        // counts as safe.
-        if (Module1.__native_dllmain_reason == 4294967295u)
-        {
-            num = 0;
-        }
-        else
-        {
-            num = 1;
-        }
         bool result;
-        if ((byte)num == 0)
+        // A reason of uint.MaxValue means no native DllMain reason is recorded, which counts as safe.
+        if (Module1.__native_dllmain_reason == uint.MaxValue)
         {
             result = true;
         }
         else
         {
-            int num2;
-            // Likewise, no recorded vcclrit reason counts as safe.
-            if (Module1.__native_vcclrit_reason == 4294967295u)
-            {
-                num2 = 0;
-            }
-            else
-            {
-                num2 = 1;
-            }
-            bool flag = (byte)num2 != 0;
-            if (flag)
+            // A recorded vcclrit reason counts as safe too.
+            if (Module1.__native_vcclrit_reason != uint.MaxValue)
             {
                 result = true;
             }
             else
             {
-                int num3;
                 // Otherwise managed code is allowed only while DllMain is in reason 0 or 1; any
                 // other reason returns true here, so the result reads as "not inside that DllMain
                 // call".
-                if (Module1.__native_dllmain_reason != 1u && Module1.__native_dllmain_reason != 0u)
-                {
-                    num3 = 1;
-                }
-                else
-                {
-                    num3 = 0;
-                }
-                result = ((byte)num3 != 0);
+                result = Module1.__native_dllmain_reason != 1u && Module1.__native_dllmain_reason != 0u;
             }
         }
         return result;
@@ -74,18 +45,9 @@ internal unsafe partial class Module1
 
     internal static bool NeedsInitialization()
     {
-        int num;
-        // Initialization is needed when DefaultDomainHasPerProcess holds and DefaultDomainInitializedPerProcess is still false, or when DefaultDomainHasNative holds, DefaultDomainInitializedNative is
-        // false and native startup has not begun.
-        if ((Module1.DefaultDomainHasPerProcess() && !Module1.DefaultDomainInitializedPerProcess) || (Module1.DefaultDomainHasNative() && !Module1.DefaultDomainInitializedNative && Module1.__native_startup_state == __enative_startup_state.__uninitialized))
-        {
-            num = 1;
-        }
-        else
-        {
-            num = 0;
-        }
-        return (byte)num != 0;
+        // Needed while the per-process part is not initialised, or the native part is neither
+        // initialised nor started.
+        return (Module1.DefaultDomainHasPerProcess() && !Module1.DefaultDomainInitializedPerProcess) || (Module1.DefaultDomainHasNative() && !Module1.DefaultDomainInitializedNative && Module1.__native_startup_state == __enative_startup_state.__uninitialized);
     }
 
     internal static void ResetDomainInitializedFlag()
@@ -321,16 +283,7 @@ internal unsafe partial class Module1
     [DebuggerStepThrough]
     internal static bool IsLockInitialized()
     {
-        int num;
-        if (Module1.GetLockObject() == null)
-        {
-            num = 0;
-        }
-        else
-        {
-            num = 1;
-        }
-        return (byte)num != 0;
+        return Module1.GetLockObject() != null;
     }
 
     [DebuggerStepThrough]
@@ -396,9 +349,8 @@ internal unsafe partial class Module1
     [DebuggerStepThrough]
     internal static int _initatexit_m()
     {
-        bool flag = true;
         int result = 0;
-        if (Module1.InitializeLock() == flag)
+        if (Module1.InitializeLock())
         {
             // 128 bytes give room for 32 entries of 4 bytes each, which is why the size is set to
             // 32; begin and end start equal, meaning an empty list.
@@ -416,10 +368,9 @@ internal unsafe partial class Module1
     [DebuggerStepThrough]
     internal static int _initatexit_app_domain()
     {
-        bool flag = true;
         // Unlike _initatexit_m, this always reports success, even when the lock could not be set
         // up and no list was allocated.
-        if (Module1.InitializeLock() == flag)
+        if (Module1.InitializeLock())
         {
             IntPtr ptr = Marshal.AllocHGlobal(128);
             Module1.__onexitbegin_app_domain = (delegate*<void>*)Module1._encode_pointer(ptr.ToPointer());
@@ -764,16 +715,7 @@ internal unsafe partial class Module1
 
     internal static bool StringNotEquals(ATL.CStringT* str1, sbyte* psz2)
     {
-        int num;
-        if (Module1.StringCompare(str1, psz2) != 0)
-        {
-            num = 1;
-        }
-        else
-        {
-            num = 0;
-        }
-        return num != 0;
+        return Module1.StringCompare(str1, psz2) != 0;
     }
 
     internal static FieldPtr* FieldPtr_Construct(FieldPtr* @this, Field* pInterface, bool fAddRef)
@@ -836,17 +778,8 @@ internal unsafe partial class Module1
 
     internal static int IsEqualGUID(_GUID* rguid1, _GUID* rguid2)
     {
-        int num;
         // GUIDs are compared by all 16 bytes.
-        if (Module1.memcmp(rguid1, rguid2, 16u) == 0)
-        {
-            num = 1;
-        }
-        else
-        {
-            num = 0;
-        }
-        return num;
+        return Module1.memcmp(rguid1, rguid2, 16u) == 0 ? 1 : 0;
     }
 
     internal static int GuidEquals(_GUID* guidOne, _GUID* guidOther)
@@ -856,16 +789,7 @@ internal unsafe partial class Module1
 
     internal static int GuidNotEquals(_GUID* guidOne, _GUID* guidOther)
     {
-        int num;
-        if (Module1.GuidEquals(guidOne, guidOther) == 0)
-        {
-            num = 1;
-        }
-        else
-        {
-            num = 0;
-        }
-        return num;
+        return Module1.GuidEquals(guidOne, guidOther) == 0 ? 1 : 0;
     }
 
     internal static ATL.CStringT* StringList_GetAt(CStringList* @this, __POSITION* position)
@@ -951,30 +875,12 @@ internal unsafe partial class Module1
 
     internal static bool StringEquals(ATL.CStringT* str1, ATL.CStringT* str2)
     {
-        int num;
-        if (Module1.StringCompare(str1, Module1.StringGetString((ATL.CSimpleStringT*)str2)) == 0)
-        {
-            num = 1;
-        }
-        else
-        {
-            num = 0;
-        }
-        return num != 0;
+        return Module1.StringCompare(str1, Module1.StringGetString((ATL.CSimpleStringT*)str2)) == 0;
     }
 
     internal static bool StringEquals(ATL.CStringT* str1, sbyte* psz2)
     {
-        int num;
-        if (Module1.StringCompare(str1, psz2) == 0)
-        {
-            num = 1;
-        }
-        else
-        {
-            num = 0;
-        }
-        return num != 0;
+        return Module1.StringCompare(str1, psz2) == 0;
     }
 
     internal static ATL.IAtlStringMgr* GetStringManager()

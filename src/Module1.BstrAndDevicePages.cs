@@ -15,7 +15,7 @@ internal partial class Module1
 		// failing HRESULT raises a _com_error.
 		if ((c < 0) && (c != -2147467262))
 		{
-			_com_issue_error((int)c);
+			_com_issue_error(c);
 		}
 		return @this;
 	}
@@ -227,7 +227,7 @@ internal partial class Module1
 		{
 			delete(@this);
 		}
-		return (void*)@this;
+		return @this;
 	}
 	/// <summary>
 	/// Dropping the last reference destroys and deletes the block, so the pointer must not be used
@@ -538,10 +538,10 @@ internal partial class Module1
 	internal static unsafe void DevicePropsOrganizationSaveToDevice(CDlgDevicePropsOrganization* @this)
 	{
 		WndUpdateData((CWnd*)@this, 1);
-		StringAssign((int)(*(int*)((int)@this + 136)) + 160, (CStringT*)((int)@this + 140));
-		StringAssign((int)(*(int*)((int)@this + 136)) + 164, (CStringT*)((int)@this + 144));
-		StringAssign((int)(*(int*)((int)@this + 136)) + 168, (CStringT*)((int)@this + 148));
-		StringAssign((int)(*(int*)((int)@this + 136)) + 172, (CStringT*)((int)@this + 152));
+		StringAssign(*(int*)((int)@this + 136) + 160, (CStringT*)((int)@this + 140));
+		StringAssign(*(int*)((int)@this + 136) + 164, (CStringT*)((int)@this + 144));
+		StringAssign(*(int*)((int)@this + 136) + 168, (CStringT*)((int)@this + 148));
+		StringAssign(*(int*)((int)@this + 136) + 172, (CStringT*)((int)@this + 152));
 	}
 	internal static unsafe void DevicePropsOrganizationOnOK(CDlgDevicePropsOrganization* @this)
 	{
@@ -582,12 +582,12 @@ internal partial class Module1
 	internal static unsafe void DevicePropsTelephonesSaveToDevice(CDlgDevicePropsTelephones* @this)
 	{
 		WndUpdateData((CWnd*)@this, 1);
-		StringAssign((int)(*(int*)((int)@this + 136)) + 136, (CStringT*)((int)@this + 140));
-		StringAssign((int)(*(int*)((int)@this + 136)) + 140, (CStringT*)((int)@this + 144));
-		StringAssign((int)(*(int*)((int)@this + 136)) + 144, (CStringT*)((int)@this + 148));
-		StringAssign((int)(*(int*)((int)@this + 136)) + 148, (CStringT*)((int)@this + 152));
-		StringAssign((int)(*(int*)((int)@this + 136)) + 152, (CStringT*)((int)@this + 156));
-		StringAssign((int)(*(int*)((int)@this + 136)) + 156, (CStringT*)((int)@this + 160));
+		StringAssign(*(int*)((int)@this + 136) + 136, (CStringT*)((int)@this + 140));
+		StringAssign(*(int*)((int)@this + 136) + 140, (CStringT*)((int)@this + 144));
+		StringAssign(*(int*)((int)@this + 136) + 144, (CStringT*)((int)@this + 148));
+		StringAssign(*(int*)((int)@this + 136) + 148, (CStringT*)((int)@this + 152));
+		StringAssign(*(int*)((int)@this + 136) + 152, (CStringT*)((int)@this + 156));
+		StringAssign(*(int*)((int)@this + 136) + 156, (CStringT*)((int)@this + 160));
 	}
 	internal static unsafe void DevicePropsTelephonesOnOK(CDlgDevicePropsTelephones* @this)
 	{

@@ -688,9 +688,9 @@ internal partial class Module1
         ServiceProviderDestruct(@this);
         if ((flags & 1u) != 0u)
         {
-            delete((void*)@this);
+            delete(@this);
         }
-        return (void*)@this;
+        return @this;
     }
 
     internal static unsafe void ViewDevicesOnMenuCommand(CDlgViewDevices* @this)
@@ -802,19 +802,19 @@ internal partial class Module1
     {
         // Membership is a direct search of this group's own device list at +48; nested groups are
         // not searched.
-        return PtrListFind(*(int*)((byte*)@this + 48), (void*)pDevice, 0) != null ? 1 : 0;
+        return PtrListFind(*(int*)((byte*)@this + 48), pDevice, 0) != null ? 1 : 0;
     }
 
     internal static unsafe int GroupContainsGroup(CGroup* @this, CGroup* pGroup)
     {
         // Searches only the direct child-group list at +52.
-        return PtrListFind(*(int*)((byte*)@this + 52), (void*)pGroup, 0) != null ? 1 : 0;
+        return PtrListFind(*(int*)((byte*)@this + 52), pGroup, 0) != null ? 1 : 0;
     }
 
     internal static unsafe void GroupRemoveDevice(CGroup* @this, CDevice* pDevice)
     {
         // Removes only the first matching entry. A device that is not in the list is ignored.
-        __POSITION* position = PtrListFind(*(int*)((byte*)@this + 48), (void*)pDevice, 0);
+        __POSITION* position = PtrListFind(*(int*)((byte*)@this + 48), pDevice, 0);
         if (position != null)
         {
             PtrListRemoveAt(*(int*)((byte*)@this + 48), position);
@@ -824,7 +824,7 @@ internal partial class Module1
     internal static unsafe void GroupRemoveGroup(CGroup* @this, CGroup* pGroup)
     {
         // Removes only the first matching entry. An absent group is ignored.
-        __POSITION* position = PtrListFind(*(int*)((byte*)@this + 52), (void*)pGroup, 0);
+        __POSITION* position = PtrListFind(*(int*)((byte*)@this + 52), pGroup, 0);
         if (position != null)
         {
             PtrListRemoveAt(*(int*)((byte*)@this + 52), position);
@@ -835,9 +835,9 @@ internal partial class Module1
     {
         // Adds the device only if it is not already in the list at +48, so repeated adds leave one
         // entry.
-        if (PtrListFind(*(int*)((byte*)@this + 48), (void*)pDevice, 0) == null)
+        if (PtrListFind(*(int*)((byte*)@this + 48), pDevice, 0) == null)
         {
-            PtrListAddTail(*(int*)((byte*)@this + 48), (void*)pDevice);
+            PtrListAddTail(*(int*)((byte*)@this + 48), pDevice);
         }
     }
 

@@ -236,7 +236,7 @@ internal static unsafe partial class Module1
     internal static unsafe void RemoveServiceEntry(CPMEXServiceList* serviceList, ServicelistStru* entry)
     {
         // If the entry is not in the list, it is still released below.
-        __POSITION* position = PtrListFind((CPtrList*)serviceList, (void*)entry, 0);
+        __POSITION* position = PtrListFind((CPtrList*)serviceList, entry, 0);
         if (position != null)
         {
             PtrListRemoveAt((CPtrList*)serviceList, position);
@@ -259,7 +259,7 @@ internal static unsafe partial class Module1
             }
         }
         // The entry is released with free, so it must come from malloc or a related allocator.
-        free((void*)entry);
+        free(entry);
     }
 
     internal static unsafe void ClearServiceList(CPMEXServiceList* serviceList)
@@ -276,7 +276,7 @@ internal static unsafe partial class Module1
                     String_DeletingDestructor(field, 1u);
                 }
             }
-            free((void*)entry);
+            free(entry);
         }
         *(int*)((nint)serviceList + 32) = 1;
     }
@@ -399,7 +399,7 @@ internal static unsafe partial class Module1
 
     internal static unsafe void RemoveServer(CServerList* serverList, CServer* pServer)
     {
-        __POSITION* position = PtrListFind((CPtrList*)serverList, (void*)pServer, 0);
+        __POSITION* position = PtrListFind((CPtrList*)serverList, pServer, 0);
         if (position != null)
         {
             PtrListRemoveAt((CPtrList*)serverList, position);
@@ -417,9 +417,9 @@ internal static unsafe partial class Module1
         // Bit 0 of flags also frees the object. After that, the returned pointer must not be used.
         if ((flags & 1u) != 0u)
         {
-            delete((void*)server);
+            delete(server);
         }
-        return (void*)server;
+        return server;
     }
 
     internal static unsafe void ClearServerList(CServerList* serverList)
@@ -464,7 +464,7 @@ internal static unsafe partial class Module1
 
     internal static unsafe void RemoveServiceProvider(CServiceProviderList* providerList, CServiceProvider* pServiceProvider)
     {
-        __POSITION* position = PtrListFind((CPtrList*)providerList, (void*)pServiceProvider, 0);
+        __POSITION* position = PtrListFind((CPtrList*)providerList, pServiceProvider, 0);
         if (position != null)
         {
             PtrListRemoveAt((CPtrList*)providerList, position);
@@ -483,7 +483,7 @@ internal static unsafe partial class Module1
 
     internal static unsafe void ReleaseServiceProvider(CServiceProviderList* providerList, CServiceProvider* pServiceProvider)
     {
-        __POSITION* position = PtrListFind((CPtrList*)providerList, (void*)pServiceProvider, 0);
+        __POSITION* position = PtrListFind((CPtrList*)providerList, pServiceProvider, 0);
         if (position != null)
         {
             PtrListRemoveAt((CPtrList*)providerList, position);
@@ -632,7 +632,7 @@ internal static unsafe partial class Module1
 
     internal static unsafe CFont* FromFontHandle(HFONT__* hFont)
     {
-        return (CFont*)GdiObjectFromHandle((void*)hFont);
+        return (CFont*)GdiObjectFromHandle(hFont);
     }
 
     internal static unsafe int CreateFontIndirect(CFont* font, tagLOGFONTA* lpLogFont)
@@ -644,7 +644,7 @@ internal static unsafe partial class Module1
     {
         // 60 is sizeof(LOGFONTA). The return value is the number of bytes written, or 0 on
         // failure.
-        return GetObject(*(int*)((nint)font + 4), 60, (void*)pLogFont);
+        return GetObject(*(int*)((nint)font + 4), 60, pLogFont);
     }
 
     internal static unsafe int SetWindowRegion(CWnd* window, HRGN__* hRgn, int bRedraw)

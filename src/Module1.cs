@@ -275,7 +275,7 @@ internal unsafe partial class Module1
         if (Module1.LockHandle != null)
         {
             IntPtr value = new IntPtr(Module1.LockHandle);
-            return (ValueType)GCHandle.FromIntPtr(value);
+            return GCHandle.FromIntPtr(value);
         }
         return null;
     }
@@ -462,12 +462,12 @@ internal unsafe partial class Module1
 
     internal static void Wnd_OnSize(CWnd* @this, uint nType, int cx, int cy)
     {
-        Module1.WndDefault((CWnd*)@this);
+        Module1.WndDefault(@this);
     }
 
     internal static int Wnd_OnCreate(CWnd* @this, tagCREATESTRUCTA* lpCreateStruct)
     {
-        return Module1.WndDefault((CWnd*)@this);
+        return Module1.WndDefault(@this);
     }
 
     internal static void* OperatorNew(uint nSize)
@@ -538,12 +538,12 @@ internal unsafe partial class Module1
 
     internal static void Wnd_OnLButtonDown(CWnd* @this, uint nFlags, CPoint point)
     {
-        Module1.WndDefault((CWnd*)@this);
+        Module1.WndDefault(@this);
     }
 
     internal static void Wnd_OnMouseMove(CWnd* @this, uint nFlags, CPoint point)
     {
-        Module1.WndDefault((CWnd*)@this);
+        Module1.WndDefault(@this);
     }
 
     internal static int Wnd_RedrawWindow(CWnd* @this, tagRECT* lpRectUpdate, CRgn* prgnUpdate, uint flags)
@@ -553,7 +553,7 @@ internal unsafe partial class Module1
 
     internal static CBitmap* Bitmap_FromHandle(HBITMAP__* hBitmap)
     {
-        return (CBitmap*)Module1.GdiObjectFromHandle((void*)hBitmap);
+        return (CBitmap*)Module1.GdiObjectFromHandle(hBitmap);
     }
 
     internal static void* GdiObject_GetSafeHandle(CGdiObject* @this)
@@ -631,7 +631,7 @@ internal unsafe partial class Module1
 
     internal static void Wnd_OnKeyDown(CWnd* @this, uint nChar, uint nRepCnt, uint nFlags)
     {
-        Module1.WndDefault((CWnd*)@this);
+        Module1.WndDefault(@this);
     }
 
     internal static void CtrlToolbarEdit_OnChange(CCtrlToolbarEdit* @this)
@@ -688,9 +688,9 @@ internal unsafe partial class Module1
     {
         // A group is added only if it is not already in the list, so duplicates are ignored; the
         // field at offset 320 is set only when the list really changed.
-        if (Module1.PtrListFind(*(int*)((byte*)@this + 276), (void*)pGroup, 0) == null)
+        if (Module1.PtrListFind(*(int*)((byte*)@this + 276), pGroup, 0) == null)
         {
-            Module1.PtrListAddTail(*(int*)((byte*)@this + 276), (void*)pGroup);
+            Module1.PtrListAddTail(*(int*)((byte*)@this + 276), pGroup);
             *(int*)((byte*)@this + 320) = 1;
         }
     }
@@ -698,7 +698,7 @@ internal unsafe partial class Module1
     internal static void Device_RemoveGroup(CDevice* @this, CGroup* pGroup)
     {
         // Removing a group that is not in the list does nothing and leaves the changed flag alone.
-        __POSITION* ptr = Module1.PtrListFind(*(int*)((byte*)@this + 276), (void*)pGroup, 0);
+        __POSITION* ptr = Module1.PtrListFind(*(int*)((byte*)@this + 276), pGroup, 0);
         if (ptr != null)
         {
             Module1.PtrListRemoveAt(*(int*)((byte*)@this + 276), ptr);
@@ -710,7 +710,7 @@ internal unsafe partial class Module1
     {
         // The GUID is rebuilt field by field from its 16-byte layout: 4-byte Data1, two 2-byte
         // fields, then 8 single bytes.
-        return new Guid((uint)(*(int*)guid), *(ushort*)((byte*)guid + 4), *(ushort*)((byte*)guid + 6), *(byte*)((byte*)guid + 8), *(byte*)((byte*)guid + 9), *(byte*)((byte*)guid + 10), *(byte*)((byte*)guid + 11), *(byte*)((byte*)guid + 12), *(byte*)((byte*)guid + 13), *(byte*)((byte*)guid + 14), *(byte*)((byte*)guid + 15));
+        return new Guid((uint)(*(int*)guid), *(ushort*)((byte*)guid + 4), *(ushort*)((byte*)guid + 6), *((byte*)guid + 8), *((byte*)guid + 9), *((byte*)guid + 10), *((byte*)guid + 11), *((byte*)guid + 12), *((byte*)guid + 13), *((byte*)guid + 14), *((byte*)guid + 15));
     }
 
     internal static bool StringNotEquals(ATL.CStringT* str1, sbyte* psz2)
@@ -920,7 +920,7 @@ internal unsafe partial class Module1
 
     internal static Guid DeviceList_ToGuid(CDeviceList* @this, _GUID* guid)
     {
-        return new Guid((uint)(*(int*)guid), *(ushort*)((byte*)guid + 4), *(ushort*)((byte*)guid + 6), *(byte*)((byte*)guid + 8), *(byte*)((byte*)guid + 9), *(byte*)((byte*)guid + 10), *(byte*)((byte*)guid + 11), *(byte*)((byte*)guid + 12), *(byte*)((byte*)guid + 13), *(byte*)((byte*)guid + 14), *(byte*)((byte*)guid + 15));
+        return new Guid((uint)(*(int*)guid), *(ushort*)((byte*)guid + 4), *(ushort*)((byte*)guid + 6), *((byte*)guid + 8), *((byte*)guid + 9), *((byte*)guid + 10), *((byte*)guid + 11), *((byte*)guid + 12), *((byte*)guid + 13), *((byte*)guid + 14), *((byte*)guid + 15));
     }
 
     internal static void DeviceList_AddToGroup(CDeviceList* @this, CDevice* pDevice, CGroup* pGroup)

@@ -80,11 +80,11 @@ internal static unsafe partial class Module1
     internal static void DevicePropsAddressSaveToDevice(CDlgDevicePropsAddress* @this)
     {
         WndUpdateData((CWnd*)@this, 1);
-        StringAssign((int)(*(int*)((int)@this + 136)) + 24, (CStringT*)((int)@this + 140));
-        StringAssign((int)(*(int*)((int)@this + 136)) + 28, (CStringT*)((int)@this + 144));
-        StringAssign((int)(*(int*)((int)@this + 136)) + 32, (CStringT*)((int)@this + 148));
-        StringAssign((int)(*(int*)((int)@this + 136)) + 36, (CStringT*)((int)@this + 152));
-        StringAssign((int)(*(int*)((int)@this + 136)) + 40, (CStringT*)((int)@this + 156));
+        StringAssign(*(int*)((int)@this + 136) + 24, (CStringT*)((int)@this + 140));
+        StringAssign(*(int*)((int)@this + 136) + 28, (CStringT*)((int)@this + 144));
+        StringAssign(*(int*)((int)@this + 136) + 32, (CStringT*)((int)@this + 148));
+        StringAssign(*(int*)((int)@this + 136) + 36, (CStringT*)((int)@this + 152));
+        StringAssign(*(int*)((int)@this + 136) + 40, (CStringT*)((int)@this + 156));
     }
 
     /// <summary>
@@ -96,7 +96,7 @@ internal static unsafe partial class Module1
         WndUpdateData((CWnd*)@this, 1);
         for (int i = 0; i < 10; i++)
         {
-            StringAssign((int)(*(int*)((int)@this + 136)) + 44 + i * 4, (CStringT*)((int)@this + 140 + i * 4));
+            StringAssign(*(int*)((int)@this + 136) + 44 + i * 4, (CStringT*)((int)@this + 140 + i * 4));
         }
     }
 

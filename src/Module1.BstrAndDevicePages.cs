@@ -42,8 +42,8 @@ internal partial class Module1
 			// The caller holds a pointer 8 bytes past the header that _MarkAllocaS wrote, so step
 			// back to read the marker.
 			_Memory = (void*)((int)_Memory - 8);
-			uint num = (uint)(*(int*)_Memory);
-			if (num == 56797u)
+			uint marker = (uint)(*(int*)_Memory);
+			if (marker == 56797u)
 			{
 				free(_Memory);
 			}
@@ -64,20 +64,20 @@ internal partial class Module1
 	}
 	internal static int HRESULT_FROM_WIN32(uint x)
 	{
-		uint num;
+		uint hr;
 		// Zero and values that are negative as an int pass through unchanged, since they are
 		// already success codes or HRESULTs.
 		if ((int)x <= 0)
 		{
-			num = x;
+			hr = x;
 		}
 		else
 		{
 			// Keeps the low 16 bits, sets facility 7 (Win32) and the failure bit. Example: 5
 			// becomes 0x80070005.
-			num = ((x & 65535u) | 458752u | 2147483648u);
+			hr = ((x & 65535u) | 458752u | 2147483648u);
 		}
-		return (int)num;
+		return (int)hr;
 	}
 	/// <summary>
 	/// Turns a list position into the address of the node's data slot, 8 bytes into the node after
@@ -85,12 +85,12 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void** PtrListGetAt(CPtrList* @this, __POSITION* position)
 	{
-		CPtrList.CNode* ptr = (CPtrList.CNode*)position;
-		if (ptr == (CPtrList.CNode*)0)
+		CPtrList.CNode* node = (CPtrList.CNode*)position;
+		if (node == (CPtrList.CNode*)0)
 		{
 			AfxThrowInvalidArgException();
 		}
-		return (void**)((int)ptr + 8);
+		return (void**)((int)node + 8);
 	}
 	/// <summary>
 	/// Appends by writing at index equal to the current size, read from offset 8, and returns that
@@ -98,9 +98,9 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe int WordArrayAdd(CWordArray* @this, ushort newElement)
 	{
-		int num = *(int*)((int)@this + 8);
-		WordArraySetAtGrow(@this, num, newElement);
-		return num;
+		int index = *(int*)((int)@this + 8);
+		WordArraySetAtGrow(@this, index, newElement);
+		return index;
 	}
 	internal static unsafe void ExceptionDestruct(CException* @this)
 	{
@@ -238,10 +238,10 @@ internal partial class Module1
 		uint count = (uint)InterlockedDecrement((int*)((int)@this + 8));
 		if (count == 0u)
 		{
-			_bstr_t.Data_t* ptr = @this;
-			if (ptr != null)
+			_bstr_t.Data_t* data = @this;
+			if (data != null)
 			{
-				BstrDataDeletingDestructor(ptr, 1u);
+				BstrDataDeletingDestructor(data, 1u);
 			}
 		}
 		return count;

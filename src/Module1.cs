@@ -135,9 +135,9 @@ internal unsafe partial class Module1
             {
                 // The decrement must happen before UninitializeAppDomain so the last domain is
                 // known, but UninitializeDefaultDomain runs only after the per-domain exit callbacks have finished.
-                bool flag = Interlocked.Decrement(ref Module1.InitializedDomainCount) == 0;
+                bool lastDomain = Interlocked.Decrement(ref Module1.InitializedDomainCount) == 0;
                 Module1.UninitializeAppDomain();
-                if (flag)
+                if (lastDomain)
                 {
                     Module1.UninitializeDefaultDomain();
                 }
@@ -179,13 +179,13 @@ internal unsafe partial class Module1
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
     internal static void Initialize(Module1.LanguageSupport* pmodule)
     {
-        bool flag = false;
+        bool counted = false;
         RuntimeHelpers.PrepareConstrainedRegions();
         try
         {
             Module1.SetManagedPointer((Module1.ManagedPointer*)pmodule, "The C++ module failed to load.\n");
             // The increment sits in a finally block of a constrained region, so a thread abort
-            // cannot land between the increment and setting flag; Cleanup then decrements only
+            // cannot land between the increment and setting counted; Cleanup then decrements only
             // what was counted.
             RuntimeHelpers.PrepareConstrainedRegions();
             try
@@ -194,7 +194,7 @@ internal unsafe partial class Module1
             finally
             {
                 Interlocked.Increment(ref Module1.InitializedDomainCount);
-                flag = true;
+                counted = true;
             }
             Module1.RunLoadStages(pmodule);
         }
@@ -202,7 +202,7 @@ internal unsafe partial class Module1
         {
             // Cleanup runs only when InitializedDomainCount was incremented, so a failure before the increment does
             // not unbalance the domain count.
-            if (flag)
+            if (counted)
             {
                 Module1.Cleanup(pmodule, ex);
             }
@@ -212,7 +212,7 @@ internal unsafe partial class Module1
         }
         catch
         {
-            if (flag)
+            if (counted)
             {
                 Module1.Cleanup(pmodule, null);
             }
@@ -293,9 +293,9 @@ internal unsafe partial class Module1
         // incremented to one.
         if (!Module1.IsLockInitialized())
         {
-            object obj = new object();
+            object lockObject = new object();
             Module1.LockHandle = null;
-            Module1.AllocateLockHandle(obj);
+            Module1.AllocateLockHandle(lockObject);
             Module1.LockReferenceCount = 0;
         }
         Module1.LockReferenceCount++;
@@ -354,10 +354,10 @@ internal unsafe partial class Module1
         {
             // 128 bytes give room for 32 entries of 4 bytes each, which is why the size is set to
             // 32; begin and end start equal, meaning an empty list.
-            IntPtr ptr = Marshal.AllocHGlobal(128);
+            IntPtr list = Marshal.AllocHGlobal(128);
             // The stored pointer is encoded with _encode_pointer, so it must be decoded before
             // use.
-            Module1.__onexitbegin_m = (delegate*<void>*)Module1._encode_pointer(ptr.ToPointer());
+            Module1.__onexitbegin_m = (delegate*<void>*)Module1._encode_pointer(list.ToPointer());
             Module1.__onexitend_m = Module1.__onexitbegin_m;
             Module1.__exit_list_size = 32u;
             result = 1;
@@ -372,8 +372,8 @@ internal unsafe partial class Module1
         // up and no list was allocated.
         if (Module1.InitializeLock())
         {
-            IntPtr ptr = Marshal.AllocHGlobal(128);
-            Module1.__onexitbegin_app_domain = (delegate*<void>*)Module1._encode_pointer(ptr.ToPointer());
+            IntPtr list = Marshal.AllocHGlobal(128);
+            Module1.__onexitbegin_app_domain = (delegate*<void>*)Module1._encode_pointer(list.ToPointer());
             Module1.__onexitend_app_domain = Module1.__onexitbegin_app_domain;
             Module1.__exit_list_size_app_domain = 32u;
         }
@@ -654,16 +654,16 @@ internal unsafe partial class Module1
 
     internal static int Device_Exists(CDevice* @this)
     {
-        int num = 0;
+        int exists = 0;
         try
         {
-            num = DirectoryEntry.Exists("LDAP://" + new string(Module1.StringGetString((ATL.CSimpleStringT*)((byte*)@this + 20)))) ? 1 : 0;
+            exists = DirectoryEntry.Exists("LDAP://" + new string(Module1.StringGetString((ATL.CSimpleStringT*)((byte*)@this + 20)))) ? 1 : 0;
         }
         catch (DirectoryServicesCOMException ex)
         {
             Trace.WriteLine(ex.Message);
         }
-        return num;
+        return exists;
     }
 
     internal static void Device_FreePagerBlob(CDevice* @this, PagerBlob* pBlob)
@@ -698,10 +698,10 @@ internal unsafe partial class Module1
     internal static void Device_RemoveGroup(CDevice* @this, CGroup* pGroup)
     {
         // Removing a group that is not in the list does nothing and leaves the changed flag alone.
-        __POSITION* ptr = Module1.PtrListFind(*(int*)((byte*)@this + 276), pGroup, 0);
-        if (ptr != null)
+        __POSITION* position = Module1.PtrListFind(*(int*)((byte*)@this + 276), pGroup, 0);
+        if (position != null)
         {
-            Module1.PtrListRemoveAt(*(int*)((byte*)@this + 276), ptr);
+            Module1.PtrListRemoveAt(*(int*)((byte*)@this + 276), position);
             *(int*)((byte*)@this + 320) = 1;
         }
     }
@@ -794,14 +794,14 @@ internal unsafe partial class Module1
 
     internal static ATL.CStringT* StringList_GetAt(CStringList* @this, __POSITION* position)
     {
-        CStringList.CNode* ptr = (CStringList.CNode*)position;
-        if (ptr == null)
+        CStringList.CNode* node = (CStringList.CNode*)position;
+        if (node == null)
         {
             // A null position throws an invalid-argument exception; the string sits 8 bytes into
             // the node, after the next and previous links.
             Module1.AfxThrowInvalidArgException();
         }
-        return (ATL.CStringT*)((byte*)ptr + 8);
+        return (ATL.CStringT*)((byte*)node + 8);
     }
 
     internal static sbyte* AfxGetAppName()
@@ -838,13 +838,13 @@ internal unsafe partial class Module1
     {
         // The position is moved to the next node before the current value is returned, so the last
         // call leaves it null and ends iteration.
-        CStringList.CNode* ptr = (CStringList.CNode*)(*(int*)rPosition);
-        if (ptr == null)
+        CStringList.CNode* node = (CStringList.CNode*)(*(int*)rPosition);
+        if (node == null)
         {
             Module1.AfxThrowInvalidArgException();
         }
-        *(int*)rPosition = (int)ptr->pNext;
-        return (ATL.CStringT*)((byte*)ptr + 8);
+        *(int*)rPosition = (int)node->pNext;
+        return (ATL.CStringT*)((byte*)node + 8);
     }
 
     internal static __POSITION* StringList_GetHeadPosition(CStringList* @this)
@@ -854,13 +854,13 @@ internal unsafe partial class Module1
 
     internal static void** PtrList_GetNext(CPtrList* @this, __POSITION** rPosition)
     {
-        CPtrList.CNode* ptr = (CPtrList.CNode*)(*(int*)rPosition);
-        if (ptr == null)
+        CPtrList.CNode* node = (CPtrList.CNode*)(*(int*)rPosition);
+        if (node == null)
         {
             Module1.AfxThrowInvalidArgException();
         }
-        *(int*)rPosition = (int)ptr->pNext;
-        return (void**)((byte*)ptr + 8);
+        *(int*)rPosition = (int)node->pNext;
+        return (void**)((byte*)node + 8);
     }
 
     internal static __POSITION* PtrList_GetHeadPosition(CPtrList* @this)
@@ -1007,8 +1007,7 @@ internal unsafe partial class Module1
 
     internal static int DeviceList_CloseEnumForDevice(CDeviceList* @this, CDevice* pDevice)
     {
-        bool flag = false;
-        int num;
+        bool aborted = false;
         switch (@this->m_dwEnumMode)
         {
             case 0u:
@@ -1028,7 +1027,7 @@ internal unsafe partial class Module1
                 {
                     // Returns 0 only when mode 4 ended early and DeviceAbortEnumMode4 reported success; every other
                     // case returns 1.
-                    flag = (Module1.DeviceAbortEnumMode4(pDevice) != 0);
+                    aborted = (Module1.DeviceAbortEnumMode4(pDevice) != 0);
                 }
                 Module1.CloseQueryHandle(@this->m_dwQueryHandle);
                 break;
@@ -1037,15 +1036,7 @@ internal unsafe partial class Module1
                 @this->m_bEOF = 0;
                 break;
         }
-        if (!flag)
-        {
-            num = 1;
-        }
-        else
-        {
-            num = 0;
-        }
-        return num;
+        return aborted ? 0 : 1;
     }
 
     internal static CGroup* DeviceList_GetGroup(CDeviceList* @this, int bLocal)
@@ -1056,12 +1047,12 @@ internal unsafe partial class Module1
     internal static _ConnectionPtr* ConnectionPtr_Construct(_ConnectionPtr* @this, sbyte* str, IUnknown* pOuter, uint dwClsContext)
     {
         @this->m_pInterface = null;
-        int num = Module1.ConnectionPtrCreateInstance(@this, str, pOuter, dwClsContext);
+        int hr = Module1.ConnectionPtrCreateInstance(@this, str, pOuter, dwClsContext);
         // E_NOINTERFACE is tolerated here and leaves the pointer null; any other failure HRESULT
         // raises a COM error.
-        if (num < 0 && num != -2147467262)
+        if (hr < 0 && hr != -2147467262)
         {
-            Module1._com_issue_error(num);
+            Module1._com_issue_error(hr);
         }
         return @this;
     }

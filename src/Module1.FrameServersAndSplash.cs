@@ -96,7 +96,7 @@ internal static unsafe partial class Module1
         return (tagRECT*)rect;
     }
 
-    internal static unsafe void SetRect2(CRect* rect, int x1, int y1, int x2, int y2)
+    internal static unsafe void SetRectCorners(CRect* rect, int x1, int y1, int x2, int y2)
     {
         SetRect((tagRECT*)rect, x1, y1, x2, y2);
     }

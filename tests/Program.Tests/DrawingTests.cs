@@ -42,7 +42,7 @@ public unsafe class DrawingTests
         CRect* rect = New<CRect>();
         Module1.AssignRect(rect, 10, 20, 110, 70);
         Assert.Equal((100, 50), (Module1.GetRectWidth(rect), Module1.GetRectHeight(rect)));
-        Module1.SetRect2(rect, 5, 5, 1, 8);
+        Module1.SetRectCorners(rect, 5, 5, 1, 8);
         Assert.Equal((-4, 3), (Module1.GetRectWidth(rect), Module1.GetRectHeight(rect)));
         CSize* size = Module1.SizeFromDword(New<CSize>(), 0x0010FFFEu);
         Assert.Equal((-2, 16), (At(size, 0), At(size, 4)));

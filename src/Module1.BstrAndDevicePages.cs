@@ -356,16 +356,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool ImageListReplaceIconTypeIsNull(CComCtlWrapper.ImageList_ReplaceIcon_Type* @this)
 	{
-		int result;
-		if (*(int*)@this != 0)
-		{
-			result = 0;
-		}
-		else
-		{
-			result = 1;
-		}
-		return result != 0;
+		return *(int*)@this == 0;
 	}
 	/// <summary>
 	/// Prefers an already loaded module. The flag at offset 8 records whether the library was

@@ -283,17 +283,8 @@ internal static unsafe partial class Module1
 
     internal static unsafe int IsListEmpty(CPtrList* list)
     {
-        int result;
         // The element count lives at offset 12. A count of 0 means empty.
-        if (*(int*)((nint)list + 12) == 0)
-        {
-            result = 1;
-        }
-        else
-        {
-            result = 0;
-        }
-        return result;
+        return *(int*)((nint)list + 12) == 0 ? 1 : 0;
     }
 
     internal static unsafe CServer* InitServer(CServer* server)
